@@ -46,7 +46,7 @@ namespace WeldeNorHelper
             {
                // Index 1 is used for the single picked reference layer, which is cast to
                // EDatalayer. The return value is the count of changed pads.
-               int n= ((EDatalayer)lgReference[1]).RegisterPads(lgRegister);
+               int n= GCExtensions.RegisterPads((EDatalayer)lgReference[1], lgRegister);
                 // The view is redrawn before the count box so the moved pads already show while it
                 // is open.
                 Gf.RedisplayGraphicsWindow();

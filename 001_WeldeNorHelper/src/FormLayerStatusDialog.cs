@@ -47,14 +47,14 @@ namespace WeldeNorHelper
         {
             // Query the GC
             // Construct a new list
-            var layers = GetPhysicalLayerEnumerator(new EPhysicalLayers()).Where(predicate).ToList();
+            var layers = new EPhysicalLayers().GetPhysicalLayerEnumerator().Where(predicate).ToList();
 
             // Loop on the new list
             if (bTop)
-                layers.Where(a => a.Side == GCB_PHYSLAYER_SIDE.TOP).ToList().ForEach(s => SetAllDataLayerEditStatus(s, editStatus));
+                layers.Where(a => a.Side == GCB_PHYSLAYER_SIDE.TOP).ToList().ForEach(s => s.SetAllDataLayerEditStatus(editStatus));
 
             if (bBot)
-                layers.Where(a => a.Side == GCB_PHYSLAYER_SIDE.BOTTOM).ToList().ForEach(s => SetAllDataLayerEditStatus(s, editStatus));
+                layers.Where(a => a.Side == GCB_PHYSLAYER_SIDE.BOTTOM).ToList().ForEach(s => s.SetAllDataLayerEditStatus(editStatus));
         }
 
         /// <summary>
@@ -62,10 +62,10 @@ namespace WeldeNorHelper
         /// </summary>
         private void SetInnerLayerStatus(GCB_LAYER_EDIT_STATUS editStatus)
         {
-            GetPhysicalLayerEnumerator(new EPhysicalLayers())
+            new EPhysicalLayers().GetPhysicalLayerEnumerator()
                 .Where(a => a.LayerType == GCB_PHYSLAYER_TYPE.CIRCUIT && a.Side == GCB_PHYSLAYER_SIDE.INNER)
                 .ToList()
-                .ForEach(s => SetAllDataLayerEditStatus(s, editStatus));
+                .ForEach(s => s.SetAllDataLayerEditStatus(editStatus));
         }
 
         private void FormLayerStatusDialog_Load(object sender, EventArgs e)

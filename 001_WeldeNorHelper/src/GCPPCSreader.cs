@@ -1,4 +1,3 @@
-using GCApp;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -155,7 +154,7 @@ namespace WeldeNorHelper
                 PackageNumPins = part.PackageNumPins;
                 Side = part.GetPartSide();
                 PartList = part;
-                LayerGroup = (part.GetDataLyr() as EDatalayer).CreateLayerGroup() as ELayerGroup;
+                LayerGroup = (part.GetDataLyr() as EDatalayer).ToLayerGroup() as ELayerGroup;
                 X = part.x;
                 Y = part.y;
                 Rotation = new Angle(part.Rotation);
@@ -215,7 +214,7 @@ namespace WeldeNorHelper
         public  void GotoPartrefDesLocation()
         {
             GotoPartList();
-            GfJumpToThisPart(PartList);
+            PartList.GfJumpToThisPart();
         }       
 
         public void MarkPart(bool select = true)
@@ -232,7 +231,7 @@ namespace WeldeNorHelper
         public void CreatePartOutline(ELayerGroup lgOutline, double OverSizeX, double OverSizeY, OutlineType ot)
         {
             ERect refdesRect = GetPartExtends();
-            Edit(lgOutline);
+            lgOutline.Edit();
             Part part = GetPart();
             double xStart = OverSizeX;
             double yStart = OverSizeY;

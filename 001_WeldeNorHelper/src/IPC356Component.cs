@@ -14,7 +14,7 @@ namespace WeldeNorHelper
         {
             // The unit is read from the current job at construction, so a component keeps the unit
             // in force when it was created.
-            Unit = Gf.JobUnit.ConvertGCB_UnitsToUnits();
+            Unit = Gf.JobUnit.ToUnits();
             IPCPins = new List<IPC365ComponentPin>();
         }
 
@@ -135,11 +135,12 @@ namespace WeldeNorHelper
         }
 
         /// <summary>
-        /// Idempotent: calling it again, or on a component that already has part information,
-        /// changes nothing.
+        /// Idempotent: calling it again changes nothing, and part information already there is
+        /// kept.
         /// </summary>
         public void SetAsTestPad()
         {
+            CompType = PartType.TestPad;
             if (PartInfo == null)
             {
                 PartInfo = new IPC356PartInformation()

@@ -82,7 +82,7 @@ namespace WeldeNorHelper
         public void RefNetReport(StringBuilder sbReport)
         {
             // write header
-            sbReport.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}", "Part.Pin", "RefNet", "X", "Y", "Side", "Circuit Side", "CircuitNetName");
+            sbReport.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}\t{7}\t{8}", "Part.Pin", "RefNet", "X", "Y", "Side", "Circuit Side", "CircuitNetName", "Circuit X", "Circuit Y");
             sbReport.AppendLine();
             
             // write contents

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GCApp;
 using WeldeNor;
 using System.Linq;
 using System.Text;

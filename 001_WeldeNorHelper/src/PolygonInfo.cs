@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using GCE = WeldeNor;
-using GCPISA;
 using System.Windows;
 
 

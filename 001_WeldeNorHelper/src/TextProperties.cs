@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using GCE = WeldeNor;
-using GCPISA;
 
 namespace WeldeNorHelper
 {

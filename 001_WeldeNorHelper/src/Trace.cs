@@ -1,6 +1,5 @@
 using System;
 using GCE = WeldeNor;
-using GCPISA;
 using System.Windows;
 namespace WeldeNorHelper
 {

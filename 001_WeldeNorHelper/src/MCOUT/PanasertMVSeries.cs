@@ -59,7 +59,7 @@ namespace WeldeNorHelper.MCOUT
             catch (Exception e)
             {
                 isValid = false;
-                sbErr.AppendLine("File Path Error: /n" + e.Message);
+                sbErr.AppendLine("File Path Error: \n" + e.Message);
             }
 
             if (isValid)
@@ -248,9 +248,9 @@ namespace WeldeNorHelper.MCOUT
                 sb.Append(PanaTostring("X", transVector.x.ToDouble()));
                 sb.Append(PanaTostring("Y", transVector.y.ToDouble()));
                 // The rotation feeds both W and V, so V carries it times 100 and W carries it
-                // unscaled.
-                sb.Append(PanaTostring("W", currentPart.Rotation));
-                sb.Append(PanaTostring("V", currentPart.Rotation));
+                // unscaled, in whole degrees.
+                sb.Append(PanaTostring("W", (int)currentPart.Rotation.Value));
+                sb.Append(PanaTostring("V", currentPart.Rotation.Value));
                 sb.Append(PanaTostring("Z", currentPart.PartFeeder)); //Feeder Number assignment here
                 sb.Append(PanaTostring("PN", currentPart.PartNumber));
                 sb.Append(PanaTostring("C", currentPart.Refdes.SubstringExactly(0, 8)));

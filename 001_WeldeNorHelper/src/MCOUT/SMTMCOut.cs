@@ -64,7 +64,7 @@ namespace WeldeNorHelper.MCOUT
                 var phlg = lg.GetPhyLayers();
                 if (phlg.Count == 1)
                 {
-                    if (phlg.First().GetBoardSide() == WeldeNor.GCB_BOARD_SIDE.BS_BOTTOM)
+                    if (phlg.First().GetBoardSide() == BoardSide.Bot)
                     {
                         retVal = true;
                     }
