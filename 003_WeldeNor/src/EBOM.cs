@@ -6,7 +6,7 @@ namespace WeldeNor
 	/// <summary>
 	/// WeldeNor extension of EBOM class, consisting of new methods for access to EComponent instances. The instance 'ThisGCBPIBOM' can be used to access the object methods.
 	/// </summary>
-	public class EBOM : IDisposable
+	public partial class EBOM : IDisposable
 	{
 		/// <summary>
 		/// Return a reference to a component in this BOM.

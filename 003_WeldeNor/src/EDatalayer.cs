@@ -7,7 +7,7 @@ namespace WeldeNor
     /// pointer. Every member looks the layer up again through the database, so the id must already
     /// be set.
     /// </summary>
-    public class EDatalayer : IDatalayer, IDisposable
+    public partial class EDatalayer : IDatalayer, IDisposable
     {
         private unsafe global::CGCDataLayer * m_layer;
         private int m_nId;
@@ -390,6 +390,17 @@ namespace WeldeNor
                 }
 		        GC.KeepAlive(this);
 		        return nNum;
+            }
+            set
+            {
+                unsafe
+                {
+                    if (invalidate())
+                    {
+                        CifDataManager.PlugInDatalayerSetMaxPadNum(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), (uint)(value - 1));
+                    }
+                }
+		        GC.KeepAlive(this);
             }
         }
 

@@ -6,7 +6,7 @@ namespace WeldeNor
 	/// <summary>
 	/// Referenced by WeldeNor, EPackageList provides access to EPackage objects (i.e. package list).
 	/// </summary>
-	public class EPackageList : IDisposable
+	public partial class EPackageList : IDisposable
 	{
 		/// <summary>
 		/// Return a reference to a package in the package list.

@@ -77,7 +77,7 @@ namespace WeldeNor
 	/// <summary>
 	/// WeldeNor extension of ENetListResults class, consisting of new methods in ENetListResults. The instance 'ThisGCBPINETLISTRESULTS' can be used to access the class methods.
 	/// </summary>
-	public class ENetListResults : IDisposable
+	public partial class ENetListResults : IDisposable
 	{
 		/// <summary>
 		/// Number of Nets (including scratch Nets). Readonly.

@@ -18,6 +18,16 @@ namespace WeldeNor
         public HostLayer Layer;
         /// <summary>Named attributes (comment, refdes, pin, user attributes).</summary>
         public Dictionary<string, string> Attributes = new Dictionary<string, string>();
+
+        /// <summary>A copy under a fresh id on layer l.</summary>
+        internal HostFeature CopyTo(HostLayer l)
+        {
+            HostFeature c = (HostFeature)MemberwiseClone();
+            c.Id = HostJob.NewFeatureId();
+            c.Layer = l;
+            c.Attributes = new Dictionary<string, string>(Attributes);
+            return c;
+        }
     }
 
     public class HostPad : HostFeature
@@ -73,6 +83,7 @@ namespace WeldeNor
         public int ToolListNum = 1;
         /// <summary>The aperture that CreatePad uses.</summary>
         public int PadAperNum = 1;
+        public int TraceAperNum = 1;
         public bool Plated = true, Unplated;
         public bool Optimized;
         public int TraceColor, PadColor;
@@ -87,6 +98,20 @@ namespace WeldeNor
         public bool IsDrill { get { return ToolListType == GCB_TOOL_LIST_TYPE.GCB_TOOL_RACK; } }
         public bool IsEditable { get { return Status == GCB_LAYER_EDIT_STATUS.EDIT; } }
         public bool IsViewable { get { return Status != GCB_LAYER_EDIT_STATUS.HIDDEN; } }
+
+        /// <summary>A copy of the layer and its features under a fresh id, known to the job but in no layer list yet.</summary>
+        public HostLayer Copy()
+        {
+            HostLayer c = (HostLayer)MemberwiseClone();
+            c.Id = HostJob.NewLayerId();
+            c.Guid = System.Guid.NewGuid().ToString();
+            c.Pads = Pads.Select(f => (HostPad)f.CopyTo(c)).ToList();
+            c.Traces = Traces.Select(f => (HostTrace)f.CopyTo(c)).ToList();
+            c.Parts = Parts.Select(f => (HostPart)f.CopyTo(c)).ToList();
+            c.Steps = new List<HostStep>(Steps);
+            HostJob.Layers[c.Id] = c;
+            return c;
+        }
 
         /// <summary>
         /// The layer's own group text: "P{n}.{m}" for the m-th data layer of physical layer n,
@@ -153,10 +178,14 @@ namespace WeldeNor
         public static Dictionary<int, HostToolList> ApertureLists = new Dictionary<int, HostToolList>();
         /// <summary>Drill racks by number.</summary>
         public static Dictionary<int, HostToolList> Racks = new Dictionary<int, HostToolList>();
-        /// <summary>Nets by number; net 0 is "no net".</summary>
+        /// <summary>Nets by number: net n is Nets[n - 1]; net 0 is "no net".</summary>
         public static List<HostNet> Nets = new List<HostNet>();
         public static List<string> Packages = new List<string>();
         public static List<string> Components = new List<string>();
+        /// <summary>The DFM settings, checks and errors.</summary>
+        public static HostDfm Dfm = new HostDfm();
+        /// <summary>The net compare errors the host found.</summary>
+        public static List<PlugInNetCompareError> NetCompareErrors = new List<PlugInNetCompareError>();
 
         public static int Units = (int)GCB_UNITS.INCHES;
         public static int EditMode = (int)GCB_EDIT_MODE.PADS;
@@ -206,6 +235,7 @@ namespace WeldeNor
         {
             Layers.Clear(); Physical.Clear(); Unassigned.Clear(); HoleRout.Clear();
             ApertureLists.Clear(); Racks.Clear(); Nets.Clear(); Packages.Clear(); Components.Clear();
+            Dfm = new HostDfm(); NetCompareErrors.Clear();
             Messages.Clear(); Requests.Clear(); LayerPickAnswers.Clear();
             Units = (int)GCB_UNITS.INCHES; EditMode = (int)GCB_EDIT_MODE.PADS; UnitChoice = Units;
             Product = ""; Version = ""; JobFile = "";
