@@ -33,6 +33,11 @@ namespace WeldeNor
     public class HostPad : HostFeature
     {
         public double X, Y;
+        /// <summary>The pad's reference net (from a reference net list).</summary>
+        public int RefNet;
+        public string RefNetName = "";
+        /// <summary>What the host's test point analysis says of the pad.</summary>
+        public bool Covered, PlaneTP, SMD, TestPoint;
     }
 
     public class HostTrace : HostFeature
@@ -190,6 +195,8 @@ namespace WeldeNor
         public static int Units = (int)GCB_UNITS.INCHES;
         public static int EditMode = (int)GCB_EDIT_MODE.PADS;
         public static string Product = "", Version = "", JobFile = "";
+        public static GCB_DRAW_STYLE DrawStyle;
+        public static bool NegLayersBlack, BottomSideView;
         public static double CursorX, CursorY, UserOriginX, UserOriginY;
 
         /// <summary>Messages the host would have shown.</summary>
@@ -239,6 +246,7 @@ namespace WeldeNor
             Messages.Clear(); Requests.Clear(); LayerPickAnswers.Clear();
             Units = (int)GCB_UNITS.INCHES; EditMode = (int)GCB_EDIT_MODE.PADS; UnitChoice = Units;
             Product = ""; Version = ""; JobFile = "";
+            DrawStyle = GCB_DRAW_STYLE.GCB_DRAW_NORMAL; NegLayersBlack = BottomSideView = false;
             CursorX = CursorY = UserOriginX = UserOriginY = 0;
             nextLayerId = 1; nextFeatureId = 1;
         }
