@@ -103,8 +103,7 @@ namespace WeldeNor
             }
         }
         /// <summary>
-        /// Requires a nonzero part count and at least one pad or trace. A layer holding pads but no
-        /// parts reports false.
+        /// True when the layer holds parts, pads or traces.
         /// </summary>
         public virtual bool HasData
         {
@@ -117,7 +116,7 @@ namespace WeldeNor
 		        {
 			        // Passes the same 0, 3, 0 arguments as the plating queries. The layer is
 			        // looked up separately for each of the three calls.
-			        bData = (CifDataManager.PlugInDatalayerGetNumPart(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0 &&
+			        bData = (CifDataManager.PlugInDatalayerGetNumPart(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0 ||
 				        (CifDataManager.GCBGetOriginalPadList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), 
 				        0u, 3u, 0) != 0 || 
 				        CifDataManager.GCBGetOriginalTraceList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), 
@@ -151,7 +150,7 @@ namespace WeldeNor
                     bool bData = false;
                     if (invalidate())
                     {
-                        bData = (CifDataManager.PlugInDatalayerGetNumPart(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0 &&
+                        bData = (CifDataManager.PlugInDatalayerGetNumPart(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0 ||
                         (CifDataManager.GCBGetOriginalPadList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId),
                         16u, 3u, 0) != 0 ||
                         CifDataManager.GCBGetOriginalTraceList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId),

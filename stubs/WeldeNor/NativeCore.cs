@@ -25,17 +25,17 @@ public struct PlugInDFMError
 }
 
 /// <summary>Its records are kept by its address (Native.DfmLists).</summary>
-public struct PlugInDFMErrorList { public int Unused; }
+public struct PlugInDFMErrorList { }
 
 /// <summary>A net compare error record; X and Y in internal units.</summary>
 public struct PlugInNetCompareError { public int RefNet, SignalNet, Type, Side, Matching, X, Y; }
 
 /// <summary>Its records are kept by its address (Native.NetCompareLists).</summary>
-public struct PlugInNetCompareErrorList { public int Unused; }
+public struct PlugInNetCompareErrorList { }
 
-public struct GCBDFMChecker { public int Unused; }
+public struct GCBDFMChecker { }
 
-public unsafe struct PointHandle { public void* Unused; }
+public struct PointHandle { }
 
 public unsafe struct NetCompareErrorListHandle { public PlugInNetCompareErrorList* List; }
 

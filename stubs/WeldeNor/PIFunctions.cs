@@ -1,6 +1,6 @@
 // Stand-in for the host program: the native core's PI_* functions (environment, tool lists,
 // net list results, net compare errors), on the one in-memory job. 003 calls them unqualified
-// through the global using static in NativeCore.cs, so this class holds the PI_* names only.
+// through the global using static in NativeCore.cs, so its public members are the PI_* functions only.
 using System;
 using System.Linq;
 using WeldeNor;
