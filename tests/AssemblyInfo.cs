@@ -1,0 +1,4 @@
+using Xunit;
+
+// The tests share the one in-memory job of the host stand-in.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
