@@ -103,5 +103,13 @@ namespace WeldeNor
 
         /// <summary>A net compare error record holding a copy of e.</summary>
         public static ENetCompareErr NetCompareRecord(PlugInNetCompareError e) { return new ENetCompareErr(e); }
+
+        /// <summary>A trace from (x1, y1) to (x2, y2) with the layer's trace aperture.</summary>
+        public static HostTrace AddTrace(HostLayer l, double x1, double y1, double x2, double y2, int net = 0, bool marked = false)
+        {
+            HostTrace t = new HostTrace { Id = HostJob.NewFeatureId(), Layer = l, X1 = x1, Y1 = y1, X2 = x2, Y2 = y2, Net = net, Marked = marked, Tool = l.TraceAperNum };
+            l.Traces.Add(t);
+            return t;
+        }
     }
 }
