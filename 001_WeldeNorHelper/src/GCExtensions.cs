@@ -434,7 +434,7 @@ namespace WeldeNorHelper
 
             foreach(var l in lg.GetLayerGroupEnumerator())
             {
-                foreach(var t in l.GetTraces(SelectedOnly))
+                foreach(var t in SelectedOnly ? l.GetTraces(true) : l.GetTraces())
                 {
                     tList.Add(new TraceInfo(t));
                 }
@@ -784,7 +784,7 @@ namespace WeldeNorHelper
 
             foreach(var dl in lg.GetLayerGroupEnumerator())
             {
-                TotalTraces = TotalTraces + dl.GetTraces(MarkedOnly).Count<Trace>();
+                TotalTraces = TotalTraces + (MarkedOnly ? dl.GetTraces(true) : dl.GetTraces()).Count<Trace>();
             }
 
             return TotalTraces;
@@ -797,7 +797,7 @@ namespace WeldeNorHelper
 
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
-                TotalPads = TotalPads + dl.GetPads(MarkedOnly).Count<Pad>();
+                TotalPads = TotalPads + (MarkedOnly ? dl.GetPads(true) : dl.GetPads()).Count<Pad>();
             }
 
             return TotalPads;
@@ -1348,12 +1348,20 @@ namespace WeldeNorHelper
             return toolNumbers;
         }
 
-        public static IEnumerable<Trace> GetTraces(this EDatalayer datalayer, Boolean IsMarked = false)
+        public static IEnumerable<Trace> GetTraces(this EDatalayer datalayer, Boolean IsMarked)
         {
             var tList = datalayer.CreateTraceList();
 
-            // The default IsMarked = false returns only unmarked traces, not all traces.
+            // A false argument returns only unmarked traces, not all traces. Use the overload
+            // without the flag to get every trace.
             return tList.GetTraceEnumerator().Where(a => a.IsMarked == IsMarked).ToList();
+        }
+
+        public static IEnumerable<Trace> GetTraces(this EDatalayer datalayer)
+        {
+            var tList = datalayer.CreateTraceList();
+
+            return tList.GetTraceEnumerator();
         }
         
         public static IEnumerable<Part> GetParts(this EDatalayer datalayer, Boolean IsMarked)
@@ -1724,7 +1732,7 @@ namespace WeldeNorHelper
         {
             if (lyr.HasMarkedData)
             {
-                foreach (var p in lyr.GetTraces(false))
+                foreach (var p in lyr.GetTraces())
                 {
                     p.IsMarked = !p.IsMarked;
                 }
@@ -1932,7 +1940,7 @@ namespace WeldeNorHelper
             List<PolygonInfo> polyList = new List<PolygonInfo>();
 
             PolygonInfo tempPoly = null;
-            foreach(Trace pl in dl.GetTraces(MarkedOnly))
+            foreach(Trace pl in MarkedOnly ? dl.GetTraces(true) : dl.GetTraces())
             {
                 if (pl.IsPolygon())
                 {
