@@ -844,8 +844,6 @@ namespace WeldeNorHelper
 
             WeldeNor.Gf.GetGCProductInfo(ref GCProductName, ref GCProductVersion);
 
-            // The product name is matched in upper case, so the "GC-PowerPLace" case can never
-            // match and that product falls through to Unknown.
             switch (GCProductName.ToUpper())
             {
                 case "GC-POWERSTATION":
@@ -857,7 +855,7 @@ namespace WeldeNorHelper
                 case "GC_PREVUEPLUS":
                     return GCApplicationProduct.PrevuePlus;
 
-                case "GC-PowerPLace":
+                case "GC-POWERPLACE":
                     return GCApplicationProduct.PowerPlace;
 
                 default:
@@ -2661,7 +2659,7 @@ namespace WeldeNorHelper
             EAList l_List = new EAList();
             for (int i = 1; i <= 128; i++)
             {
-                if (l_Lists[i].IsInitialized)
+                if (!l_Lists[i].IsEmpty)
                 {
                     l_List = l_Lists[i];
                     break;
@@ -2687,7 +2685,7 @@ namespace WeldeNorHelper
         {
             EDrill drill = null;
 
-            IEnumerable<EDrill> dList = rack.GetRackEnumerator().Where(x => x.Diam == diam);
+            IEnumerable<EDrill> dList = rack.GetRackEnumerator().Where(x => x.Diam.Value == diam.Value);
             // An existing drill is reused only if exactly one drill in the rack has this diameter.
             // If there are none or several, another drill is added at the end.
             if (dList.Count<EDrill>() == 1)
@@ -4132,7 +4130,7 @@ namespace WeldeNorHelper
                     if (p.AsPadInfo().RoundSize < minSize.Value)
                     {
                         bMinSize = true;
-                        sbErr.AppendLine(TestableFault.FailMinPad.ToString() + " RoundSize = " + minSize.Value.ToString("0.00"));
+                        sbErr.AppendLine(TestableFault.FailMinPad.ToString() + " RoundSize = " + p.AsPadInfo().RoundSize.ToString("0.00"));
                     }
                 }
             }
