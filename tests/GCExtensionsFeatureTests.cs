@@ -267,14 +267,15 @@ namespace WeldeNor.Tests
         }
 
         [Fact]
-        public void B29_RegisterPadsMovesThePadFoundOnAMarkedPadOntoIt()
+        public void B29_RegisterPadsMovesTheRegisterPadFoundOnAMarkedPadOntoIt()
         {
             HostLayer l = TopLayer();
+            HostLayer r = JobSetup.AddUnassignedLayer("register");
             JobSetup.AddAper(1, GCB_APER_TYPE.GCB_AT_ROUND, 0.5);
-            HostPad a = JobSetup.AddPad(l, 1.125, 1);
+            HostPad a = JobSetup.AddPad(r, 1.125, 1);
             JobSetup.AddPad(l, 1, 1, marked: true);
-            JobSetup.AddPad(l, 5, 5);
-            Assert.Equal(1, GCExtensions.RegisterPads(DL(l), LG(l)));
+            JobSetup.AddPad(r, 5, 5);
+            Assert.Equal(1, GCExtensions.RegisterPads(DL(l), LG(r)));
             Assert.Equal(new[] { 1.0, 1 }, new[] { a.X, a.Y });
         }
 

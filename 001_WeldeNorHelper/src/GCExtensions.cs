@@ -3667,10 +3667,9 @@ namespace WeldeNorHelper
                 {
                     if (pd_ref.IsMarked)
                     {
-                        // Candidates are searched on the reference layer itself with its marked
-                        // pad's extents, so the marked pad may match itself. RegisterLayers is not
-                        // used.
-                        var testList = ReferenceLayer.CreateBoundedPadList(pd_ref.GetPadExtents(), false).GetPadEnumerator().ToList();
+                        // Candidates are searched on the register layers with the marked pad's
+                        // extents.
+                        var testList = RegisterLayers.GetLayerGroupEnumerator().SelectMany(l => l.CreateBoundedPadList(pd_ref.GetPadExtents(), false).GetPadEnumerator()).ToList();
                         if (testList.Count > 0)
                         {
                             testList.First().x = pd_ref.x;
