@@ -25,8 +25,8 @@ namespace WeldeNorHelper
         private void SetLayers()
         {
             searchAndSetSide("top", GCB_PHYSLAYER_SIDE.TOP);
-            searchAndSetSide("t", GCB_PHYSLAYER_SIDE.TOP);
             searchAndSetSide("bot", GCB_PHYSLAYER_SIDE.BOTTOM);
+            searchAndSetSide("t", GCB_PHYSLAYER_SIDE.TOP);
             searchAndSetSide("b", GCB_PHYSLAYER_SIDE.BOTTOM);
             searchAndSetSide("inner", GCB_PHYSLAYER_SIDE.INNER);
 
