@@ -89,7 +89,7 @@ namespace WeldeNor.Tests
 
         // C2: FormAlignPadsDialog
 
-        [Fact(Skip = "GCExtensions.RegisterPads looks for the pads to move on the reference layer, not on the register layers: waits for its mend")]
+        [Fact]
         public void C2_AlignNowMovesTheRegisterPadsOntoTheMarkedReferencePads()
         {
             HostJob.Reset();
