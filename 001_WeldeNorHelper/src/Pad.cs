@@ -15,7 +15,7 @@ namespace WeldeNorHelper
         public Pad(GCE.EPadList gcPadList) : base(gcPadList) { }
 
         /// <summary>
-        /// A square reaching window on each side of the point.
+        /// The square that reaches window from the point on each side.
         /// </summary>
         public static GCE.ERect RECTFromPOint(GCE.EPoint pt, double window)
         {

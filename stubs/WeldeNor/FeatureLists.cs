@@ -72,6 +72,7 @@ namespace WeldeNor
         public bool IsTestPoint { get { return P.TestPoint; } }
         /// <summary>A text pad: its aperture is a custom description.</summary>
         public bool IsText { get { return HostShape.Aper(P)?.Type == GCB_APER_TYPE.GCB_APER_SHAPE_CUSTOM_DESCR; } }
+        public EDatalayer GetDataLyr() { return new EDatalayer { LayerID = layerId }; }
         public ERect GetPadExtents() { return HostShape.Extents(P); }
         public void DeleteThisPad() { P.Layer.Pads.Remove(P); }
         public EDrill GetDrill() { return new EDrill(P.Layer.ToolListNum, P.Tool); }
