@@ -11,7 +11,6 @@ namespace WeldeNor
 
         public string Name { get { return Host.Name; } set { Host.Name = value; } }
         public string LayerGroupText { get { return Host.GroupText; } }
-        public ELayerGroup CreateLayerGroup() { return new ELayerGroup(LayerGroupText); }
 
         /// <summary>The layer with this GUID; null when the job has none.</summary>
         public static EDatalayer GetDataLayerByGUID(string guid)

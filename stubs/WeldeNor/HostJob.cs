@@ -155,7 +155,6 @@ namespace WeldeNor
         public GCB_APER_TYPE Type;
         public double Dim1, Dim2;
         public string CustomName = "";
-        public string Description = "";
     }
 
     /// <summary>An aperture list or a drill rack.</summary>

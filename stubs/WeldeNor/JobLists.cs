@@ -12,18 +12,16 @@ namespace WeldeNor
         public int NPackages { get { return HostJob.Packages.Count; } }
     }
 
-    /// <summary>The nth component of the BOM.</summary>
+    /// <summary>The nth component of the BOM; nothing asks it anything.</summary>
     public class EComponent
     {
-        readonly int nth;
-        public EComponent(int nth) { this.nth = nth; }
+        public EComponent(int nth) { }
     }
 
-    /// <summary>The nth package of the package list.</summary>
+    /// <summary>The nth package of the package list; nothing asks it anything.</summary>
     public class EPackage
     {
-        readonly int nth;
-        public EPackage(int nth) { this.nth = nth; }
+        public EPackage(int nth) { }
     }
 
     public partial class ENetListResults

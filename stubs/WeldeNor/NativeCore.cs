@@ -11,7 +11,8 @@ public struct CGCDataLayer { public int Id; }
 
 /// <summary>An aperture list (Rack = 0) or a drill rack (Rack = 1); a rack is read as both.</summary>
 public struct CGCToolList { public int Num, Rack; }
-public struct CGCRack { public int Num, Rack; }
+/// <summary>Only a pointer cast back to CGCToolList.</summary>
+public struct CGCRack { }
 
 public struct CGCPadList { public int __count; }
 public struct CGCTraceList { public int __count; }
