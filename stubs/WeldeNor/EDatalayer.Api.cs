@@ -88,21 +88,21 @@ namespace WeldeNor
             return PI_ERR.GCBERR_OK;
         }
 
-        /// <summary>A box of four traces with the layer's trace aperture (TraceAperNum), whatever its type and width.</summary>
+        /// <summary>A clockwise box of four traces with the layer's trace aperture (TraceAperNum), whatever its type
+        /// and width (every caller asks for clockwise).</summary>
         public PI_ERR CreateBox(EDistance x1, EDistance y1, EDistance x2, EDistance y2, GCB_DIRECTION dir, GCB_BOX_TYPE boxType, EDistance width)
         {
-            AddBox(Host, x1.Value, y1.Value, x2.Value, y2.Value, dir);
+            AddBox(Host, x1.Value, y1.Value, x2.Value, y2.Value);
             return PI_ERR.GCBERR_OK;
         }
 
-        internal static void AddBox(HostLayer l, double x1, double y1, double x2, double y2, GCB_DIRECTION dir)
+        internal static void AddBox(HostLayer l, double x1, double y1, double x2, double y2)
         {
-            // The corners clockwise from (x1, y1); counter-clockwise runs each side backwards.
+            // The corners clockwise from (x1, y1).
             double[] xs = { x1, x1, x2, x2 }, ys = { y1, y2, y2, y1 };
-            for (int i = 0; i < 4; i++)
+            for (int a = 0; a < 4; a++)
             {
-                int a = i, b = (i + 1) % 4;
-                if (dir != GCB_DIRECTION.GCB_CW) { a = b; b = i; }
+                int b = (a + 1) % 4;
                 l.Traces.Add(new HostTrace { Id = HostJob.NewFeatureId(), Layer = l, X1 = xs[a], Y1 = ys[a], X2 = xs[b], Y2 = ys[b], Tool = l.TraceAperNum });
             }
         }

@@ -108,7 +108,7 @@ namespace WeldeNor
         public PI_ERR CreateBoxes(EDistance x1, EDistance y1, EDistance x2, EDistance y2, GCB_DIRECTION dir, GCB_BOX_TYPE boxType, EDistance width)
         {
             List<HostLayer> to = Layers().Where(l => l.IsEditable).ToList();
-            to.ForEach(l => EDatalayer.AddBox(l, x1.Value, y1.Value, x2.Value, y2.Value, dir));
+            to.ForEach(l => EDatalayer.AddBox(l, x1.Value, y1.Value, x2.Value, y2.Value));
             return to.Count > 0 ? PI_ERR.GCBERR_OK : PI_ERR.GCBERR_BAD_LAYER;
         }
     }

@@ -6,10 +6,8 @@ namespace WeldeNor
     public enum PI_ERR
     {
         GCBERR_OK = 0,
-        GCBERR_FAIL = -1,
         GCBERR_BAD_INDEX = -2,
-        GCBERR_BAD_LAYER = -3,
-        GCBERR_NOT_FOUND = -4
+        GCBERR_BAD_LAYER = -3
     }
 
     /// <summary>MILS is the lowest and MICROMETERS the highest value (Globals range check).</summary>
@@ -68,19 +66,17 @@ namespace WeldeNor
 
     public enum GCB_TOOL_LIST_TYPE
     {
-        GCB_TOOL_NONE = 0,
         GCB_TOOL_APERTURE = 1,
         GCB_TOOL_RACK = 2,
         GCB_TOOL_PARTLIST = 3, GCB_LIST_COMPONENT = GCB_TOOL_PARTLIST
     }
 
-    public enum GCB_TOO_FEW_TOOLS_ACTION { GCB_TFTA_NONE = 0, GCB_TFTA_CREATE = 1 }
+    public enum GCB_TOO_FEW_TOOLS_ACTION { GCB_TFTA_CREATE = 1 }
 
     public enum GCB_APER_TYPE
     {
         GCB_AT_ROUND = 0,
         GCB_AT_SQUARE = 1,
-        GCB_AT_RECTANGLE = 2,
         GCB_APER_POLYGON_CONTOUR = 3,
         GCB_APER_POLYGON_FILLED = 4,
         GCB_APER_SHAPE_CUSTOM_DESCR = 5
@@ -88,11 +84,9 @@ namespace WeldeNor
 
     public enum GCB_ATTRIB { GCB_ATTRIB_DRL_SLOT = 1 }
 
-    public enum GCB_BOARD_SIDE { BS_TOP = 0, BS_BOTTOM = 1 }
-
     public enum GCB_BOX_TYPE { GCB_UNFILLED_RECT = 0, GCB_BT_FILL = 1 }
 
-    public enum GCB_DIRECTION { GCB_CW = 0, GCB_DIR_CLOCKWISE = GCB_CW, GCB_CCW = 1 }
+    public enum GCB_DIRECTION { GCB_CW = 0, GCB_DIR_CLOCKWISE = GCB_CW }
 
     public enum GCB_DRAW_STYLE
     {
@@ -137,20 +131,20 @@ namespace WeldeNor
     /// <summary>Native 1/2/3 map to RED/YELLOW/GREEN.</summary>
     public enum GCB_DFM_SEVERITY { NONE = 0, RED = 1, YELLOW = 2, GREEN = 3 }
 
-    /// <summary>Only cast to and from int; -1 is "none".</summary>
-    public enum GCB_DFM_CATEGORY { NONE = -1, ALL = 0 }
+    /// <summary>Only cast to and from int: a check category.</summary>
+    public enum GCB_DFM_CATEGORY { }
 
     /// <summary>Only cast to and from int: a check id.</summary>
-    public enum GCB_DFM_CHECK { NONE = 0 }
+    public enum GCB_DFM_CHECK { }
 
     /// <summary>Only cast from int: the DFM error's type.</summary>
-    public enum PI_DFM_ERR { NONE = -1 }
+    public enum PI_DFM_ERR { }
 
     /// <summary>Only cast from int: open, short, missing, extra.</summary>
     public enum GCB_NETCOMPARE_RESULT_TYPE { NONE = -1, OPEN = 0, SHORT = 1, MISSING = 2, EXTRA = 3 }
 
-    public enum GCB_NETCOMPARE_SIDE { NONE = -1, TOP = 0, BOTTOM = 1, BOTH = 2 }
+    public enum GCB_NETCOMPARE_SIDE { TOP = 0, BOTTOM = 1 }
 
     /// <summary>Only cast to and from int (-3..26).</summary>
-    public enum GCB_COLOR { NONE = -1 }
+    public enum GCB_COLOR { }
 }
