@@ -66,8 +66,7 @@ namespace WeldeNor
         /// <summary>A pad with the layer's pad aperture (PadAperNum).</summary>
         public PI_ERR CreatePad(EDistance x, EDistance y, int netNum)
         {
-            HostLayer l = Host;
-            l.Pads.Add(new HostPad { Id = HostJob.NewFeatureId(), Layer = l, X = x.Value, Y = y.Value, Net = netNum, Tool = l.PadAperNum });
+            JobSetup.AddPad(Host, x.Value, y.Value, netNum);
             return PI_ERR.GCBERR_OK;
         }
 
@@ -100,11 +99,7 @@ namespace WeldeNor
         {
             // The corners clockwise from (x1, y1).
             double[] xs = { x1, x1, x2, x2 }, ys = { y1, y2, y2, y1 };
-            for (int a = 0; a < 4; a++)
-            {
-                int b = (a + 1) % 4;
-                l.Traces.Add(new HostTrace { Id = HostJob.NewFeatureId(), Layer = l, X1 = xs[a], Y1 = ys[a], X2 = xs[b], Y2 = ys[b], Tool = l.TraceAperNum });
-            }
+            for (int a = 0; a < 4; a++) JobSetup.AddTrace(l, xs[a], ys[a], xs[(a + 1) % 4], ys[(a + 1) % 4]);
         }
     }
 }

@@ -108,14 +108,12 @@ namespace WeldeNor
         public HostLayer Copy()
         {
             HostLayer c = (HostLayer)MemberwiseClone();
-            c.Id = HostJob.NewLayerId();
             c.Guid = System.Guid.NewGuid().ToString();
             c.Pads = Pads.Select(f => (HostPad)f.CopyTo(c)).ToList();
             c.Traces = Traces.Select(f => (HostTrace)f.CopyTo(c)).ToList();
             c.Parts = Parts.Select(f => (HostPart)f.CopyTo(c)).ToList();
             c.Steps = new List<HostStep>(Steps);
-            HostJob.Layers[c.Id] = c;
-            return c;
+            return HostJob.AddLayer(c);
         }
 
         /// <summary>
@@ -210,7 +208,14 @@ namespace WeldeNor
         private static int nextLayerId = 1;
         private static int nextFeatureId = 1;
 
-        public static int NewLayerId() { return nextLayerId++; }
+        /// <summary>Gives l a fresh id and makes it known to the job (in no layer list yet).</summary>
+        internal static HostLayer AddLayer(HostLayer l)
+        {
+            l.Id = nextLayerId++;
+            Layers[l.Id] = l;
+            return l;
+        }
+
         public static int NewFeatureId() { return nextFeatureId++; }
 
         public static HostLayer Layer(int id)

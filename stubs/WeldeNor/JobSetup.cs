@@ -1,5 +1,8 @@
 // Stand-in for the host program: lays out the one in-memory job (HostJob) for the tests and the
-// example, as a user would have loaded it into the host.
+// example, as a user would have loaded it into the host. The data layer API makes its pads and
+// box traces here too.
+using System.Collections.Generic;
+
 namespace WeldeNor
 {
     public static class JobSetup
@@ -11,34 +14,17 @@ namespace WeldeNor
             return p;
         }
 
-        static HostLayer Add(HostLayer l)
+        /// <summary>l, known to the job, at the end of list.</summary>
+        static HostLayer Add(List<HostLayer> list, HostLayer l)
         {
-            l.Id = HostJob.NewLayerId();
-            HostJob.Layers[l.Id] = l;
+            list.Add(HostJob.AddLayer(l));
             return l;
         }
 
         /// <summary>A data layer at the end of physical layer p.</summary>
-        public static HostLayer AddDataLayer(HostPhysicalLayer p, string name)
-        {
-            HostLayer l = Add(new HostLayer { Name = name, Kind = HostLayerKind.Physical, Physical = p });
-            p.DataLayers.Add(l);
-            return l;
-        }
-
-        public static HostLayer AddUnassignedLayer(string name)
-        {
-            HostLayer l = Add(new HostLayer { Name = name, Kind = HostLayerKind.Unassigned });
-            HostJob.Unassigned.Add(l);
-            return l;
-        }
-
-        public static HostLayer AddHoleRoutLayer(string name)
-        {
-            HostLayer l = Add(new HostLayer { Name = name, Kind = HostLayerKind.HoleRout, ToolListType = GCB_TOOL_LIST_TYPE.GCB_TOOL_RACK });
-            HostJob.HoleRout.Add(l);
-            return l;
-        }
+        public static HostLayer AddDataLayer(HostPhysicalLayer p, string name) { return Add(p.DataLayers, new HostLayer { Name = name, Kind = HostLayerKind.Physical, Physical = p }); }
+        public static HostLayer AddUnassignedLayer(string name) { return Add(HostJob.Unassigned, new HostLayer { Name = name, Kind = HostLayerKind.Unassigned }); }
+        public static HostLayer AddHoleRoutLayer(string name) { return Add(HostJob.HoleRout, new HostLayer { Name = name, Kind = HostLayerKind.HoleRout, ToolListType = GCB_TOOL_LIST_TYPE.GCB_TOOL_RACK }); }
 
         public static HostPad AddPad(HostLayer l, double x, double y, int net = 0, bool marked = false)
         {

@@ -30,9 +30,7 @@ namespace WeldeNor
         internal static PI_ERR AddLayer(List<HostLayer> list, int n, HostLayer l)
         {
             if (n < 0 || n > list.Count) return PI_ERR.GCBERR_BAD_INDEX;
-            l.Id = HostJob.NewLayerId();
-            HostJob.Layers[l.Id] = l;
-            list.Insert(n, l);
+            list.Insert(n, HostJob.AddLayer(l));
             return PI_ERR.GCBERR_OK;
         }
 
