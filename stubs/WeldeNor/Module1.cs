@@ -27,11 +27,7 @@ public static unsafe class Module1
 
     public static PlugInDFMErrorList* ell() { return null; }
 
-    static HostDfmList List(void* l)
-    {
-        HostDfmList h;
-        return l != null && Native.DfmLists.TryGetValue((IntPtr)l, out h) ? h : new HostDfmList();
-    }
+    static HostDfmList List(void* l) { return Native.Kept(Native.DfmLists, l); }
 
     static PlugInDFMError* Record(PlugInDFMErrorList* l, int nth)
     {

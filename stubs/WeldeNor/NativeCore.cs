@@ -63,6 +63,13 @@ internal static unsafe class Native
         if (p != null) Marshal.FreeHGlobal((IntPtr)p);
     }
 
+    /// <summary>The list kept at block p; an empty one, kept nowhere, for null or a block with none.</summary>
+    internal static T Kept<T>(Dictionary<IntPtr, T> lists, void* p) where T : new()
+    {
+        T h;
+        return p != null && lists.TryGetValue((IntPtr)p, out h) ? h : new T();
+    }
+
     /// <summary>One stable block per layer id; null for an id the job does not know.</summary>
     internal static CGCDataLayer* Layer(uint id)
     {

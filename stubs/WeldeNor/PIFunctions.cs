@@ -49,11 +49,7 @@ public static unsafe class PIFunctions
     // Net compare error lists, kept by their block's address; a null list is an empty one.
     // Records are numbered from 0. The job's net compare errors (HostJob.NetCompareErrors) are
     // the host's results.
-    static HostNetCompareList List(PlugInNetCompareErrorList* l)
-    {
-        HostNetCompareList h;
-        return l != null && Native.NetCompareLists.TryGetValue((IntPtr)l, out h) ? h : new HostNetCompareList();
-    }
+    static HostNetCompareList List(PlugInNetCompareErrorList* l) { return Native.Kept(Native.NetCompareLists, l); }
 
     static int Count(PlugInNetCompareErrorList* l, GCB_NETCOMPARE_RESULT_TYPE t) { return List(l).Errs.Count(e => e.Type == (int)t); }
 
