@@ -26,8 +26,8 @@ namespace WeldeNorHelper
     public partial class WindowProgressBar : Window 
     {
         /// <summary>
-        /// Window whose dispatcher runs AutoExecute and CompleteAction; the supplied owner, or the
-        /// Owner set by WPFUtility.SetWindowParentAsGC when none is given.
+        /// Window whose dispatcher runs AutoExecute and CompleteAction; the supplied owner, or this
+        /// window when none is given (SetWindowParentAsGC sets only a native owner, not Owner).
         /// </summary>
         Window OurParent;
         System.Windows.Interop.WindowInteropHelper gcwinHelper;
@@ -44,7 +44,7 @@ namespace WeldeNorHelper
             if (OwnBy == null)
             {
                 gcwinHelper = WPFUtility.SetWindowParentAsGC(this);
-                OurParent = Owner;
+                OurParent = this;
             }
             else
             {

@@ -20,7 +20,7 @@ namespace WeldeNorHelper.Model
             set
             {
                 // Whitespace is trimmed first, so " R1 " becomes "R1"; a null value throws here.
-                gcpart.UpdatePartNumber(value.Trim(), true);
+                gcpart.UpdateRefDes(value.Trim(), true);
                 OnPropertyChanged();
             }
         }

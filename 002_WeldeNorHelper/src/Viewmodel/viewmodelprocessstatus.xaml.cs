@@ -70,6 +70,11 @@ namespace WeldeNorHelper.Viewmodel
             }
         }
 
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
         private void Window_ContentRendered(object sender, System.EventArgs e)
         {
             // Disabled after the first render until a progress update re-checks it.
