@@ -40,6 +40,7 @@ namespace WeldeNorHelper
                     var window = new WindowProgressBar(owner, InitialMessage, min, max);
                     window.WindowTitle = Title;
                     window.AutoExecute = AutoExe;
+                    window.CompleteAction = CompleteAction;
 
                     // Stops this thread's dispatcher when the window closes, ending Dispatcher.Run
                     // and the thread.
