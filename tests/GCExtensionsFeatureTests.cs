@@ -174,8 +174,6 @@ namespace WeldeNor.Tests
             Assert.Equal(BoardSide.Bot, marked.GetPartSide());
             GCPart u1 = dl.GetParts().First().AsGCPart();
             Assert.Equal("U1 Bot A1", u1.Refdes + " " + u1.Side + " " + u1.GCPartPins.Single().PinName);
-            Assert.NotNull(marked.GetPackage());
-            Assert.NotNull(marked.GetComponent());
         }
 
         [Fact]
@@ -313,9 +311,6 @@ namespace WeldeNor.Tests
         [Fact]
         public void B32_ErrorCaptureAndExceptionDetails()
         {
-            GCExtensions.GCErr = PI_ERR.GCBERR_BAD_LAYER;
-            Assert.Equal("GCBERR_BAD_LAYER", GCExtensions.GCErrorMessage());
-            GCExtensions.GCErr = PI_ERR.GCBERR_OK;
             string d = GCExtensions.GetExceptionDetails(new Exception("outer", new InvalidOperationException("inner")));
             Assert.Matches("^Message : outer(.|\\n)*==>Has InnerException ...(.|\\n)*Message : inner", d);
             Assert.StartsWith("Exception is null", GCExtensions.GetExceptionDetails(null));

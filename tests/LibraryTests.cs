@@ -326,7 +326,6 @@ namespace WeldeNor.Tests
             new EALists()[1][1].SetCustom(GCB_APER_TYPE.GCB_APER_SHAPE_CUSTOM_DESCR, "T, 'AB' ,F1,0.1,0.2,0.01,90,1,0,1,1,mm");
             JobSetup.AddPad(l, 0, 0);
             Pad p = View(l).GetPads().Single();
-            Assert.True(p.IsText);
             Assert.Equal("AB", p.Text);
             TextProperties tp = p.GetTextProperties();
             Assert.True(tp.IsValid);

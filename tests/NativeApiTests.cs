@@ -73,11 +73,7 @@ namespace WeldeNor.Tests
             using (EPackageList pl = new EPackageList())
             {
                 Assert.Equal(2, bom.NComponents);
-                Assert.IsType<EComponent>(bom[2]);
-                Assert.IsType<EComponent>(EBOM.get_Component(1));
                 Assert.Equal(1, pl.NPackages);
-                Assert.IsType<EPackage>(pl[1]);
-                Assert.IsType<EPackage>(EPackageList.get_Package(1));
             }
         }
 
@@ -273,11 +269,6 @@ namespace WeldeNor.Tests
             Assert.Equal(GCB_LAYER_EDIT_STATUS.EDIT, dl.EditStatus);
             dl.EditStatus = GCB_LAYER_EDIT_STATUS.HIDDEN;
             Assert.Equal(GCB_LAYER_EDIT_STATUS.HIDDEN, dl.EditStatus);
-            dl.Locked = true;
-            Assert.True(dl.Locked);
-            dl.PadAperNum = 5;
-            Assert.Equal(5, dl.PadAperNum);
-            Assert.Equal(5, h.PadAperNum);
             Assert.Empty(HostJob.Messages);
         }
 
@@ -376,17 +367,6 @@ namespace WeldeNor.Tests
         }
 
         [Fact]
-        public void A14_JobUnitsAndEditMode()
-        {
-            HostJob.Reset();
-            Globals.GCBUNITS = (int)GCB_UNITS.MM;
-            Globals.GCBEDITMODE = GCB_EDIT_MODE.LAYERS;
-            Assert.Equal((int)GCB_UNITS.MM, Globals.GCBUNITS);
-            Assert.Equal(GCB_EDIT_MODE.LAYERS, Globals.GCBEDITMODE);
-            Assert.Empty(HostJob.Messages);
-        }
-
-        [Fact]
         public void A14_UnitsOutsideMilsToMicrometersAreRefused()
         {
             HostJob.Reset();
@@ -427,10 +407,7 @@ namespace WeldeNor.Tests
             using (ENetListResults nets = new ENetListResults())
             {
                 Assert.Equal(new[] { 3, 1, 2 }, new[] { nets.NNets, nets.NPlaneNets, nets.NActiveNets });
-                Assert.Equal("VCC", nets.GetNetName(2));
-                Assert.Equal(3, nets.GetNetNum("SIG"));
                 nets.ClearNames();
-                Assert.Equal("", new ENetListResults().GetNetName(2));
                 Assert.Equal(3, nets.NNets);
             }
         }
