@@ -262,12 +262,10 @@ namespace WeldeNorHelper.View
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
                 string strComp = "";
-                // strPin1Name is not reset per pad, so a pad without a pin name is also tested
-                // against the previous pad's pin name.
-                string strPin1Name = "";
                 foreach (var p in dl.GetPads())
                 {
                     strComp = p.GetX2AttributeComponent();
+                    string strPin1Name = "";
 
                     string refdes;
                     string pin;
