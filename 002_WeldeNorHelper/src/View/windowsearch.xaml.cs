@@ -127,11 +127,11 @@ namespace WeldeNorHelper.View
             currentIndex = 0;
             StringBuilder sb = new StringBuilder();
 
-            // In X Y mode the text must split into exactly two tokens. Input like "1.5 2.0" jumps
-            // there, but "1.5  2.0" with two spaces gives three tokens and shows NotFound.
+            // In X Y mode the text must split into exactly two tokens; empty entries from repeated
+            // or trailing separators are dropped, so "1.5, 2.0" and "1.5  2.0" jump there too.
             if (cbXY.IsChecked.GetValueOrDefault())
             {
-                var strArray = text.Split(new char[] { '\t', ' ',',' });
+                var strArray = text.Split(new char[] { '\t', ' ',',' }, StringSplitOptions.RemoveEmptyEntries);
 
                 //pattern X Y
                 if (strArray.Length == 2)
