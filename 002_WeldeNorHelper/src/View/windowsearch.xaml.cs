@@ -449,8 +449,8 @@ namespace WeldeNorHelper.View
         }
 
         /// <summary>
-        /// Marks silkscreen traces whose "RefDeg" line attribute matches. The attribute value is
-        /// not upper-cased, so exact and substring matching only hit upper-case attribute text.
+        /// Marks silkscreen traces whose "RefDeg" line attribute matches. Exact and substring
+        /// matching upper-case both the search text and the attribute value.
         /// </summary>
         private bool SearchSilkScreenAttribAndMark(ELayerGroup lg, string text,bool bExact, bool UseRegEx)
         {
@@ -476,7 +476,7 @@ namespace WeldeNorHelper.View
                         }
                         else if (bExact)
                         {
-                            if (sComment == strComment)
+                            if (sComment.ToUpper() == strComment)
                             {
                                 t.Mark();
                                 bFoundBySearch = true;
@@ -484,7 +484,7 @@ namespace WeldeNorHelper.View
                         }
                         else
                         {
-                            if (sComment.Contains(strComment))
+                            if (sComment.ToUpper().Contains(strComment))
                             {
                                 t.Mark();
                                 bFoundBySearch = true;
