@@ -30,8 +30,7 @@ namespace WeldeNorHelper.Command
             String _Message = "";
             StringBuilder sb = new StringBuilder();
 
-            // An empty _Message is the success signal. A cancelled pick also leaves it empty, so
-            // the clipboard then gets an empty report.
+            // An empty _Message is the success signal. A cancelled pick ends the command silently.
             if (_layerGroup.SetFromUserLayerPickDialog("Select Pad Outline Layer"))
             {
                 // The report needs exactly one layer, and that layer must pass IsAperLayer.
@@ -48,6 +47,7 @@ namespace WeldeNorHelper.Command
                     _Message = "Select only 1 Component Outline Layer";
                 }
             }
+            else { return; }
 
             if (String.IsNullOrEmpty(_Message) == false) System.Windows.MessageBox.Show(_Message);
             else 
