@@ -103,6 +103,9 @@ namespace WeldeNor.Tests
             GCPartViewModel vm = new GCPartViewModel(new ELayerGroup(top.GroupText + "," + pads.GroupText), new ELayerGroup(bot.GroupText));
             vm.LoadParts(p => p.RefDes != "");
             Assert.Equal(new[] { "R1", "C1" }, vm.PartItems.Select(p => p.Refdes));
+            // A second load starts from an empty list.
+            vm.LoadParts(p => p.RefDes != "");
+            Assert.Equal(new[] { "R1", "C1" }, vm.PartItems.Select(p => p.Refdes));
         }
 
         [Fact]

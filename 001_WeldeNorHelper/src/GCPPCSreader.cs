@@ -35,7 +35,7 @@ namespace WeldeNorHelper
                 PartList.RefDes = Refdes;
             }
         }
-        public BoardSide Side;
+        public BoardSide Side { get; set; }
 
         String _partnumber;
         public String PartNumber

@@ -58,10 +58,14 @@ namespace WeldeNorHelper.Viewmodel
             lgBotPart = BotPartLayers;
         }
 
+        /// <summary>
+        /// Starts from an empty list, so loading again does not add the parts twice.
+        /// </summary>
         /// <param name="filter">Filter disabled pins </param>
         public void LoadParts(Func<Part, bool> filter)
         {
             sbError.Clear();
+            PartItems.Clear();
             extractParts(lgTopPart, filter);
             extractParts(lgBotPart, filter);
         }
