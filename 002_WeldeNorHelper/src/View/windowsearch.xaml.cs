@@ -127,11 +127,11 @@ namespace WeldeNorHelper.View
             currentIndex = 0;
             StringBuilder sb = new StringBuilder();
 
-            // In X Y mode the text must split into exactly two tokens. Input like "1.5 2.0" jumps
-            // there, but "1.5  2.0" with two spaces gives three tokens and shows NotFound.
+            // In X Y mode the text must split into exactly two tokens; empty entries from repeated
+            // or trailing separators are dropped, so "1.5, 2.0" and "1.5  2.0" jump there too.
             if (cbXY.IsChecked.GetValueOrDefault())
             {
-                var strArray = text.Split(new char[] { '\t', ' ',',' });
+                var strArray = text.Split(new char[] { '\t', ' ',',' }, StringSplitOptions.RemoveEmptyEntries);
 
                 //pattern X Y
                 if (strArray.Length == 2)
@@ -262,12 +262,10 @@ namespace WeldeNorHelper.View
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
                 string strComp = "";
-                // strPin1Name is not reset per pad, so a pad without a pin name is also tested
-                // against the previous pad's pin name.
-                string strPin1Name = "";
                 foreach (var p in dl.GetPads())
                 {
                     strComp = p.GetX2AttributeComponent();
+                    string strPin1Name = "";
 
                     string refdes;
                     string pin;
@@ -451,8 +449,8 @@ namespace WeldeNorHelper.View
         }
 
         /// <summary>
-        /// Marks silkscreen traces whose "RefDeg" line attribute matches. The attribute value is
-        /// not upper-cased, so exact and substring matching only hit upper-case attribute text.
+        /// Marks silkscreen traces whose "RefDeg" line attribute matches. Exact and substring
+        /// matching upper-case both the search text and the attribute value.
         /// </summary>
         private bool SearchSilkScreenAttribAndMark(ELayerGroup lg, string text,bool bExact, bool UseRegEx)
         {
@@ -478,7 +476,7 @@ namespace WeldeNorHelper.View
                         }
                         else if (bExact)
                         {
-                            if (sComment == strComment)
+                            if (sComment.ToUpper() == strComment)
                             {
                                 t.Mark();
                                 bFoundBySearch = true;
@@ -486,7 +484,7 @@ namespace WeldeNorHelper.View
                         }
                         else
                         {
-                            if (sComment.Contains(strComment))
+                            if (sComment.ToUpper().Contains(strComment))
                             {
                                 t.Mark();
                                 bFoundBySearch = true;
