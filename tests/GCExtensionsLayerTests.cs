@@ -47,11 +47,12 @@ namespace WeldeNor.Tests
             D(c).Edit();
             ELayerGroup editBot = new ELayerGroup("EDITABLE");
             editBot.AddPhyLayer(new EPhysicalLayer(2));
-            Assert.Equal(new[] { "c" }, Names(editBot.GetLayerGroupEnumerator()));
+            Assert.Equal(new[] { "a", "c" }, Names(editBot.GetLayerGroupEnumerator()));
             JobSetup.AddPad(c, 0, 0, marked: true);
             Assert.Equal("P1.1,P2.1", new[] { D(a), D(c) }.ToElayerGroup().Text);
             Assert.Equal("P2.1", new[] { D(a), D(c) }.ToElayerGroup(true).Text);
             Assert.Equal(new[] { "a", "b" }, Names(new EPhysicalLayer(1).ToLayerGroup().GetLayerGroupEnumerator()));
+            Assert.Equal(new[] { "a", "b", "c" }, Names(new List<EPhysicalLayer> { new EPhysicalLayer(1), new EPhysicalLayer(2) }.ToLayerGroup().GetLayerGroupEnumerator()));
             Assert.Equal("P1.2", D(b).ToLayerGroup().Text);
         }
 

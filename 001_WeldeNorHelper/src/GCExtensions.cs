@@ -390,8 +390,8 @@ namespace WeldeNorHelper
 
         public static void AddPhyLayer(this ELayerGroup lg , EPhysicalLayer PhyLayer)
         {
-            // Physical layers are appended space-separated to the existing group text.
-            lg.Text = lg.Text + " " + PhyLayer.LayerGroup;
+            // Physical layers are appended comma-separated to the existing group text.
+            lg.Text = (lg.Text + "," + PhyLayer.LayerGroup).TrimStart(',');
         }
 
         public static List<PadInfo> GetSelectedPads(this ELayerGroup lg)
