@@ -1378,16 +1378,15 @@ namespace WeldeNorHelper
         public static IEnumerable<Pad> GetPadsInRECT(this EDatalayer dl , ERect rect , Boolean MarkedOnly = false)
         {
             var tlist = dl.CreateBoundedPadList(rect, MarkedOnly);
-            // A pad is kept only if its extents fully contain the query rectangle, not the other
-            // way round.
-            return tlist.GetPadEnumerator().Where(a => new RectangleGeometry(a.GetPadExtents().ToWindowsRect()).FillContains(new RectangleGeometry(rect.ToWindowsRect()))).ToList();
+            // A pad is kept only if the query rectangle fully contains its extents.
+            return tlist.GetPadEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetPadExtents().ToWindowsRect()))).ToList();
             
         }
 
         public static IEnumerable<Trace> GetTracesInRECT(this EDatalayer dl , ERect rect , Boolean MarkedOnly = false)
         {
             ETraceList tlist = dl.CreateBoundedTraceList(rect, MarkedOnly);
-            return tlist.GetTraceEnumerator().Where(a => new RectangleGeometry(a.GetTraceExtents().ToWindowsRect()).FillContains(new RectangleGeometry(rect.ToWindowsRect()))).ToList();
+            return tlist.GetTraceEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetTraceExtents().ToWindowsRect()))).ToList();
         }
 
         public static List<StepAndRepeatInfo> GetStepAndRepeatInfoList(this EDatalayer dl)
