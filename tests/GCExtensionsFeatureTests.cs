@@ -144,6 +144,8 @@ namespace WeldeNor.Tests
             Assert.Equal(2, h.Pads[0].Tool);
             Assert.Equal(3, dl.GetDrillRack().FindOrCreateDrill(new EDistance(0.05)).Index);
             Assert.Equal(new[] { 0.03, 0.04, 0.05 }, HostJob.Racks[1].Drills);
+            JobSetup.AddDrill(1, 0.05);
+            Assert.Equal(3, dl.GetDrillRack().FindOrCreateDrill(new EDistance(0.05)).Index);
         }
 
         [Fact]

@@ -2693,9 +2693,9 @@ namespace WeldeNorHelper
             EDrill drill = null;
 
             IEnumerable<EDrill> dList = rack.GetRackEnumerator().Where(x => x.Diam.Value == diam.Value);
-            // An existing drill is reused only if exactly one drill in the rack has this diameter.
-            // If there are none or several, another drill is added at the end.
-            if (dList.Count<EDrill>() == 1)
+            // An existing drill is reused if one or more drills in the rack have this diameter.
+            // If there are none, another drill is added at the end.
+            if (dList.Count<EDrill>() > 0)
             {
                 drill = dList.First<EDrill>();
             }
