@@ -292,6 +292,7 @@ namespace WeldeNor.Tests
             Assert.Equal(0, all.TotalPads(true) + all.TotalTraces(true));
             Assert.Equal(1, all.SelectSameNetPads(D(a).GetPads().Skip(1).ToList()));
             Assert.Equal(3, all.SelectPadByNet(new List<int> { gnd, vcc }));
+            Assert.Equal(2, all.SelectNetName("^vc", false, true));
         }
 
         [Fact]

@@ -1738,7 +1738,7 @@ namespace WeldeNorHelper
 
         public static int SelectByNetName(this EDatalayer lyr, String NetName, Boolean CaseSensitive = false, Boolean UseRegEx = false)
         {
-            // For a regex, the pattern is used as given, but net names are still upper-cased when
+            // For a regex, the pattern is used as given and matched ignoring case when
             // CaseSensitive is false. Plain matches compare whole upper-cased names.
             string FindString = (UseRegEx) ? NetName : (CaseSensitive) ? NetName : NetName.ToUpper();
 
@@ -1754,7 +1754,7 @@ namespace WeldeNorHelper
                     {
                         try
                         {
-                            if (Regex.IsMatch(CompString, FindString))
+                            if (Regex.IsMatch(CompString, FindString, (CaseSensitive) ? RegexOptions.None : RegexOptions.IgnoreCase))
                             {
                                 p.IsMarked = true;
                                 NumFound++;
@@ -1787,7 +1787,7 @@ namespace WeldeNorHelper
                     {
                         try
                         {
-                            if (Regex.IsMatch(CompString, FindString))
+                            if (Regex.IsMatch(CompString, FindString, (CaseSensitive) ? RegexOptions.None : RegexOptions.IgnoreCase))
                             {
                                 t.IsMarked = true;
                                 NumFound++;
