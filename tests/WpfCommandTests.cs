@@ -56,11 +56,14 @@ namespace WeldeNor.Tests
             HostLayer hidden = NewLayer("Top", GCB_LAYER_EDIT_STATUS.HIDDEN), other = NewLayer("Bot");
             HostPad pad = JobSetup.AddPad(hidden, 1, 1, marked: true), kept = JobSetup.AddPad(other, 2, 2, marked: true);
             HostTrace trace = JobSetup.AddTrace(hidden, 0, 0, 1, 1, marked: true);
+            HostLayer partLayer = NewLayer("Parts");
+            HostPart part = JobSetup.AddPart(partLayer, "U1", 0, 0);
+            part.Marked = true;
             UnSelectAllIncludeViewHiddenCommand cmd = new UnSelectAllIncludeViewHiddenCommand();
             Assert.True(cmd.CanExecute(null));
-            HostJob.LayerPickAnswers.Enqueue(hidden.GroupText);
+            HostJob.LayerPickAnswers.Enqueue(hidden.GroupText + "," + partLayer.GroupText);
             cmd.Execute(null);
-            Assert.False(pad.Marked || trace.Marked);
+            Assert.False(pad.Marked || trace.Marked || part.Marked);
             Assert.True(kept.Marked);
             Assert.Equal(1, Gf.GCBNumMarkedLayers);
         }

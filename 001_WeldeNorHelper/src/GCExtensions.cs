@@ -1633,6 +1633,7 @@ namespace WeldeNorHelper
         {
             dl.UnmarkAllPads();
             dl.UnmarkAllTraces();
+            dl.UnMarkAllParts();
         }
 
         public static List<Pad> GetPadListInLayer(this EDatalayer lyr, EPoint PadLoc, double selectWindow = 0.01, bool Marked = false)
