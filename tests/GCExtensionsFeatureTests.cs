@@ -277,8 +277,9 @@ namespace WeldeNor.Tests
             HostPad a = JobSetup.AddPad(r, 1.125, 1);
             JobSetup.AddPad(l, 1, 1, marked: true);
             JobSetup.AddPad(r, 5, 5);
-            Assert.Equal(1, GCExtensions.RegisterPads(DL(l), LG(r)));
-            Assert.Equal(new[] { 1.0, 1 }, new[] { a.X, a.Y });
+            HostPad b = JobSetup.AddPad(JobSetup.AddUnassignedLayer("register2"), 1, 1.125);
+            Assert.Equal(2, GCExtensions.RegisterPads(DL(l), new ELayerGroup("U.1,U.2")));
+            Assert.Equal(new[] { 1.0, 1, 1, 1 }, new[] { a.X, a.Y, b.X, b.Y });
         }
 
         [Fact]

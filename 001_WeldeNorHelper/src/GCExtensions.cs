@@ -3651,7 +3651,7 @@ namespace WeldeNorHelper
 
 
         /// <summary>
-        /// For each marked pad of ReferenceLayer, moves the first pad found within its extents to the marked pad's location.
+        /// For each marked pad of ReferenceLayer, moves the first pad found within its extents on each register layer to the marked pad's location.
         /// Returns the number of pads moved.
         /// </summary>
         /// <param name="ReferenceLayer"></param>
@@ -3669,11 +3669,11 @@ namespace WeldeNorHelper
                     {
                         // Candidates are searched on the register layers with the marked pad's
                         // extents.
-                        var testList = RegisterLayers.GetLayerGroupEnumerator().SelectMany(l => l.CreateBoundedPadList(pd_ref.GetPadExtents(), false).GetPadEnumerator()).ToList();
-                        if (testList.Count > 0)
+                        var testList = RegisterLayers.GetLayerGroupEnumerator().Select(l => l.CreateBoundedPadList(pd_ref.GetPadExtents(), false).GetPadEnumerator().FirstOrDefault()).Where(p => p != null).ToList();
+                        foreach (var pd in testList)
                         {
-                            testList.First().x = pd_ref.x;
-                            testList.First().y = pd_ref.y;
+                            pd.x = pd_ref.x;
+                            pd.y = pd_ref.y;
 
                             RegisterablePads++;
                         }
