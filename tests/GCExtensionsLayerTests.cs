@@ -99,7 +99,7 @@ namespace WeldeNor.Tests
             Assert.True(all.HasBOMLayer() && all.HasDrillRoutLayer() && all.HasAperLayer() && all.HasMarkedData() && all.IsNotEmpty());
             Assert.False(all.ContainsAllBOMLayers() || all.HasOnlyEditableLayers());
             Assert.True(new ELayerGroup("P1.2").ContainsAllBOMLayers());
-            Assert.Equal("P2.1", new ELayerGroup("P1.1,P2.1,U.1").GetLayersWithSelectedDataOnly().Text);
+            Assert.Equal("P2.1", new ELayerGroup("P1.1,P1.2,P2.1,U.1").GetLayersWithSelectedDataOnly().Text);
         }
 
         [Fact]

@@ -295,6 +295,10 @@ namespace WeldeNor.Tests
             Assert.False(filled.HasMarkedData);
             pad.Marked = true;
             Assert.True(filled.HasMarkedData);
+            HostPart part = JobSetup.AddPart(JobSetup.AddUnassignedLayer("parts"), "U1", 0, 0);
+            Assert.False(Unassigned(3).HasMarkedData);
+            part.Marked = true;
+            Assert.True(Unassigned(3).HasMarkedData);
             Assert.Empty(HostJob.Messages);
             EDatalayer invalid = new EDatalayer();
             Assert.False(invalid.IsEmpty);

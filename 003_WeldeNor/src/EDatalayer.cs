@@ -138,7 +138,7 @@ namespace WeldeNor
             }
         }
         /// <summary>
-        /// Same test as HasData, except that the first argument is 16 instead of 0.
+        /// True only when a pad, trace or part of the layer is marked.
         /// </summary>
         public virtual bool HasMarkedData
         {
@@ -150,7 +150,10 @@ namespace WeldeNor
                     bool bData = false;
                     if (invalidate())
                     {
-                        bData = (CifDataManager.PlugInDatalayerGetNumPart(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0 ||
+                        EPartList parts = new EPartList(m_nId);
+                        while (!bData && parts.Next())
+                            bData = parts.IsMarked;
+                        bData = (bData ||
                         (CifDataManager.GCBGetOriginalPadList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId),
                         16u, 3u, 0) != 0 ||
                         CifDataManager.GCBGetOriginalTraceList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId),
