@@ -178,6 +178,9 @@ namespace WeldeNor.Tests
             Assert.Equal("U1 Bot A1", u1.Refdes + " " + u1.Side + " " + u1.GCPartPins.Single().PinName);
             Assert.NotNull(marked.GetPackage());
             Assert.NotNull(marked.GetComponent());
+            HostLayer u = JobSetup.AddUnassignedLayer("U");
+            JobSetup.AddPart(u, "U3", 0, 0);
+            Assert.Equal(BoardSide.None, DL(u).GetParts().Single().AsGCPart().Side);
         }
 
         [Fact]

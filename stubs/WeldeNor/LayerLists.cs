@@ -75,7 +75,8 @@ namespace WeldeNor
         }
     }
 
-    /// <summary>A physical layer, by its position when made; "P{n}" is its layer group.</summary>
+    /// <summary>A physical layer, by its position when made; "P{n}" is its layer group. A number
+    /// that names no physical layer answers NONE and UNDEF for its side and type.</summary>
     public class EPhysicalLayer : IPhysicalLayer
     {
         readonly HostPhysicalLayer pl;
@@ -84,8 +85,8 @@ namespace WeldeNor
         public int Value { get { return HostJob.Physical.IndexOf(pl) + 1; } }
         public string LayerGroup { get { return pl.GroupText; } }
         public string Name { get { return pl.Name; } set { pl.Name = value; } }
-        public GCB_PHYSLAYER_SIDE Side { get { return pl.Side; } set { pl.Side = value; } }
-        public GCB_PHYSLAYER_TYPE LayerType { get { return pl.Type; } set { pl.Type = value; } }
+        public GCB_PHYSLAYER_SIDE Side { get { return pl?.Side ?? GCB_PHYSLAYER_SIDE.NONE; } set { pl.Side = value; } }
+        public GCB_PHYSLAYER_TYPE LayerType { get { return pl?.Type ?? GCB_PHYSLAYER_TYPE.UNDEF; } set { pl.Type = value; } }
         public int Count { get { return pl.DataLayers.Count; } }
         public int NDataLayers { get { return pl.DataLayers.Count; } }
         public IDatalayer GetNthDataLayer(int nth) { return HostLayerLists.View(pl.DataLayers, nth); }
