@@ -144,6 +144,8 @@ namespace WeldeNor.Tests
             Assert.Equal(2, h.Pads[0].Tool);
             Assert.Equal(3, dl.GetDrillRack().FindOrCreateDrill(new EDistance(0.05)).Index);
             Assert.Equal(new[] { 0.03, 0.04, 0.05 }, HostJob.Racks[1].Drills);
+            JobSetup.AddDrill(1, 0.05);
+            Assert.Equal(3, dl.GetDrillRack().FindOrCreateDrill(new EDistance(0.05)).Index);
         }
 
         [Fact]
@@ -174,6 +176,9 @@ namespace WeldeNor.Tests
             Assert.Equal(BoardSide.Bot, marked.GetPartSide());
             GCPart u1 = dl.GetParts().First().AsGCPart();
             Assert.Equal("U1 Bot A1", u1.Refdes + " " + u1.Side + " " + u1.GCPartPins.Single().PinName);
+            HostLayer u = JobSetup.AddUnassignedLayer("U");
+            JobSetup.AddPart(u, "U3", 0, 0);
+            Assert.Equal(BoardSide.None, DL(u).GetParts().Single().AsGCPart().Side);
         }
 
         [Fact]
@@ -273,8 +278,9 @@ namespace WeldeNor.Tests
             HostPad a = JobSetup.AddPad(r, 1.125, 1);
             JobSetup.AddPad(l, 1, 1, marked: true);
             JobSetup.AddPad(r, 5, 5);
-            Assert.Equal(1, GCExtensions.RegisterPads(DL(l), LG(r)));
-            Assert.Equal(new[] { 1.0, 1 }, new[] { a.X, a.Y });
+            HostPad b = JobSetup.AddPad(JobSetup.AddUnassignedLayer("register2"), 1, 1.125);
+            Assert.Equal(2, GCExtensions.RegisterPads(DL(l), new ELayerGroup("U.1,U.2")));
+            Assert.Equal(new[] { 1.0, 1, 1, 1 }, new[] { a.X, a.Y, b.X, b.Y });
         }
 
         [Fact]

@@ -47,11 +47,12 @@ namespace WeldeNor.Tests
             D(c).Edit();
             ELayerGroup editBot = new ELayerGroup("EDITABLE");
             editBot.AddPhyLayer(new EPhysicalLayer(2));
-            Assert.Equal(new[] { "c" }, Names(editBot.GetLayerGroupEnumerator()));
+            Assert.Equal(new[] { "a", "c" }, Names(editBot.GetLayerGroupEnumerator()));
             JobSetup.AddPad(c, 0, 0, marked: true);
             Assert.Equal("P1.1,P2.1", new[] { D(a), D(c) }.ToElayerGroup().Text);
             Assert.Equal("P2.1", new[] { D(a), D(c) }.ToElayerGroup(true).Text);
             Assert.Equal(new[] { "a", "b" }, Names(new EPhysicalLayer(1).ToLayerGroup().GetLayerGroupEnumerator()));
+            Assert.Equal(new[] { "a", "b", "c" }, Names(new List<EPhysicalLayer> { new EPhysicalLayer(1), new EPhysicalLayer(2) }.ToLayerGroup().GetLayerGroupEnumerator()));
             Assert.Equal("P1.2", D(b).ToLayerGroup().Text);
         }
 
@@ -98,7 +99,7 @@ namespace WeldeNor.Tests
             Assert.True(all.HasBOMLayer() && all.HasDrillRoutLayer() && all.HasAperLayer() && all.HasMarkedData() && all.IsNotEmpty());
             Assert.False(all.ContainsAllBOMLayers() || all.HasOnlyEditableLayers());
             Assert.True(new ELayerGroup("P1.2").ContainsAllBOMLayers());
-            Assert.Equal("P2.1", new ELayerGroup("P1.1,P2.1,U.1").GetLayersWithSelectedDataOnly().Text);
+            Assert.Equal("P2.1", new ELayerGroup("P1.1,P1.2,P2.1,U.1").GetLayersWithSelectedDataOnly().Text);
         }
 
         [Fact]
@@ -291,6 +292,7 @@ namespace WeldeNor.Tests
             Assert.Equal(0, all.TotalPads(true) + all.TotalTraces(true));
             Assert.Equal(1, all.SelectSameNetPads(D(a).GetPads().Skip(1).ToList()));
             Assert.Equal(3, all.SelectPadByNet(new List<int> { gnd, vcc }));
+            Assert.Equal(2, all.SelectNetName("^vc", false, true));
         }
 
         [Fact]

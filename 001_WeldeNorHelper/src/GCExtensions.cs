@@ -390,8 +390,8 @@ namespace WeldeNorHelper
 
         public static void AddPhyLayer(this ELayerGroup lg , EPhysicalLayer PhyLayer)
         {
-            // Physical layers are appended space-separated to the existing group text.
-            lg.Text = lg.Text + " " + PhyLayer.LayerGroup;
+            // Physical layers are appended comma-separated to the existing group text.
+            lg.Text = (lg.Text + "," + PhyLayer.LayerGroup).TrimStart(',');
         }
 
         public static List<PadInfo> GetSelectedPads(this ELayerGroup lg)
@@ -1378,16 +1378,15 @@ namespace WeldeNorHelper
         public static IEnumerable<Pad> GetPadsInRECT(this EDatalayer dl , ERect rect , Boolean MarkedOnly = false)
         {
             var tlist = dl.CreateBoundedPadList(rect, MarkedOnly);
-            // A pad is kept only if its extents fully contain the query rectangle, not the other
-            // way round.
-            return tlist.GetPadEnumerator().Where(a => new RectangleGeometry(a.GetPadExtents().ToWindowsRect()).FillContains(new RectangleGeometry(rect.ToWindowsRect()))).ToList();
+            // A pad is kept only if the query rectangle fully contains its extents.
+            return tlist.GetPadEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetPadExtents().ToWindowsRect()))).ToList();
             
         }
 
         public static IEnumerable<Trace> GetTracesInRECT(this EDatalayer dl , ERect rect , Boolean MarkedOnly = false)
         {
             ETraceList tlist = dl.CreateBoundedTraceList(rect, MarkedOnly);
-            return tlist.GetTraceEnumerator().Where(a => new RectangleGeometry(a.GetTraceExtents().ToWindowsRect()).FillContains(new RectangleGeometry(rect.ToWindowsRect()))).ToList();
+            return tlist.GetTraceEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetTraceExtents().ToWindowsRect()))).ToList();
         }
 
         public static List<StepAndRepeatInfo> GetStepAndRepeatInfoList(this EDatalayer dl)
@@ -1634,6 +1633,7 @@ namespace WeldeNorHelper
         {
             dl.UnmarkAllPads();
             dl.UnmarkAllTraces();
+            dl.UnMarkAllParts();
         }
 
         public static List<Pad> GetPadListInLayer(this EDatalayer lyr, EPoint PadLoc, double selectWindow = 0.01, bool Marked = false)
@@ -1739,7 +1739,7 @@ namespace WeldeNorHelper
 
         public static int SelectByNetName(this EDatalayer lyr, String NetName, Boolean CaseSensitive = false, Boolean UseRegEx = false)
         {
-            // For a regex, the pattern is used as given, but net names are still upper-cased when
+            // For a regex, the pattern is used as given and matched ignoring case when
             // CaseSensitive is false. Plain matches compare whole upper-cased names.
             string FindString = (UseRegEx) ? NetName : (CaseSensitive) ? NetName : NetName.ToUpper();
 
@@ -1755,7 +1755,7 @@ namespace WeldeNorHelper
                     {
                         try
                         {
-                            if (Regex.IsMatch(CompString, FindString))
+                            if (Regex.IsMatch(CompString, FindString, (CaseSensitive) ? RegexOptions.None : RegexOptions.IgnoreCase))
                             {
                                 p.IsMarked = true;
                                 NumFound++;
@@ -1788,7 +1788,7 @@ namespace WeldeNorHelper
                     {
                         try
                         {
-                            if (Regex.IsMatch(CompString, FindString))
+                            if (Regex.IsMatch(CompString, FindString, (CaseSensitive) ? RegexOptions.None : RegexOptions.IgnoreCase))
                             {
                                 t.IsMarked = true;
                                 NumFound++;
@@ -2694,9 +2694,9 @@ namespace WeldeNorHelper
             EDrill drill = null;
 
             IEnumerable<EDrill> dList = rack.GetRackEnumerator().Where(x => x.Diam.Value == diam.Value);
-            // An existing drill is reused only if exactly one drill in the rack has this diameter.
-            // If there are none or several, another drill is added at the end.
-            if (dList.Count<EDrill>() == 1)
+            // An existing drill is reused if one or more drills in the rack have this diameter.
+            // If there are none, another drill is added at the end.
+            if (dList.Count<EDrill>() > 0)
             {
                 drill = dList.First<EDrill>();
             }
@@ -3651,7 +3651,7 @@ namespace WeldeNorHelper
 
 
         /// <summary>
-        /// For each marked pad of ReferenceLayer, moves the first pad found within its extents to the marked pad's location.
+        /// For each marked pad of ReferenceLayer, moves the first pad found within its extents on each register layer to the marked pad's location.
         /// Returns the number of pads moved.
         /// </summary>
         /// <param name="ReferenceLayer"></param>
@@ -3669,11 +3669,11 @@ namespace WeldeNorHelper
                     {
                         // Candidates are searched on the register layers with the marked pad's
                         // extents.
-                        var testList = RegisterLayers.GetLayerGroupEnumerator().SelectMany(l => l.CreateBoundedPadList(pd_ref.GetPadExtents(), false).GetPadEnumerator()).ToList();
-                        if (testList.Count > 0)
+                        var testList = RegisterLayers.GetLayerGroupEnumerator().Select(l => l.CreateBoundedPadList(pd_ref.GetPadExtents(), false).GetPadEnumerator().FirstOrDefault()).Where(p => p != null).ToList();
+                        foreach (var pd in testList)
                         {
-                            testList.First().x = pd_ref.x;
-                            testList.First().y = pd_ref.y;
+                            pd.x = pd_ref.x;
+                            pd.y = pd_ref.y;
 
                             RegisterablePads++;
                         }
