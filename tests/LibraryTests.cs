@@ -409,7 +409,7 @@ namespace WeldeNor.Tests
             JobSetup.AddPad(outline, 9, 0);
             JobSetup.AddPad(silk, 0.2, 0.2).Tool = text;
             ComponentOutline.CreateRefdesCommentonPadOutlineLayer(Group(outline), Group(silk));
-            Assert.Equal(new[] { "C7", "C7" }, outline.Pads.Select(p => p.Attributes["RefDes"]));
+            Assert.Equal(new[] { "C7", "" }, outline.Pads.Select(p => p.Attributes["RefDes"]));
         }
 
         [Fact]

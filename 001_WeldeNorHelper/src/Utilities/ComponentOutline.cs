@@ -15,9 +15,9 @@ namespace WeldeNorHelper.Utilities
         public static void CreateRefdesCommentonPadOutlineLayer(GCE.ELayerGroup lgCompOutlinePadLayer, GCE.ELayerGroup lgRefDesReferenceLayer )
         {
             bool isPartLayer = lgRefDesReferenceLayer.GetFirstLayer().IsPartLayer();
-            string refdes = "";
             foreach (Pad p in lgCompOutlinePadLayer.GetFirstLayer().GetPads())
             {
+                string refdes = "";
                 if (isPartLayer)
                 {
                     List<GCPart> partList = p.GetPartCoveredByThisTouching(lgRefDesReferenceLayer.GetFirstLayer());
@@ -34,8 +34,6 @@ namespace WeldeNorHelper.Utilities
                         refdes = textl.First().Text;
                     }
                 }
-                // refdes is not cleared between pads, so a pad with no match gets the previous
-                // pad's name, or "" if no earlier pad matched.
                 p.SetRefDesAttribute(refdes);
             }
         }
