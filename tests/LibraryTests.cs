@@ -205,15 +205,20 @@ namespace WeldeNor.Tests
         public void C11_ReportHasHeaderAndRowPerPin()
         {
             ReferenceNetJob();
+            JobSetup.AddPad(JobSetup.AddUnassignedLayer("BOTTOM Reference Net Points"), 3, 3).Attributes[".P"] = "R9,1";
+            var ipc = new IPC356ReferenceNet();
+            Assert.True(ipc.HasTopCircuit);
+            Assert.False(ipc.HasBotCircuit);
             var sb = new StringBuilder();
-            new IPC356ReferenceNet().RefNetReport(sb);
+            ipc.RefNetReport(sb);
             string[][] rows = sb.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Split('\t')).ToArray();
-            Assert.Equal(5, rows.Length);
+            Assert.Equal(6, rows.Length);
             Assert.All(rows, r => Assert.Equal(9, r.Length));
             Assert.Equal("Circuit Y", rows[0][8]);
             Assert.Equal(new[] { "U1.2", "N2", "12", "0" }, rows[2].Take(4));
             Assert.Equal(new[] { "Top", "VCC", "12", "0" }, rows[2].Skip(5));
             Assert.Equal("via.1", rows[4][0]);
+            Assert.Equal(new[] { "R9.1", "", "3", "3", "Bot", "", "", "" }, rows[5].Take(4).Concat(rows[5].Skip(5)));
         }
 
         [Fact]

@@ -41,8 +41,6 @@ namespace WeldeNorHelper
                     BotReferenceNet = GCExtensions.ToLayerGroup(lyr);
                 }
             }
-            // The circuit groups are always built here, so HasTopCircuit and HasBotCircuit only
-            // turn false if a caller sets the properties to null.
             TopCircuitLayer = LayerGroupTokenBuilder.NewLayerGroupAND(LayerGroupToken.TOP, LayerGroupToken.SIGNAL);
             BotCircuitLayer = LayerGroupTokenBuilder.NewLayerGroupAND(LayerGroupToken.BOT, LayerGroupToken.SIGNAL);
         }
@@ -54,10 +52,10 @@ namespace WeldeNorHelper
         public bool HasBotReferenceNet { get { return BotReferenceNet != null; } }
 
         public ELayerGroup TopCircuitLayer { get; set; }
-        public bool HasTopCircuit { get => TopCircuitLayer != null; }
+        public bool HasTopCircuit { get => TopCircuitLayer != null && TopCircuitLayer.Count > 0; }
 
         public ELayerGroup BotCircuitLayer { get; set; }
-        public bool HasBotCircuit { get => BotCircuitLayer != null; }
+        public bool HasBotCircuit { get => BotCircuitLayer != null && BotCircuitLayer.Count > 0; }
 
         /// <summary>
         /// A call to determine the Components that are listed inthe IPC356 Reference Net layer in
