@@ -60,6 +60,7 @@ namespace WeldeNor.Tests
         public void TextToListModifiersChangeCase()
         {
             Assert.Equal(new[] { "U1", "R2" }, new TextToList("u1,R2").GetTextList(TextToListModifiers.TOUpper));
+            Assert.Equal(new[] { "U1" }, new TextToList("u1,U1").GetTextList(TextToListModifiers.TOUpper));
             Assert.Equal(new[] { "u1", "r2" }, new TextToList("u1,R2").GetTextList(TextToListModifiers.ToLowerInvaRiant));
             Assert.Equal(new[] { "a", "b" }, new TextToList("a;b").GetTextList(delimeters: new[] { ';' }));
         }

@@ -31,8 +31,6 @@ namespace WeldeNorHelper.Utilities
 
             List<string> rtext = this.refs.Select(x => x.Key).ToList();
 
-            // Case is changed after duplicates are removed, so "u1" and "U1" both stay and can end
-            // up equal.
             if (Modifiers != TextToListModifiers.None)
             {
                 for (int i = 0; i < rtext.Count; i++)
@@ -57,7 +55,7 @@ namespace WeldeNorHelper.Utilities
                 }
             }
 
-            return rtext;
+            return rtext.Distinct().ToList();
         }
         public string OriginalString
         {
