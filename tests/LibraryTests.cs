@@ -156,12 +156,13 @@ namespace WeldeNor.Tests
             var ipc = new IPC356Component { RefDes = "TP1.2" };
             Assert.Equal(Units.MILS, ipc.Unit);
             Assert.Equal("", ipc.PartNumber);
-            Assert.True(ipc.RefDesISNumOnly());
+            Assert.False(ipc.RefDesISNumOnly());
             ipc.SetAsTestPad();
             Assert.Equal(PartType.TestPad, ipc.CompType);
             Assert.Equal("TESTPOINT", ipc.PartNumber);
             Assert.True(ipc.HasAltPartNumber);
             Assert.False(new IPC356Component { RefDes = "TP12" }.RefDesISNumOnly());
+            Assert.True(new IPC356Component { RefDes = "1.2" }.RefDesISNumOnly());
         }
 
         /// <summary>Top circuit pads at (2,0), (12,0), (7,8) on nets GND, VCC, GND, and the top
