@@ -149,9 +149,14 @@ namespace WeldeNor.Tests
             Assert.Equal(new object[] { "", PartType.Component, Units.MM, 1.0, 90.0 }, new object[] { c.PartNumber, c.CompType, c.Unit, c.x, c.Theta });
             Assert.Equal(0.0, new GCComponent { X = null }.x);
             HostLayer l = Layer("Bot parts", GCB_PHYSLAYER_SIDE.BOTTOM, GCB_PHYSLAYER_TYPE.COMPONENT);
-            JobSetup.AddPart(l, "U1", 4, 5).Rotation = 180;
-            var fromPart = View(l).GetParts().First().AsGCPart().ToGCComponent();
-            Assert.Equal(new object[] { "U1", 4.0, 180.0, BoardSide.Bot, Units.MILS }, new object[] { fromPart.RefDes, fromPart.x, fromPart.Theta, fromPart.CompSide, fromPart.Unit });
+            HostPart u1 = JobSetup.AddPart(l, "U1", 4, 5);
+            u1.Rotation = 180;
+            u1.PartNumber = "IC";
+            JobSetup.AddPart(l, "F1", 0, 0).Type = GCB_PART_TYPE.GCB_PT_FIDUCIAL;
+            List<GCComponent> fromParts = View(l).GetParts().AsGCPartLIst().Select(p => p.ToGCComponent()).ToList();
+            var fromPart = fromParts[0];
+            Assert.Equal(new object[] { "U1", 4.0, 180.0, BoardSide.Bot, Units.MILS, "IC", PartType.Component }, new object[] { fromPart.RefDes, fromPart.x, fromPart.Theta, fromPart.CompSide, fromPart.Unit, fromPart.PartNumber, fromPart.CompType });
+            Assert.Equal(PartType.Fiducial, fromParts[1].CompType);
 
             var ipc = new IPC356Component { RefDes = "TP1.2" };
             Assert.Equal(Units.MILS, ipc.Unit);

@@ -71,8 +71,8 @@ namespace WeldeNorHelper
         }
 
         /// <summary>
-        /// PackageName, PartNumber and CompType are not copied from the part. Unit comes from the
-        /// current job unit.
+        /// PackageName is not copied from the part; CompType is Fiducial for a fiducial, else
+        /// Component. Unit comes from the current job unit.
         /// </summary>
         public GCComponent(GCPart part)
         {
@@ -81,6 +81,8 @@ namespace WeldeNorHelper
             Y = part.eY;
             Rotation = part.Rotation;
             CompSide = part.Side;
+            PartNumber = part.PartNumber;
+            CompType = part.IsFiducial ? PartType.Fiducial : PartType.Component;
             Unit = GCExtensions.ConvertGCB_UnitsToUnits(Gf.JobUnit);
         }
     }
