@@ -444,7 +444,8 @@ namespace WeldeNor.Tests
         {
             Assert.Equal(5.46, new Angle(725.456).Value);
             Assert.Equal(10, (new Angle(350) + new Angle(20)).Value);
-            Assert.Equal(-20, (new Angle(10) - new Angle(30)).Value);
+            Assert.Equal(340, (new Angle(10) - new Angle(30)).Value);
+            Assert.Equal(new[] { 270.0, 0 }, new[] { new Angle(-90).Value, new Angle(360).Value });
             Assert.Equal(270, new Angle(90).ReverseAngle());
             ERect r = new Box(4, 2).GetBoxRectFromCentre(5, 5);
             Assert.Equal(new[] { 3.0, 4, 7, 6 }, new[] { r.xMin, r.yMin, r.xMax, r.yMax });

@@ -9,10 +9,10 @@ namespace WeldeNorHelper
         public double Value { get; private set; }
         public Angle(double AngleDegrees)
         {
-            // Only values above 360 are wrapped and rounded. Exactly 360 and negative values are
-            // kept unrounded, e.g. 725.456 becomes 5.46.
-            if (AngleDegrees > 360)
-                AngleDegrees= Math.Round(AngleDegrees % 360, iPrecision); //Cap to 360 degrees.
+            // Values outside 0 <= a < 360 are wrapped into it and rounded, e.g. 725.456 becomes
+            // 5.46, -90 becomes 270 and 360 becomes 0.
+            if (AngleDegrees >= 360 || AngleDegrees < 0)
+                AngleDegrees= Math.Round((AngleDegrees % 360 + 360) % 360, iPrecision) % 360; //Cap to 360 degrees.
             Value= AngleDegrees;
         }
         public double ReverseAngle()
@@ -28,7 +28,7 @@ namespace WeldeNorHelper
         public static Angle operator -(Angle a, Angle b)
         {
             // The remainder keeps the sign of the left operand, so 10 - 30 gives -20, which the
-            // constructor leaves as it is.
+            // constructor wraps to 340.
             return new Angle(Math.Round((a.Value - b.Value) % 360, iPrecision));
         }
     }
