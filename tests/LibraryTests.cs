@@ -256,6 +256,13 @@ namespace WeldeNor.Tests
             HostPart u1 = JobSetup.AddPart(bot, "U1", 12, 5);
             u1.PartNumber = "IC";
             u1.Rotation = 180;
+            foreach (double x in new[] { 1.0, 20 })
+            {
+                HostPart fid = JobSetup.AddPart(top, "F", x, 1);
+                fid.Type = GCB_PART_TYPE.GCB_PT_FIDUCIAL;
+                fid.FidGroup = 1;
+            }
+            bot.Steps.Add(new HostStep { XOffset = 5, YOffset = 6 });
             string path = Path.GetTempFileName();
             var err = new StringBuilder();
 
@@ -266,10 +273,14 @@ namespace WeldeNor.Tests
             Assert.Contains("N0002X1000Y400W0V0Z3PN(" + "RES".PadRight(20) + ")C(R1      )M000000T000000/0;", text);
             Assert.Contains("N0003X200Y200W90V9000Z2PN(" + "CAP".PadRight(20) + ")C(C1      )M000000T000000/0;", text);
             Assert.DoesNotContain("D1", text);
-            Assert.Contains("Fiducial is less than 1. Min 2 fiducials", err.ToString());
+            Assert.Contains("N0001M1(1,1,00000000)M2(20,1,00000000)L1(0,0)", text);
+            Assert.Equal("", err.ToString());
 
-            Assert.Equal(2, new PanasertMV2VB().GenerateOutput(Group(bot), path, err));
-            Assert.Contains("N0002X-1200Y500W180V18000Z1PN(" + "IC".PadRight(20) + ")C(U1      )M000000T000000/0;", File.ReadAllText(path));
+            Assert.Equal(3, new PanasertMV2VB().GenerateOutput(Group(bot), path, err));
+            text = File.ReadAllText(path);
+            Assert.Contains("N0002X500Y600W0V0Z1PN()C()M000100T000000/0;pcb revise -PF-", text);
+            Assert.Contains("N0003X-1200Y500W180V18000Z1PN(" + "IC".PadRight(20) + ")C(U1      )M000000T000000/0;", text);
+            Assert.Contains("Fiducial is less than 1. Min 2 fiducials", err.ToString());
             File.Delete(path);
         }
 

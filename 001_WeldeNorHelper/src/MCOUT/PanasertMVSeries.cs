@@ -268,14 +268,13 @@ namespace WeldeNorHelper.MCOUT
         {
             var sb = new StringBuilder();
 
-            // Each step-and-repeat entry adds one line and one block number; Y is always written
-            // as 0.
+            // Each step-and-repeat entry adds one line and one block number.
             foreach (var sr in PartLayer.GetFirstLayer().GetStepAndRepeatInfoList())
             {
                 BlockNumber = BlockNumber + 1;
                 sb.Append(PanaTostring("N", BlockNumber));
                 sb.Append(PanaTostring("X", sr.XOffset));
-                sb.Append(PanaTostring("Y", 0.0));
+                sb.Append(PanaTostring("Y", sr.YOffset));
                 sb.Append(PanaTostring("W", 0));
                 sb.Append(PanaTostring("V", 0.0));
                 sb.Append(PanaTostring("Z", 1));
@@ -323,10 +322,14 @@ namespace WeldeNorHelper.MCOUT
         {
             var sb = new StringBuilder();
 
-            // Fiducials are sorted by group, but no fiducial lines are emitted here; it only
-            // records an error when fewer than two exist.
+            // Fiducials are sorted by group and each group's first two make one pair line; an
+            // error is recorded when fewer than two exist.
             var fids = GCParts.Where(p => p.IsFiducial).OrderBy(o => o.FidGroup);
-
+            var fidBlockNumber = 0;
+            foreach (var fg in fids.GroupBy(f => f.FidGroup).Where(g => g.Count() > 1))
+            {
+                sb.Append(FidPairLine(fg.First(), fg.ElementAt(1), ref fidBlockNumber));
+            }
 
             if (fids.Count() <=1)
             {
