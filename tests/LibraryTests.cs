@@ -306,6 +306,12 @@ namespace WeldeNor.Tests
             NetListCount count = nets.GetNetListCountDictionary()["GND"];
             count.IncCount();
             Assert.Equal(1, count.Count);
+
+            HostJob.Reset();
+            JobSetup.AddPad(Layer("Top", GCB_PHYSLAYER_SIDE.TOP, GCB_PHYSLAYER_TYPE.CIRCUIT), 0, 0).RefNetName = "N1";
+            JobSetup.AddPad(Layer("Bot", GCB_PHYSLAYER_SIDE.BOTTOM, GCB_PHYSLAYER_TYPE.CIRCUIT), 0, 0).RefNetName = "N2";
+            JobSetup.AddPad(Layer("Top mask", GCB_PHYSLAYER_SIDE.TOP, GCB_PHYSLAYER_TYPE.SOLDERMASK), 0, 0).RefNetName = "N3";
+            Assert.Equal(new[] { "N1", "N2" }, new NetList().GetNets().Select(n => n.NetName));
         }
 
         [Fact]

@@ -68,8 +68,8 @@ namespace WeldeNorHelper
             else
             {
                 // Fallback when the host has no nets: net numbers come from pad reference nets on
-                // layers selected as SIGNAL, TOP and BOTTOM together.
-                var cp = LayerGroupTokenBuilder.NewLayerGroupAND(LayerGroupToken.SIGNAL, LayerGroupToken.TOP, LayerGroupToken.BOTTOM);
+                // the top and the bottom signal layers.
+                var cp = new ELayerGroup(LayerGroupTokenBuilder.GetCircuitTop().Text + "," + LayerGroupTokenBuilder.GetCircuitBot().Text);
                 if (cp.Count > 0)
                 {
                     Dictionary<string, NET> dict = new Dictionary<string, NET>();
