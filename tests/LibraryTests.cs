@@ -149,19 +149,25 @@ namespace WeldeNor.Tests
             Assert.Equal(new object[] { "", PartType.Component, Units.MM, 1.0, 90.0 }, new object[] { c.PartNumber, c.CompType, c.Unit, c.x, c.Theta });
             Assert.Equal(0.0, new GCComponent { X = null }.x);
             HostLayer l = Layer("Bot parts", GCB_PHYSLAYER_SIDE.BOTTOM, GCB_PHYSLAYER_TYPE.COMPONENT);
-            JobSetup.AddPart(l, "U1", 4, 5).Rotation = 180;
-            var fromPart = View(l).GetParts().First().AsGCPart().ToGCComponent();
-            Assert.Equal(new object[] { "U1", 4.0, 180.0, BoardSide.Bot, Units.MILS }, new object[] { fromPart.RefDes, fromPart.x, fromPart.Theta, fromPart.CompSide, fromPart.Unit });
+            HostPart u1 = JobSetup.AddPart(l, "U1", 4, 5);
+            u1.Rotation = 180;
+            u1.PartNumber = "IC";
+            JobSetup.AddPart(l, "F1", 0, 0).Type = GCB_PART_TYPE.GCB_PT_FIDUCIAL;
+            List<GCComponent> fromParts = View(l).GetParts().AsGCPartLIst().Select(p => p.ToGCComponent()).ToList();
+            var fromPart = fromParts[0];
+            Assert.Equal(new object[] { "U1", 4.0, 180.0, BoardSide.Bot, Units.MILS, "IC", PartType.Component }, new object[] { fromPart.RefDes, fromPart.x, fromPart.Theta, fromPart.CompSide, fromPart.Unit, fromPart.PartNumber, fromPart.CompType });
+            Assert.Equal(PartType.Fiducial, fromParts[1].CompType);
 
             var ipc = new IPC356Component { RefDes = "TP1.2" };
             Assert.Equal(Units.MILS, ipc.Unit);
             Assert.Equal("", ipc.PartNumber);
-            Assert.True(ipc.RefDesISNumOnly());
+            Assert.False(ipc.RefDesISNumOnly());
             ipc.SetAsTestPad();
             Assert.Equal(PartType.TestPad, ipc.CompType);
             Assert.Equal("TESTPOINT", ipc.PartNumber);
             Assert.True(ipc.HasAltPartNumber);
             Assert.False(new IPC356Component { RefDes = "TP12" }.RefDesISNumOnly());
+            Assert.True(new IPC356Component { RefDes = "1.2" }.RefDesISNumOnly());
         }
 
         /// <summary>Top circuit pads at (2,0), (12,0), (7,8) on nets GND, VCC, GND, and the top
@@ -205,15 +211,20 @@ namespace WeldeNor.Tests
         public void C11_ReportHasHeaderAndRowPerPin()
         {
             ReferenceNetJob();
+            JobSetup.AddPad(JobSetup.AddUnassignedLayer("BOTTOM Reference Net Points"), 3, 3).Attributes[".P"] = "R9,1";
+            var ipc = new IPC356ReferenceNet();
+            Assert.True(ipc.HasTopCircuit);
+            Assert.False(ipc.HasBotCircuit);
             var sb = new StringBuilder();
-            new IPC356ReferenceNet().RefNetReport(sb);
+            ipc.RefNetReport(sb);
             string[][] rows = sb.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Split('\t')).ToArray();
-            Assert.Equal(5, rows.Length);
+            Assert.Equal(6, rows.Length);
             Assert.All(rows, r => Assert.Equal(9, r.Length));
             Assert.Equal("Circuit Y", rows[0][8]);
             Assert.Equal(new[] { "U1.2", "N2", "12", "0" }, rows[2].Take(4));
             Assert.Equal(new[] { "Top", "VCC", "12", "0" }, rows[2].Skip(5));
             Assert.Equal("via.1", rows[4][0]);
+            Assert.Equal(new[] { "R9.1", "", "3", "3", "Bot", "", "", "" }, rows[5].Take(4).Concat(rows[5].Skip(5)));
         }
 
         [Fact]
@@ -245,6 +256,13 @@ namespace WeldeNor.Tests
             HostPart u1 = JobSetup.AddPart(bot, "U1", 12, 5);
             u1.PartNumber = "IC";
             u1.Rotation = 180;
+            foreach (double x in new[] { 1.0, 20 })
+            {
+                HostPart fid = JobSetup.AddPart(top, "F", x, 1);
+                fid.Type = GCB_PART_TYPE.GCB_PT_FIDUCIAL;
+                fid.FidGroup = 1;
+            }
+            bot.Steps.Add(new HostStep { XOffset = 5, YOffset = 6 });
             string path = Path.GetTempFileName();
             var err = new StringBuilder();
 
@@ -255,10 +273,14 @@ namespace WeldeNor.Tests
             Assert.Contains("N0002X1000Y400W0V0Z3PN(" + "RES".PadRight(20) + ")C(R1      )M000000T000000/0;", text);
             Assert.Contains("N0003X200Y200W90V9000Z2PN(" + "CAP".PadRight(20) + ")C(C1      )M000000T000000/0;", text);
             Assert.DoesNotContain("D1", text);
-            Assert.Contains("Fiducial is less than 1. Min 2 fiducials", err.ToString());
+            Assert.Contains("N0001M1(1,1,00000000)M2(20,1,00000000)L1(0,0)", text);
+            Assert.Equal("", err.ToString());
 
-            Assert.Equal(2, new PanasertMV2VB().GenerateOutput(Group(bot), path, err));
-            Assert.Contains("N0002X-1200Y500W180V18000Z1PN(" + "IC".PadRight(20) + ")C(U1      )M000000T000000/0;", File.ReadAllText(path));
+            Assert.Equal(3, new PanasertMV2VB().GenerateOutput(Group(bot), path, err));
+            text = File.ReadAllText(path);
+            Assert.Contains("N0002X500Y600W0V0Z1PN()C()M000100T000000/0;pcb revise -PF-", text);
+            Assert.Contains("N0003X-1200Y500W180V18000Z1PN(" + "IC".PadRight(20) + ")C(U1      )M000000T000000/0;", text);
+            Assert.Contains("Fiducial is less than 1. Min 2 fiducials", err.ToString());
             File.Delete(path);
         }
 
@@ -284,6 +306,12 @@ namespace WeldeNor.Tests
             NetListCount count = nets.GetNetListCountDictionary()["GND"];
             count.IncCount();
             Assert.Equal(1, count.Count);
+
+            HostJob.Reset();
+            JobSetup.AddPad(Layer("Top", GCB_PHYSLAYER_SIDE.TOP, GCB_PHYSLAYER_TYPE.CIRCUIT), 0, 0).RefNetName = "N1";
+            JobSetup.AddPad(Layer("Bot", GCB_PHYSLAYER_SIDE.BOTTOM, GCB_PHYSLAYER_TYPE.CIRCUIT), 0, 0).RefNetName = "N2";
+            JobSetup.AddPad(Layer("Top mask", GCB_PHYSLAYER_SIDE.TOP, GCB_PHYSLAYER_TYPE.SOLDERMASK), 0, 0).RefNetName = "N3";
+            Assert.Equal(new[] { "N1", "N2" }, new NetList().GetNets().Select(n => n.NetName));
         }
 
         [Fact]
@@ -408,7 +436,7 @@ namespace WeldeNor.Tests
             JobSetup.AddPad(outline, 9, 0);
             JobSetup.AddPad(silk, 0.2, 0.2).Tool = text;
             ComponentOutline.CreateRefdesCommentonPadOutlineLayer(Group(outline), Group(silk));
-            Assert.Equal(new[] { "C7", "C7" }, outline.Pads.Select(p => p.Attributes["RefDes"]));
+            Assert.Equal(new[] { "C7", "" }, outline.Pads.Select(p => p.Attributes["RefDes"]));
         }
 
         [Fact]
@@ -432,7 +460,8 @@ namespace WeldeNor.Tests
         {
             Assert.Equal(5.46, new Angle(725.456).Value);
             Assert.Equal(10, (new Angle(350) + new Angle(20)).Value);
-            Assert.Equal(-20, (new Angle(10) - new Angle(30)).Value);
+            Assert.Equal(340, (new Angle(10) - new Angle(30)).Value);
+            Assert.Equal(new[] { 270.0, 0 }, new[] { new Angle(-90).Value, new Angle(360).Value });
             Assert.Equal(270, new Angle(90).ReverseAngle());
             ERect r = new Box(4, 2).GetBoxRectFromCentre(5, 5);
             Assert.Equal(new[] { 3.0, 4, 7, 6 }, new[] { r.xMin, r.yMin, r.xMax, r.yMax });
