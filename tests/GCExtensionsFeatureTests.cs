@@ -155,7 +155,10 @@ namespace WeldeNor.Tests
             JobSetup.AddPad(l, 3, 3);
             JobSetup.AddTrace(l, 0, 0, 1, 1).Attributes["Comment"] = "c";
             JobSetup.AddPad(h, 1, 1).Attributes["Comment"] = "d";
+            HostLayer n = JobSetup.AddUnassignedLayer("Notes");
+            JobSetup.AddPad(n, 1, 1).Attributes["Comment"] = "e";
             Assert.Equal(3, LG(l).AttributeCount());
+            Assert.Equal(4, new ELayerGroup(l.GroupText + "," + n.GroupText).AttributeCount());
             Assert.Equal(2, DL(l).AttributeCountPads());
             Assert.Equal(1, DL(l).AttributeCountTraces());
             Assert.Equal(0, DL(h).AttributeCount());
@@ -218,7 +221,7 @@ namespace WeldeNor.Tests
             HostLayer l = TopLayer();
             StringBuilder sb = new StringBuilder();
             LG(l).ImportCADXY(sb, new List<IComponent> { new GCComponent("U1", 1, 2, 0, "SO8", BoardSide.Top), new GCComponent("U2", 3, 4, 0, "SO8", BoardSide.Top) });
-            Assert.Equal("Error Creating Parts U1 : GCBERR_BAD_LAYERError Creating Parts U2 : GCBERR_BAD_LAYER", sb.ToString());
+            Assert.Equal(Lines("Error Creating Parts U1 : GCBERR_BAD_LAYER", "Error Creating Parts U2 : GCBERR_BAD_LAYER", ""), sb.ToString());
             Assert.Empty(l.Parts);
         }
 
@@ -239,9 +242,9 @@ namespace WeldeNor.Tests
             JobSetup.AddPart(j[3], "U5", 5000, 0);
             StringBuilder sb = new StringBuilder("old");
             Assert.Equal(3, LG(s).SelectTestablePads(LG(m), LG(j[3]), sb));
-            Assert.Equal(Lines("X\tY\tNetName\tRoundSize\tError", "4000\t0\tgnd\t30\tNoMask", "5000\t0\tgnd\t30\tCoveredByPart", "6000\t0\tgnd\t30\t"), sb.ToString());
+            Assert.Equal(Lines("X\tY\tNetName\tRoundSize\tError", "4000\t0\tgnd\t30\tNoMask", "5000\t0\tgnd\t30\tCoveredByPart", "6000\t0\tgnd\t30\t", ""), sb.ToString());
             Assert.Equal(new[] { "GND", "GND", "GND" }, s.Pads.SelectMany(p => p.Attributes.Values));
-            Assert.Equal(0, LG(s).SelectReducedSameNet());
+            Assert.Equal(2, LG(s).SelectReducedSameNet());
             Assert.Equal(new[] { true, true, false, false, false, false }, s.Pads.Select(p => p.Marked));
         }
 
@@ -259,7 +262,7 @@ namespace WeldeNor.Tests
             StringBuilder sb = new StringBuilder();
             Assert.Equal(1, LG(s).SelectTestablePads(LG(m), LG(j[3]), sb, GCExtensions.TestPadSelectSolderMaskOpenFilter));
             Assert.Equal(Lines("X\tY\tNetName\tRoundSize\tError", "1000\t0\tgnd\t30\tNoMask", "2000\t0\tgnd\t20\tFailMinPad RoundSize = 20.00",
-                "3000\t0\tgnd\t30\tCoveredByPart", "4000\t0\tgnd\t30\tTHPartPad", "6000\t0\tNONE\t30\t"), sb.ToString());
+                "3000\t0\tgnd\t30\tCoveredByPart", "4000\t0\tgnd\t30\tTHPartPad", "6000\t0\tNONE\t30\t", ""), sb.ToString());
             Assert.True(s.Pads[4].Marked);
             StringBuilder err = new StringBuilder();
             Assert.True(GCExtensions.TestPadSelectSolderMaskOpenFilter(DL(s).GetPads().ElementAt(4), null, new ELayerGroup(""), err));

@@ -183,6 +183,12 @@ namespace WeldeNor.Tests
             Assert.True(bom.IsPartLayer());
             Assert.Equal("U.3", GCExtensions.UnassignedLayers.NewUnassignedScratchLayer().LayerGroupText);
             Assert.Equal("H.2", GCExtensions.HoleRoutLayers.NewHoleRouteLayer().LayerGroupText);
+            p3.NewScratchDataLayer().Name = "s1";
+            p3.NewScratchDataLayer(2).Name = "s2";
+            Assert.Equal(new[] { "n", "a", "s2", "s1" }, Names(p3.GetDataLayers()));
+            Assert.True(GCExtensions.NewPhysicalLayer(out EPhysicalLayer after2, 2));
+            Assert.True(GCExtensions.NewPhysicalLayer(out EPhysicalLayer last, 9));
+            Assert.Equal(new[] { "P3", "P4", "P5" }, new[] { after2.LayerGroup, p3.LayerGroup, last.LayerGroup });
         }
 
         [Fact]
@@ -335,6 +341,7 @@ namespace WeldeNor.Tests
             Assert.Equal(new[] { 2.0, 1.0 }, XY(r.GetCentrePoint()));
             r.UpdateValues(5, -1).UpdateValues(new ERect(-1, 0, 0, 3)).Grow(1, 1);
             Assert.Equal(new[] { -2.0, -2.0, 6.0, 4.0 }, Box(r));
+            Assert.Equal(new[] { -5.0, -5.0, 6.0, 5.0 }, Box(new ERect(-5, -5, 5, 5).UpdateValues(6, 0)));
             Assert.Equal(new System.Windows.Rect(-2, -2, 8, 6), r.ToWindowsRect());
             Assert.Equal(5, Pt(0, 0).Distance(Pt(3, 4)));
             Assert.Equal(5, Pt(3, 4).DistanceE(Pt(0, 0)).Value);

@@ -48,13 +48,13 @@ namespace WeldeNorHelper
                 foreach (IComponent comp in compList)
                 {
                     // The result of each part is checked separately, so one failure is recorded
-                    // and the import continues. Messages are appended without newlines.
+                    // and the import continues. Each message is on its own line.
                     PI_ERR perr = lg.CreateParts(comp.X, comp.Y, comp.Theta, comp.RefDes, comp.PartNumber, comp.PackageName, 0, "",
                         comp.CompType.ToGCBPartType() );
 
                     if(perr != PI_ERR.GCBERR_OK)
                     {
-                        sbErr.AppendFormat("Error Creating Parts {0} : {1}", comp.RefDes, perr.ToString());
+                        sbErr.AppendFormat("Error Creating Parts {0} : {1}", comp.RefDes, perr.ToString()).AppendLine();
                     }
 
                 }
@@ -681,9 +681,7 @@ namespace WeldeNorHelper
             {
                 foreach(var l in lg.GetLayerGroupEnumerator())
                 {
-                    // Each layer overwrites iCount, so the result is the last layer's count, not
-                    // the sum.
-                    iCount = l.AttributeCount();
+                    iCount += l.AttributeCount();
                 }
             }
 
@@ -1007,17 +1005,16 @@ namespace WeldeNorHelper
             EPhysicalLayers phyLayers = new EPhysicalLayers();
             bool bRetVal = false;
             int numPhyLayers = phyLayers.Count;
-            int insertAtpos = 1;
-            // An nInsertAfter of 0 appends at the end. A value inside the range leaves the
-            // position at 1, and a value past the end inserts before the last layer. The new layer
-            // is assumed to sit at insertAtpos + 1.
+            int insertAtpos = nInsertAfter;
+            // An nInsertAfter of 0 or past the end appends at the end; a value inside the range
+            // inserts after that layer. The new layer is assumed to sit at insertAtpos + 1.
             if (nInsertAfter == 0)
             {
                 insertAtpos = numPhyLayers;
             }
             else if (nInsertAfter > numPhyLayers)
             {
-                insertAtpos = numPhyLayers - 1;
+                insertAtpos = numPhyLayers;
             }
 
              GCErr = phyLayers.AddNewPhysicalLayer(insertAtpos);
@@ -1234,15 +1231,15 @@ namespace WeldeNorHelper
 
         public static EDatalayer NewScratchDataLayer(this EPhysicalLayer PhyLyr , int InsertAfter = 0)
         {
-            int insertPos = 0;
+            int insertPos = InsertAfter;
 
-            // insertPos stays 0 when InsertAfter is inside the range. The layer is added after
-            // position insertPos + 1, and the last data layer is returned.
-            if (InsertAfter == 0 || InsertAfter > PhyLyr.NDataLayers)
+            // InsertAfter values of 0 or less, or past the end, append after the last data layer.
+            // The new layer is read back at insertPos + 1.
+            if (InsertAfter <= 0 || InsertAfter > PhyLyr.NDataLayers)
                 insertPos = PhyLyr.NDataLayers;
 
-            PhyLyr.AddNewScratchDataLayerAfterNth(insertPos + 1);
-            return PhyLyr.GetLastDataLayer();
+            PhyLyr.AddNewScratchDataLayerAfterNth(insertPos);
+            return PhyLyr.GetNthDataLayer(insertPos + 1) as EDatalayer;
         }
 
         public static BoardSide GetBoardSide(this EPhysicalLayer PhyLyr)
@@ -2774,10 +2771,8 @@ namespace WeldeNorHelper
 
         public static ERect UpdateValues(this ERect rt , double x , double y)
         {
-            // A rectangle whose four bounds add up to 0 is treated as empty, and the first point
-            // seeds it. For example, xMin -5, xMax 5, yMin -5, yMax 5 adds up to 0, so that box is
-            // also reset to the point.
-            if ((rt.xMin + rt.xMax + rt.yMin + rt.yMax) == 0)
+            // An all-zero rectangle is treated as empty, and the first point seeds it.
+            if (rt.xMin == 0 && rt.xMax == 0 && rt.yMin == 0 && rt.yMax == 0)
             {
                 rt.xMin = rt.xMax = x;
                 rt.yMin = rt.yMax = y;
@@ -3902,9 +3897,8 @@ namespace WeldeNorHelper
             if (sbErr == null)
                 sbErr = new StringBuilder();
 
-            // The caller's builder is cleared and starts with a header row. Report rows use
-            // AppendFormat with no newline, so consecutive rows run together unless the filter
-            // text ends in one.
+            // The caller's builder is cleared and starts with a header row. Each report row ends
+            // its line.
             sbErr.Clear();
             sbErr.AppendLine("X\tY\tNetName\tRoundSize\tError");
             if (filterMethod == null)
@@ -3928,7 +3922,7 @@ namespace WeldeNorHelper
                         else
                         {
                             var pinfo = p.AsPadInfo();
-                            sbErr.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}", pinfo.X, pinfo.Y, pinfo.NetName, pinfo.RoundSize,genErr.ToString());
+                            sbErr.AppendLine(string.Format("{0}\t{1}\t{2}\t{3}\t{4}", pinfo.X, pinfo.Y, pinfo.NetName, pinfo.RoundSize,genErr.ToString().TrimEnd()));
                         }
 
                         if (retPad > 0)
@@ -3960,7 +3954,7 @@ namespace WeldeNorHelper
                     // Only nets with more than minNum marked pads are changed. The largest pads by
                     // RoundSize stay marked and the rest are unmarked. For example, with minNum 2
                     // and marked pads of 40, 30 and 20 on one net, the 20 pad is unmarked. The
-                    // method always returns 0 because numPads is never increased.
+                    // number of pads that stay marked is returned.
                     if(NumberedPads.Count() > 0)
                     {
                         foreach(var nn in NumberedPads)
@@ -3986,7 +3980,7 @@ namespace WeldeNorHelper
                                 }
                             }
 
-                            
+                            numPads += System.Math.Min(NetPads.Count(), minNum);
                             
                         }
                     }
