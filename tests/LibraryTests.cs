@@ -75,8 +75,12 @@ namespace WeldeNor.Tests
             Assert.Equal(4, outline.Traces.Count);
             Assert.Equal(new[] { 8.0, 9.0, 12.0, 11.0 },
                 new[] { outline.Traces.Min(t => t.X1), outline.Traces.Min(t => t.Y1), outline.Traces.Max(t => t.X1), outline.Traces.Max(t => t.Y1) });
-            p.CreatePartOutline(Group(outline), 0, 0, GCPart.OutlineType.PAD);
+            p.CreatePartOutline(Group(outline), 0.5, 0.5, GCPart.OutlineType.PAD);
             Assert.Equal(4, outline.Traces.Count);
+            ERect padBox = View(outline).GetPads().Single().GetPadExtents();
+            Assert.Equal(new[] { 8.0, 9.0, 12.0, 11.0 }, new[] { padBox.xMin, padBox.yMin, padBox.xMax, padBox.yMax });
+            ComponentOutline.CreateRefdesCommentonPadOutlineLayer(Group(outline), Group(l));
+            Assert.Equal("R1", outline.Pads.Single().Attributes["RefDes"]);
             Assert.Equal(new[] { 10.0 }, p.GetPadCoveredByThis(View(pads)).Select(d => d.x));
             p.RotatePart(90, new EPoint(new EDistance(0), new EDistance(0)));
             Assert.Equal(-10, p.X, 3);

@@ -225,8 +225,8 @@ namespace WeldeNorHelper
         }
 
         /// <summary>
-        /// The part extents are grown by OverSizeX and OverSizeY before drawing; PAD draws nothing,
-        /// while TRACE and any other value draw an unfilled clockwise rectangle.
+        /// The part extents are grown by OverSizeX and OverSizeY before drawing; PAD makes one pad
+        /// covering them, while TRACE and any other value draw an unfilled clockwise rectangle.
         /// </summary>
         public void CreatePartOutline(ELayerGroup lgOutline, double OverSizeX, double OverSizeY, OutlineType ot)
         {
@@ -242,6 +242,7 @@ namespace WeldeNorHelper
                     lgOutline.CreateBoxes(refdesRect.xMin.ToEDistance(), refdesRect.yMin.ToEDistance(), refdesRect.xMax.ToEDistance(), refdesRect.yMax.ToEDistance(), GCB_DIRECTION.GCB_CW, GCB_BOX_TYPE.GCB_UNFILLED_RECT, new EDistance());
                     break;
                 case OutlineType.PAD:
+                    lgOutline.GetFirstLayer().CreatePadNonCustom(refdesRect.GetCentrePoint().x, refdesRect.GetCentrePoint().y, 0, GCB_APER_TYPE.GCB_AT_RECTANGLE, refdesRect.SizeX(), refdesRect.SizeY());
                     break;
                 default:
                     lgOutline.CreateBoxes(refdesRect.xMin.ToEDistance(), refdesRect.yMin.ToEDistance(), refdesRect.xMax.ToEDistance(), refdesRect.yMax.ToEDistance(), GCB_DIRECTION.GCB_CW, GCB_BOX_TYPE.GCB_UNFILLED_RECT, new EDistance());

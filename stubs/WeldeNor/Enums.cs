@@ -77,6 +77,7 @@ namespace WeldeNor
     {
         GCB_AT_ROUND = 0,
         GCB_AT_SQUARE = 1,
+        GCB_AT_RECTANGLE = 2,
         GCB_APER_POLYGON_CONTOUR = 3,
         GCB_APER_POLYGON_FILLED = 4,
         GCB_APER_SHAPE_CUSTOM_DESCR = 5
