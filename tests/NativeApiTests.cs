@@ -168,7 +168,7 @@ namespace WeldeNor.Tests
             Assert.True(all.UpdateFixedErrs((GCB_DFM_CHECK)8));
             Assert.Equal(1, all.UpdateNewID(5, 6, 99, 100));
             all.MarkAllErrs();
-            all.UnMarkErr(0);
+            all.UnMarkErr(1);
             Assert.Equal(PI_ERR.GCBERR_OK, all.UpdateToGWK());
             list.GetErrFromGrid(true);
             Assert.Equal(2, list.NErrs);
@@ -180,7 +180,7 @@ namespace WeldeNor.Tests
         }
 
         [Fact]
-        public void A6_GetNthErrIsOneBasedWhileRemoveAndMarkPassNthThrough()
+        public void A6_RemoveAndMarkTakeTheSameOneBasedNthAsGetNthErr()
         {
             HostJob.Reset();
             JobSetup.AddDfmError(1, 2, 1);
@@ -190,10 +190,11 @@ namespace WeldeNor.Tests
             list.AcquireAllErrs();
             Assert.Equal((GCB_DFM_CHECK)1, list.GetNthErr(1).CheckID);
             list.MarkErr(1);
-            Assert.False(list.GetNthErr(1).Selected);
-            Assert.True(list.GetNthErr(2).Selected);
+            list.MarkErr(2);
+            list.UnMarkErr(1);
+            Assert.Equal(new[] { false, true }, new[] { 1, 2 }.Select(n => list.GetNthErr(n).Selected));
             list.RemoveErr(1);
-            Assert.Equal(new[] { 1, 3 }, new[] { 1, 2 }.Select(n => (int)list.GetNthErr(n).CheckID));
+            Assert.Equal(new[] { 2, 3 }, new[] { 1, 2 }.Select(n => (int)list.GetNthErr(n).CheckID));
         }
 
         [Fact]

@@ -127,7 +127,8 @@ namespace WeldeNor
       if (invalidate())
       {
         // nth is 1-based here and is shifted to 0-based for the native call, so nth = 1 fetches
-        // the first error. RemoveErr, MarkErr and UnMarkErr pass nth through unchanged.
+        // the first error. RemoveErr, MarkErr and UnMarkErr pass the same 1-based nth, which the
+        // native remove, mark and unmark take as it is.
         EDFMErr eResult = new EDFMErr(Module1.gjf(m_errPtr, nth - 1));
         GC.KeepAlive(this);
         return eResult;

@@ -1,6 +1,7 @@
 // Stand-in for the host program: the native core's DFM error list functions. A list is kept by
-// its block's address (Native.DfmLists); a null list is an empty one. Indexes are 0-based and an
-// index out of range is ignored. The job's DFM errors (HostJob.Dfm.Errors) are the host's grid.
+// its block's address (Native.DfmLists); a null list is an empty one. Indexes are 0-based, but
+// remove, mark and unmark take them 1-based; an index out of range is ignored. The job's DFM
+// errors (HostJob.Dfm.Errors) are the host's grid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,9 +73,9 @@ public static unsafe class Module1
     }
 
     public static PlugInDFMError* gjf(PlugInDFMErrorList* l, int nth) { return Record(l, nth); }
-    public static void gjd(PlugInDFMErrorList* l, int nth) { if (Record(l, nth) != null) List(l).Records.RemoveAt(nth); }
-    public static void gjc(PlugInDFMErrorList* l, int nth) { PlugInDFMError* e = Record(l, nth); if (e != null) e->Selected = 1; }
-    public static void gjb(PlugInDFMErrorList* l, int nth) { PlugInDFMError* e = Record(l, nth); if (e != null) e->Selected = 0; }
+    public static void gjd(PlugInDFMErrorList* l, int nth) { if (Record(l, nth - 1) != null) List(l).Records.RemoveAt(nth - 1); }
+    public static void gjc(PlugInDFMErrorList* l, int nth) { PlugInDFMError* e = Record(l, nth - 1); if (e != null) e->Selected = 1; }
+    public static void gjb(PlugInDFMErrorList* l, int nth) { PlugInDFMError* e = Record(l, nth - 1); if (e != null) e->Selected = 0; }
     public static void gja(PlugInDFMErrorList* l) { foreach (IntPtr p in List(l).Records) ((PlugInDFMError*)p)->Selected = 1; }
     public static void giz(PlugInDFMErrorList* l) { foreach (IntPtr p in List(l).Records) ((PlugInDFMError*)p)->Selected = 0; }
 
