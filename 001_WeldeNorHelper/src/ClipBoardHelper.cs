@@ -14,8 +14,8 @@ namespace WeldeNorHelper
         #region Clipboard
            /// <summary>
            /// Line one gives the column names, split on every comma with no quote handling. Lines
-           /// are split on '\n' only, so a trailing '\r' stays in the last field. A trailing
-           /// newline adds one empty row. With no clipboard text, the table has no columns.
+           /// end at "\r\n" or "\n"; a closing line ending adds no row. With no clipboard text,
+           /// the table has no columns.
            /// </summary>
            public static DataTable GetClipBoardDataAsTable()
         {
@@ -25,7 +25,7 @@ namespace WeldeNorHelper
             // uses the caller's thread.
             if (System.Windows.Clipboard.ContainsText())
             {
-                string[] strClipboardRows = System.Windows.Clipboard.GetText().Split('\n');
+                string[] strClipboardRows = Regex.Split(Regex.Replace(System.Windows.Clipboard.GetText(), @"\r?\n\z", ""), @"\r?\n");
 
                 int iRowCount = 0;
                 int iColCount = 0;
