@@ -371,15 +371,15 @@ namespace WeldeNor.Tests
             JobSetup.AddDrill(1, 0.4);
             JobSetup.AddDrill(1, 0.6);
             JobSetup.AddPad(l, 0, 0);
-            JobSetup.AddPad(l, 1, 0).Tool = 2;
+            JobSetup.AddPad(l, 3, 4).Tool = 2;
             l.Pads[1].Attributes["GCB_ATTRIB_DRL_SLOT"] = "";
             List<DrillInfo> d = View(l).GetPads().Select(p => new DrillInfo(p)).ToList();
             Assert.Equal(new[] { 0.4, 0.6 }, d.Select(x => x.DrillDiameter.Value));
             Assert.Equal(new[] { false, true }, d.Select(x => x.IsSlotDrill));
-            Assert.Equal(1.0, d[0].CalculateDrillCentreDistance(d[1]).Value);
-            Assert.Equal(1.0, d[0].DrillCentreToCentreDist(d[1]).Value);
-            Assert.Equal(0.5, d[0].CalculateDrillGAPDistance(d[1]).Value, 9);
-            Assert.Equal(0.5, d[0].DrillGAPDist(d[1]).Value, 9);
+            Assert.Equal(5.0, d[0].CalculateDrillCentreDistance(d[1]).Value);
+            Assert.Equal(5.0, d[0].DrillCentreToCentreDist(d[1]).Value);
+            Assert.Equal(4.5, d[0].CalculateDrillGAPDistance(d[1]).Value, 9);
+            Assert.Equal(4.5, d[0].DrillGAPDist(d[1]).Value, 9);
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace WeldeNorHelper
         }
         public EDistance DrillGAPDist(DrillInfo di)
         {
-            return this.MeasureEdgeToEdgeDistance(di);
+            return CalculateDrillGAPDistance(di);
         }
     }
 }
