@@ -223,7 +223,7 @@ namespace WeldeNor.Tests
         public void C4_GoSetsSideAndTypeFromTheNames()
         {
             HostJob.Reset();
-            string[] names = { "Top Paste", "Bottom Solder Mask", "Inner 1", "GBL", "GTO", "Silk" };
+            string[] names = { "Top Paste", "Bottom Solder Mask", "Inner Split Plane", "GBL", "GTO", "Silk" };
             foreach (string n in names)
             {
                 JobSetup.AddPhysicalLayer(n);

@@ -26,9 +26,9 @@ namespace WeldeNorHelper
         {
             searchAndSetSide("top", GCB_PHYSLAYER_SIDE.TOP);
             searchAndSetSide("bot", GCB_PHYSLAYER_SIDE.BOTTOM);
+            searchAndSetSide("inner", GCB_PHYSLAYER_SIDE.INNER);
             searchAndSetSide("t", GCB_PHYSLAYER_SIDE.TOP);
             searchAndSetSide("b", GCB_PHYSLAYER_SIDE.BOTTOM);
-            searchAndSetSide("inner", GCB_PHYSLAYER_SIDE.INNER);
 
             searchAndSetType("paste", GCB_PHYSLAYER_TYPE.PASTEMASK);
             searchAndSetType("pm", GCB_PHYSLAYER_TYPE.PASTEMASK);
