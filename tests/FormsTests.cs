@@ -87,6 +87,20 @@ namespace WeldeNor.Tests
             }
         }
 
+        [Fact]
+        public void C1_BottomTickListsTheBottomPartsOnAJobWithNoTopPartLayer()
+        {
+            HostJob.Reset();
+            JobSetup.AddPart(Layer("Bottom Parts", GCB_PHYSLAYER_SIDE.BOTTOM, GCB_PHYSLAYER_TYPE.COMPONENT), "U3", 5, 5);
+            using (Form host = new Form())
+            {
+                ChkRefDesControl c = null;
+                Assert.Equal(new[] { "No Part Layer to process. Check the layer type and side." }, Answer(() => c = ShowChkRefDes(host)));
+                Get<RadioButton>(c, "rbBot").Checked = true;
+                Assert.Equal(new[] { "U3" }, RefDesColumn(Get<DataGridView>(c, "dgv")));
+            }
+        }
+
         // C2: FormAlignPadsDialog
 
         [Fact]

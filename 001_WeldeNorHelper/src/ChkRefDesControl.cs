@@ -73,7 +73,7 @@ namespace WeldeNorHelper
                 MessageBox.Show("No Part Layer to process. Check the layer type and side.");
                 partlist = null;
                 parts = null;
-                bs.DataSource = null;
+                bs.DataSource = new BindingList<Part>();
                 bs.ResetBindings(false);
             }
         }
