@@ -192,17 +192,20 @@ namespace WeldeNor.Tests
         [Fact]
         public void C11_ReferenceNetsBecomePartLayerWithPartsAndTestPads()
         {
-            ReferenceNetJob();
+            HostLayer refNet = ReferenceNetJob();
+            JobSetup.AddPad(refNet, 0, 0).Attributes[".P"] = "U2,1";
+            JobSetup.AddPad(refNet, 10, 0).Attributes[".P"] = "U2,2";
+            JobSetup.AddPad(refNet, 10, 4).Attributes[".P"] = "U2,3";
             var ipc = new IPC356ReferenceNet();
             Assert.False(ipc.HasBotReferenceNet);
             ipc.CreatePartLayers();
             HostLayer parts = HostJob.Unassigned.Last();
             Assert.StartsWith("IPC356 Part - ", parts.Name);
-            Assert.Equal(new[] { "U1", "TP1" }, parts.Parts.Select(p => p.RefDes));
+            Assert.Equal(new[] { "U1", "TP1", "U2" }, parts.Parts.Select(p => p.RefDes));
             Assert.Equal(GCB_PART_TYPE.GCB_PT_COMPONENT, parts.Parts[0].Type);
             Assert.Equal(GCB_PART_TYPE.GCB_PT_TESTPAD, parts.Parts[1].Type);
-            Assert.Equal(new[] { "", "TESTPOINT" }, parts.Parts.Select(p => p.PartNumber));
-            Assert.Equal(new[] { 7.0, 0, 7, 8 }, new[] { parts.Parts[0].X, parts.Parts[0].Y, parts.Parts[1].X, parts.Parts[1].Y });
+            Assert.Equal(new[] { "", "TESTPOINT", "" }, parts.Parts.Select(p => p.PartNumber));
+            Assert.Equal(new[] { 7.0, 0, 7, 8, 5, 2 }, parts.Parts.SelectMany(p => new[] { p.X, p.Y }));
         }
 
         [Fact]

@@ -316,18 +316,12 @@ namespace WeldeNorHelper
         private EPoint CalculateCentre(List<IPC365ComponentPin> pins)
         {
             ERect eRect = new ERect();
-            // The rectangle starts empty so the first UpdateValues sets its bounds instead of
-            // stretching from a zero origin.
-            eRect.SetEmpty();
             EPoint ctr = new EPoint();
             // The centre is of the pin bounding box, not the mean: pins at (0,0), (10,0) and
             // (10,4) give (5,2).
             if (pins.Count > 1)
             {
-                foreach (IPC365ComponentPin p in pins)
-                {
-                    eRect.UpdateValues(p.x, p.y);
-                }
+                eRect.Set(pins.Min(p => p.x), pins.Min(p => p.y), pins.Max(p => p.x), pins.Max(p => p.y));
                 ctr = eRect.GetCentrePoint();
             }
             else if (pins.Count == 1)
