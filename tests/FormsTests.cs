@@ -87,6 +87,20 @@ namespace WeldeNor.Tests
             }
         }
 
+        [Fact]
+        public void C1_BottomTickListsTheBottomPartsOnAJobWithNoTopPartLayer()
+        {
+            HostJob.Reset();
+            JobSetup.AddPart(Layer("Bottom Parts", GCB_PHYSLAYER_SIDE.BOTTOM, GCB_PHYSLAYER_TYPE.COMPONENT), "U3", 5, 5);
+            using (Form host = new Form())
+            {
+                ChkRefDesControl c = null;
+                Assert.Equal(new[] { "No Part Layer to process. Check the layer type and side." }, Answer(() => c = ShowChkRefDes(host)));
+                Get<RadioButton>(c, "rbBot").Checked = true;
+                Assert.Equal(new[] { "U3" }, RefDesColumn(Get<DataGridView>(c, "dgv")));
+            }
+        }
+
         // C2: FormAlignPadsDialog
 
         [Fact]
@@ -223,7 +237,7 @@ namespace WeldeNor.Tests
         public void C4_GoSetsSideAndTypeFromTheNames()
         {
             HostJob.Reset();
-            string[] names = { "Top Paste", "Bottom Solder Mask", "Inner 1", "GBL", "GTO", "Silk" };
+            string[] names = { "Top Paste", "Bottom Solder Mask", "Inner Split Plane", "GBL", "GTO", "Silk" };
             foreach (string n in names)
             {
                 JobSetup.AddPhysicalLayer(n);

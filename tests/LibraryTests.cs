@@ -75,8 +75,12 @@ namespace WeldeNor.Tests
             Assert.Equal(4, outline.Traces.Count);
             Assert.Equal(new[] { 8.0, 9.0, 12.0, 11.0 },
                 new[] { outline.Traces.Min(t => t.X1), outline.Traces.Min(t => t.Y1), outline.Traces.Max(t => t.X1), outline.Traces.Max(t => t.Y1) });
-            p.CreatePartOutline(Group(outline), 0, 0, GCPart.OutlineType.PAD);
+            p.CreatePartOutline(Group(outline), 0.5, 0.5, GCPart.OutlineType.PAD);
             Assert.Equal(4, outline.Traces.Count);
+            ERect padBox = View(outline).GetPads().Single().GetPadExtents();
+            Assert.Equal(new[] { 8.0, 9.0, 12.0, 11.0 }, new[] { padBox.xMin, padBox.yMin, padBox.xMax, padBox.yMax });
+            ComponentOutline.CreateRefdesCommentonPadOutlineLayer(Group(outline), Group(l));
+            Assert.Equal("R1", outline.Pads.Single().Attributes["RefDes"]);
             Assert.Equal(new[] { 10.0 }, p.GetPadCoveredByThis(View(pads)).Select(d => d.x));
             p.RotatePart(90, new EPoint(new EDistance(0), new EDistance(0)));
             Assert.Equal(-10, p.X, 3);
@@ -194,17 +198,20 @@ namespace WeldeNor.Tests
         [Fact]
         public void C11_ReferenceNetsBecomePartLayerWithPartsAndTestPads()
         {
-            ReferenceNetJob();
+            HostLayer refNet = ReferenceNetJob();
+            JobSetup.AddPad(refNet, 0, 0).Attributes[".P"] = "U2,1";
+            JobSetup.AddPad(refNet, 10, 0).Attributes[".P"] = "U2,2";
+            JobSetup.AddPad(refNet, 10, 4).Attributes[".P"] = "U2,3";
             var ipc = new IPC356ReferenceNet();
             Assert.False(ipc.HasBotReferenceNet);
             ipc.CreatePartLayers();
             HostLayer parts = HostJob.Unassigned.Last();
             Assert.StartsWith("IPC356 Part - ", parts.Name);
-            Assert.Equal(new[] { "U1", "TP1" }, parts.Parts.Select(p => p.RefDes));
+            Assert.Equal(new[] { "U1", "TP1", "U2" }, parts.Parts.Select(p => p.RefDes));
             Assert.Equal(GCB_PART_TYPE.GCB_PT_COMPONENT, parts.Parts[0].Type);
             Assert.Equal(GCB_PART_TYPE.GCB_PT_TESTPAD, parts.Parts[1].Type);
-            Assert.Equal(new[] { "", "TESTPOINT" }, parts.Parts.Select(p => p.PartNumber));
-            Assert.Equal(new[] { 7.0, 0, 7, 8 }, new[] { parts.Parts[0].X, parts.Parts[0].Y, parts.Parts[1].X, parts.Parts[1].Y });
+            Assert.Equal(new[] { "", "TESTPOINT", "" }, parts.Parts.Select(p => p.PartNumber));
+            Assert.Equal(new[] { 7.0, 0, 7, 8, 5, 2 }, parts.Parts.SelectMany(p => new[] { p.X, p.Y }));
         }
 
         [Fact]
@@ -394,15 +401,15 @@ namespace WeldeNor.Tests
             JobSetup.AddDrill(1, 0.4);
             JobSetup.AddDrill(1, 0.6);
             JobSetup.AddPad(l, 0, 0);
-            JobSetup.AddPad(l, 1, 0).Tool = 2;
+            JobSetup.AddPad(l, 3, 4).Tool = 2;
             l.Pads[1].Attributes["GCB_ATTRIB_DRL_SLOT"] = "";
             List<DrillInfo> d = View(l).GetPads().Select(p => new DrillInfo(p)).ToList();
             Assert.Equal(new[] { 0.4, 0.6 }, d.Select(x => x.DrillDiameter.Value));
             Assert.Equal(new[] { false, true }, d.Select(x => x.IsSlotDrill));
-            Assert.Equal(1.0, d[0].CalculateDrillCentreDistance(d[1]).Value);
-            Assert.Equal(1.0, d[0].DrillCentreToCentreDist(d[1]).Value);
-            Assert.Equal(0.5, d[0].CalculateDrillGAPDistance(d[1]).Value, 9);
-            Assert.Equal(0.5, d[0].DrillGAPDist(d[1]).Value, 9);
+            Assert.Equal(5.0, d[0].CalculateDrillCentreDistance(d[1]).Value);
+            Assert.Equal(5.0, d[0].DrillCentreToCentreDist(d[1]).Value);
+            Assert.Equal(4.5, d[0].CalculateDrillGAPDistance(d[1]).Value, 9);
+            Assert.Equal(4.5, d[0].DrillGAPDist(d[1]).Value, 9);
         }
 
         [Fact]
