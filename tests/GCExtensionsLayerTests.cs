@@ -349,6 +349,8 @@ namespace WeldeNor.Tests
             Assert.Equal(5, Pt(3, 4).DistanceE(Pt(0, 0)).Value);
             Assert.Equal(Math.PI / 2, Pt(1, 1).CalcAngle(Pt(1, 2)));
             Assert.Equal(2.5, 2.5.ToEDistance().Value);
+            Assert.Equal("1.5\t2", Pt(1.5, 2).ToStringCoordinate());
+            Assert.Equal("3;-4", Pt(3, -4).ToStringCoordinate("{0};{1}"));
         }
 
         [Fact]

@@ -8,6 +8,7 @@ namespace WeldeNor
         public EDistance(double v) { Value = v; }
         public EDistance(EDistance d) { Value = d.Value; }
         public double Value { get; set; }
+        public override string ToString() { return Value.ToString(); }
     }
 
     public class EPoint

@@ -133,15 +133,11 @@ namespace WeldeNorHelper.View
             {
                 var strArray = text.Split(new char[] { '\t', ' ',',' }, StringSplitOptions.RemoveEmptyEntries);
 
-                //pattern X Y
-                if (strArray.Length == 2)
+                //pattern X Y; a token that does not parse counts as not found.
+                double x = 0;
+                double y = 0;
+                if (strArray.Length == 2 && double.TryParse(strArray[0], out x) && double.TryParse(strArray[1], out y))
                 {
-                    // A token that fails to parse leaves its coordinate at 0, yet the box still
-                    // turns green.
-                    double x = 0;
-                    double y = 0;
-                    double.TryParse(strArray[0], out x);
-                    double.TryParse(strArray[1], out y);
                     tbSearchColor(SearchResult.Found);
                     // The crosshair is carried only during the jump and released right after, so
                     // later clicks do not drag it.
@@ -313,8 +309,7 @@ namespace WeldeNorHelper.View
         /// </summary>
         private bool SearchCommentAndMark(ELayerGroup lg, string text, bool bExact, bool UseRegEx)
         {
-            // In regex mode the pattern keeps its case, but the comment it is compared against is
-            // upper-cased, so lowercase literals in the pattern will not match comments.
+            // In regex mode the pattern and the comment both keep their case.
             string strComment = UseRegEx ? text : text.Trim().ToUpper();
 
             bool bFoundBySearch = false;
@@ -324,7 +319,7 @@ namespace WeldeNorHelper.View
                 foreach (Pad p in dl.GetPads())
                 {
                     //first search comment attribute point , Pad_comment is taken from attribute.
-                    string sComment = p.GetPointCommentAttribute().Trim().ToUpper();
+                    string sComment = UseRegEx ? p.GetPointCommentAttribute().Trim() : p.GetPointCommentAttribute().Trim().ToUpper();
 
                     if (!sComment.ISNullOrEmpty())
                     {
