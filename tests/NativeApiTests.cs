@@ -313,7 +313,10 @@ namespace WeldeNor.Tests
             Assert.Null(dq.CreatePadList());
             Assert.NotNull(dq.CreatePartList());
             Assert.NotNull(dq.CreateBoundedPadList(new ERect(0, 0, 2, 2), true));
-            Assert.NotNull(dp.CreateBoundedPartList(new ERect(0, 0, 2, 2), false));
+            Assert.NotNull(dq.CreateBoundedPartList(new ERect(0, 0, 2, 2), false));
+            Assert.Null(dp.CreateBoundedPartList(new ERect(0, 0, 2, 2), false));
+            pads.Optimized = false;
+            Assert.Null(dp.CreateBoundedTraceList(new ERect(0, 0, 2, 2), false));
             Assert.Null(new EDatalayer().CreateBoundedTraceList(new ERect(), false));
             Assert.NotNull(dp.CreateStepAndRepeatList());
             dp.ClearStepAndRepeatList();

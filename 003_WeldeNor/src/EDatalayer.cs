@@ -606,8 +606,8 @@ namespace WeldeNor
 		    GC.KeepAlive(this);
         }
         /// <summary>
-        /// With "||" the list is created whenever the id is valid. The optimized flag is read only
-        /// when the id is invalid, and it is still read through that id.
+        /// The list is created only for a valid id of an optimized layer; otherwise null is
+        /// returned.
         /// </summary>
         public virtual ETraceList CreateBoundedTraceList(ERect rct, bool bMarked)
         {
@@ -615,7 +615,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() || CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (invalidate() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new ETraceList(m_nId, rct, bMarked);
                 }
@@ -624,8 +624,7 @@ namespace WeldeNor
             return pdData; 
         }
         /// <summary>
-        /// Same condition as CreateBoundedTraceList. Null is returned only when the id is invalid
-        /// and the layer is not optimized.
+        /// Same condition as CreateBoundedTraceList.
         /// </summary>
         public virtual EPadList CreateBoundedPadList(ERect rct, bool bMarked)
         {
@@ -633,7 +632,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() || CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (invalidate() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPadList(m_nId, rct, bMarked);
                 }
@@ -642,15 +641,14 @@ namespace WeldeNor
 	        return pdData;
         }
         /// <summary>
-        /// Created whenever the id is valid, whatever the bound state. The bound flag is consulted
-        /// only for an invalid id.
+        /// Created only for a valid id of a bound (part) layer; otherwise null is returned.
         /// </summary>
         public virtual EPartList CreateBoundedPartList(ERect rct, bool bMarked)
         {
             EPartList pdData = null;
             unsafe
             {
-                if (invalidate() || CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPartList(m_nId, rct, bMarked);
                 }

@@ -345,6 +345,14 @@ namespace WeldeNor
 		#region IDispose
 
 		/// <summary>
+		/// A list dropped without Dispose is freed when it is collected.
+		/// </summary>
+		~ENetCompareErrList()
+		{
+			Dispose(false);
+		}
+
+		/// <summary>
 		/// The order matters: the list is deinitialized while its memory is still allocated, and
 		/// only then freed with the size used at allocation.
 		/// </summary>

@@ -90,7 +90,8 @@ namespace WeldeNor
         public int PadAperNum = 1;
         public int TraceAperNum = 1;
         public bool Plated = true, Unplated;
-        public bool Optimized;
+        /// <summary>The host keeps its layers optimized, which bounded lists need.</summary>
+        public bool Optimized = true;
         public int TraceColor, PadColor;
         /// <summary>Offsets in the native core's internal units.</summary>
         public long OffsetX, OffsetY;
