@@ -98,6 +98,7 @@ namespace WeldeNorHelper
         {
             MessageWindow mw = new MessageWindow(Owner) { Title=Title};
             mw.CloseActionEvent += WindowCloseAction;
+            mw.ButtonsMode(ModeYesNo);
             mw.Show(MessageText);
         }
 

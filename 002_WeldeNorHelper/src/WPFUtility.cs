@@ -53,7 +53,7 @@ namespace WeldeNorHelper
                     Dispatcher.Run();
                 }
                 catch (Exception ex) {
-                    tcs.SetException(ex);
+                    tcs.TrySetException(ex);
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);

@@ -155,6 +155,13 @@ namespace WeldeNorHelper.View
                 return;
             }
 
+            // An unfinished or invalid pattern finds nothing, as no search can run with it.
+            if (cbRegEx.IsChecked.GetValueOrDefault())
+            {
+                try { new Regex(text); }
+                catch (ArgumentException) { UpdateDialogButtons(); return; }
+            }
+
             // Each of the following searches marks features within the same pass, so a feature
             // found by several options is marked only once, but a comment search can add the same
             // pad to selectedPads more than once.
@@ -275,8 +282,7 @@ namespace WeldeNorHelper.View
                     bFound = false;
                     if (UseRegEx)
                     {
-                        // Regex is used raw and case-sensitively. An invalid pattern throws
-                        // ArgumentException here.
+                        // Regex is used raw and case-sensitively.
                         bFound = Regex.IsMatch(strComp, SearchText) || Regex.IsMatch(strPin1Name, SearchText);
                     }
                     else if (IsExact)
