@@ -91,13 +91,17 @@ namespace WeldeNor.Tests
         public void C1_BottomTickListsTheBottomPartsOnAJobWithNoTopPartLayer()
         {
             HostJob.Reset();
+            Layer("Top Pads", GCB_PHYSLAYER_SIDE.TOP, GCB_PHYSLAYER_TYPE.COMPONENT);
             JobSetup.AddPart(Layer("Bottom Parts", GCB_PHYSLAYER_SIDE.BOTTOM, GCB_PHYSLAYER_TYPE.COMPONENT), "U3", 5, 5);
             using (Form host = new Form())
             {
                 ChkRefDesControl c = null;
-                Assert.Equal(new[] { "No Part Layer to process. Check the layer type and side." }, Answer(() => c = ShowChkRefDes(host)));
+                string[] noLayer = { "No Part Layer to process. Check the layer type and side." };
+                Assert.Equal(noLayer, Answer(() => c = ShowChkRefDes(host)));
                 Get<RadioButton>(c, "rbBot").Checked = true;
                 Assert.Equal(new[] { "U3" }, RefDesColumn(Get<DataGridView>(c, "dgv")));
+                Assert.Equal(noLayer, Answer(() => Get<RadioButton>(c, "rbTop").Checked = true));
+                Assert.Empty(RefDesColumn(Get<DataGridView>(c, "dgv")));
             }
         }
 

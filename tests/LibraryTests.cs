@@ -276,6 +276,7 @@ namespace WeldeNor.Tests
             Assert.Equal(3, new PanasertMV2F().GenerateOutput(Group(top), path, err));
             string text = File.ReadAllText(path);
             Assert.Contains("BLOCK = 00003", text);
+            Assert.Contains("MACHINE = MVIIF" + Environment.NewLine + "MNAME = MV2F", text);
             Assert.Contains("N0001X0Y0W0V0Z1PN()C()M000020T000000/0;offset -OF-", text);
             Assert.Contains("N0002X1000Y400W0V0Z3PN(" + "RES".PadRight(20) + ")C(R1      )M000000T000000/0;", text);
             Assert.Contains("N0003X200Y200W90V9000Z2PN(" + "CAP".PadRight(20) + ")C(C1      )M000000T000000/0;", text);

@@ -54,6 +54,7 @@ namespace WeldeNor.Tests
         {
             var t = new TextToList("U1.2, U3/'U1'\nR5");
             Assert.Equal(new[] { "U1", "U3", "R5" }, t.GetTextList());
+            Assert.Equal(new[] { "U1" }, new TextToList("\tU1,\tU1.2").GetTextList());
         }
 
         [Fact]

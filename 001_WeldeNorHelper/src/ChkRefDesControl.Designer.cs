@@ -10,6 +10,7 @@ namespace WeldeNorHelper
             {
                 components.Dispose();
             }
+            if (disposing) speaker?.Dispose();
             base.Dispose(disposing);
         }
 

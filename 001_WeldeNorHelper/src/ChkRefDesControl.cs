@@ -51,7 +51,7 @@ namespace WeldeNorHelper
 
         private void LoadParts()
         {
-            var lst = PhyList.Where((a) => {  return a.Side == side; });
+            var lst = PhyList.Where((a) => {  return a.Side == side && a.GetDataLayers(b => b.ToolListType == GCB_TOOL_LIST_TYPE.GCB_LIST_COMPONENT).Any(); });
           
             if (lst.Count() > 0)
             {
@@ -141,6 +141,7 @@ namespace WeldeNorHelper
                     {
                         // Once speech fails, it stays off for the life of this control and is not
                         // retried.
+                        speaker.Dispose();
                         speaker = null;
                     }
                 }

@@ -354,6 +354,7 @@ namespace WeldeNorHelper
             // Only the in-memory X and Y change here; nothing is written back to the part list,
             // unlike the Update methods.
             TransformPartXY(mat1);
+            mat1.Dispose();
             this.Rotation += rotateMe;
         }
 

@@ -127,9 +127,9 @@ namespace WeldeNorHelper
 
         public bool RefDesISNumOnly()
         {
-            // Anchored, so only a RefDes of numbers joined by dots matches, for example "1.2";
-            // "TP1.23" and a plain "123" without a dot do not.
-            Regex rNumM = new Regex(@"^(\d+\.)+\d+$");
+            // Anchored, so only a RefDes of numbers, alone or joined by dots, matches, for example
+            // "123" or "1.2"; "TP1.23" does not.
+            Regex rNumM = new Regex(@"^\d+(\.\d+)*$");
             // Throws ArgumentNullException from Regex.Match when RefDes is null.
             return rNumM.Match(RefDes).Success;
         }

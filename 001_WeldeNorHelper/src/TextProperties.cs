@@ -45,9 +45,9 @@ namespace WeldeNorHelper
                 if (properties.Length > 1)
                 {
                     // The Text field is stored in single quotes, which are stripped here and added
-                    // back by the setter. A comma in the text becomes a field separator on the
-                    // next parse.
-                    return properties[(int)TextPropertyType.Text].Trim().Replace(@"'", "");
+                    // back by the setter; quotes inside the text stay. A comma in the text becomes a
+                    // field separator on the next parse.
+                    return properties[(int)TextPropertyType.Text].Trim().Trim('\'');
                 }
                 else
                 {

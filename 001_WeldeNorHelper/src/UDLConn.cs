@@ -25,7 +25,7 @@ namespace WeldeNorHelper
 
             // StreamReader picks the encoding from a byte order mark, so UTF-16 files with a BOM
             // are read correctly.
-            StreamReader sr = new StreamReader(udlFile.FullName);
+            using (StreamReader sr = new StreamReader(udlFile.FullName))
             if (sr != null)
             {
                 while (!sr.EndOfStream)

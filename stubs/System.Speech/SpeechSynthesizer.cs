@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace System.Speech.Synthesis
 {
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
         /// <summary>Every text asked to be spoken, oldest first.</summary>
         public static List<string> Spoken = new List<string>();
@@ -20,5 +20,7 @@ namespace System.Speech.Synthesis
         {
             Spoken.Add(textToSpeak);
         }
+
+        public void Dispose() { }
     }
 }

@@ -118,8 +118,8 @@ namespace WeldeNorHelper.MCOUT
         #region Protected Methods
 
         /// <summary>
-        /// Formats one field as its code plus the value; a wrong value type is caught and the
-        /// exception message is returned in place of the field.
+        /// Formats one field as its code plus the value; a wrong value type is caught, its exception
+        /// message is recorded in the error log and the field is left empty.
         /// </summary>
         protected string PanaTostring(string fieldCode, object fielddata)
         {
@@ -184,7 +184,7 @@ namespace WeldeNorHelper.MCOUT
             }
             catch (Exception e)
             {
-                rtStr = e.Message;
+                sbErr.AppendLine(fc + ": " + e.Message);
             }
 
             return rtStr;
@@ -293,8 +293,8 @@ namespace WeldeNorHelper.MCOUT
 
             sb.AppendLine("% HEADER");
             sb.AppendLine("NAME = " + ProgramName);
-            sb.AppendLine("MACHINE = MVIIVB");
-            sb.AppendLine("MNAME = MV2V");
+            sb.AppendLine("MACHINE = MVII" + ModuleName.Substring(3));
+            sb.AppendLine("MNAME = " + ModuleName.Substring(0, 4));
             // CREATE and REVISE both use the current local date.
             var dtStr = DateTime.Now.ToString("yyyy/MM/dd");
             sb.AppendLine("CREATE = " + dtStr);

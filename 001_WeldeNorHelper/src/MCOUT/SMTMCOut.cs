@@ -39,9 +39,9 @@ namespace WeldeNorHelper.MCOUT
 
             if (tempFile.Directory.Exists)
             {
-                // The file is opened here only to prove it is writable, and the open writer is
-                // kept in sw.
-                sw     = new StreamWriter(tempFile.OpenWrite());
+                // The file is opened here to prove it is writable, emptied so that no old bytes
+                // outlast shorter output, and the open writer is kept in sw.
+                sw     = new StreamWriter(tempFile.Open(FileMode.Create));
                 retVal = true;
             }
             else

@@ -74,7 +74,7 @@ namespace WeldeNorHelper.Utilities
                 if (!refs.ContainsKey(r.Trim()) && !string.IsNullOrEmpty(r))
                 {
                     var rl = r.Split(new char[] { '.' });
-                    if (!refs.ContainsKey(rl[0]))
+                    if (!refs.ContainsKey(rl[0].Trim()))
                     {
                         refs.Add(rl[0].Trim(), false);
                     }
