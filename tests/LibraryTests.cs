@@ -10,7 +10,7 @@ using Xunit;
 
 namespace WeldeNor.Tests
 {
-    /// <summary>The rest of 001_WeldeNorHelper (jobs C6-C26) on a job laid out with JobSetup.</summary>
+    /// <summary>The rest of WeldeNorHelper (jobs C6-C26) on a job laid out with JobSetup.</summary>
     public class LibraryTests
     {
         static ELayerGroup Group(HostLayer l) { return new ELayerGroup(l.GroupText); }

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace WeldeNor.Tests
 {
-    /// <summary>The API part of 003_WeldeNor (jobs A1-A16) on the host stand-in.</summary>
+    /// <summary>The API part of WeldeNor (jobs A1-A16) on the host stand-in.</summary>
     public class NativeApiTests
     {
         static EDatalayer Unassigned(int nth) { return (EDatalayer)new EUnassignedLayers()[nth]; }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace WeldeNor.Tests
 {
-    /// <summary>What of 002_WeldeNorHelper runs without WPF types: the commands D4, D9 and D10, and
+    /// <summary>What of WeldeNorWPF runs without WPF types: the commands D4, D9 and D10, and
     /// the part list of D14.</summary>
     public class WpfCommandTests
     {
