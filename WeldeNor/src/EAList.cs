@@ -9,7 +9,7 @@ namespace WeldeNor
 	public partial class EAList : IDisposable
 	{
 		/// <summary>
-		/// Upper bound used by invalidate. Valid list numbers are 1 to 128.
+		/// Upper bound used by IsValid. Valid list numbers are 1 to 128.
 		/// </summary>
 		const int MAXALIST = 128;
 		int m_nAListNum;
@@ -21,7 +21,7 @@ namespace WeldeNor
 		public EAList(int nAListNum)
 		{
 			// Not checked here. An out-of-range number is reported only when a member calls
-			// invalidate.
+			// IsValid.
 			m_nAListNum = nAListNum;
 		}
 
@@ -60,7 +60,7 @@ namespace WeldeNor
 			{
 				// Besides returning false, an out-of-range index also shows an error message, so
 				// polling this has a visible side effect.
-				return invalidate();
+				return IsValid();
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace WeldeNor
 			set
 			{
 				// Unchecked. For example, Index = 0 makes every later unit or unload call fail
-				// invalidate.
+				// IsValid.
 				m_nAListNum = value;
 			}
 		}
@@ -95,7 +95,7 @@ namespace WeldeNor
 				// read.
 				int nUnits = (int)GCB_UNITS.INCHES;
 
-				if (invalidate())
+				if (IsValid())
                     nUnits = (int)PI_GetUnits((CGCToolList*)GetAperList());
 				return (GCB_UNITS)nUnits;
 			}
@@ -104,7 +104,7 @@ namespace WeldeNor
 			{
 				// With an invalid index the new units are dropped after the error message is
 				// shown.
-				if (invalidate())
+				if (IsValid())
                     PI_SetUnits((CGCToolList*)GetAperList(), (uint)value, 0);
 			}
 		}
@@ -121,7 +121,7 @@ namespace WeldeNor
 		public unsafe void Unload()
 		{
 			// With an invalid index nothing is unloaded, and only the error message is shown.
-			if(invalidate()) 
+			if(IsValid()) 
 				PI_UnloadCGCToolList((CGCToolList*)GetAperList(), 0);
 		}
 
@@ -132,7 +132,7 @@ namespace WeldeNor
 		/// Bool true if the current index is valid.
 		/// </returns>
 		[return: MarshalAs(UnmanagedType.U1)]
-		private bool invalidate()
+		private bool IsValid()
 		{
 			bool bRet = true;
 

@@ -25,7 +25,7 @@ namespace WeldeNor
                 EDistance eDist = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         eDist.Value = CifDataManager.GCBDFMCheckerGetMaxViaSize(m_mrcPtr);
                     }
@@ -37,7 +37,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.GCBDFMCheckerSetMaxViaSize(m_mrcPtr, value.Value);
                     }
@@ -56,7 +56,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = CifDataManager.GCBDFMCheckerRun(m_mrcPtr);
                     }
@@ -68,7 +68,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.GCBDFMCheckerSetRun(m_mrcPtr, value);
                     }
@@ -87,7 +87,7 @@ namespace WeldeNor
                 EDistance eDist = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         eDist.Value = CifDataManager.GCBDFMCheckerGetMinPlaneSizeInSquaredInch(m_mrcPtr);
                     }
@@ -99,7 +99,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.GCBDFMCheckerSetMinPlaneSizeInSquaredInch(m_mrcPtr, value.Value);
                     }
@@ -114,7 +114,7 @@ namespace WeldeNor
         {
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     CifDataManager.GCBDFMCheckerSetDefaultParams(m_mrcPtr, eParam1.Value, eParam2.Value, eParam3.Value);
                 }
@@ -132,7 +132,7 @@ namespace WeldeNor
                 const bool bTRUE = true;
                 int bTmpSelected = (bSelected == bTRUE) ? 1 : 0;
                 int bTmpUseNet = (bUseNet == bTRUE) ? 1 : 0;
-                if (!invalidate() || CifDataManager.GCBDFMCheckerExecute(m_mrcPtr, bTmpSelected, (int)nCategory, bTmpUseNet) == 0)
+                if (!IsValid() || CifDataManager.GCBDFMCheckerExecute(m_mrcPtr, bTmpSelected, (int)nCategory, bTmpUseNet) == 0)
                 {
                     PIMessage.DisplayPIErrMsg("Error running function Execute()");
                 }
@@ -147,7 +147,7 @@ namespace WeldeNor
             int nData = 0;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     nData = (int)CifDataManager.GCBDFMCheckerGetCheck(m_mrcPtr, (int)nCategory, nthCheck);
                 }
@@ -159,7 +159,7 @@ namespace WeldeNor
         {
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     CifDataManager.GCBDFMCheckerEnableAll(m_mrcPtr, (int)nCategory);
                 }
@@ -170,7 +170,7 @@ namespace WeldeNor
         {
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     CifDataManager.GCBDFMCheckerDisableAll(m_mrcPtr, (int)nCategory);
                 }
@@ -186,7 +186,7 @@ namespace WeldeNor
             bool bData = false;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     bool bRes = CifDataManager.GCBDFMCheckerEnable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                     bData = bRes;
@@ -200,7 +200,7 @@ namespace WeldeNor
             bool bData = false;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     bool bRes = CifDataManager.GCBDFMCheckerDisable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                     bData = bRes;
@@ -214,7 +214,7 @@ namespace WeldeNor
             bool bData = false;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     bool bRes = CifDataManager.GCBDFMCheckerIsEnabled(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                     bData = bRes;
@@ -232,7 +232,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     nData = CifDataManager.GCBDFMCheckerGetCheckNum(m_mrcPtr, (int)nCategory);
                 }
@@ -245,7 +245,7 @@ namespace WeldeNor
             int nData = 0;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     nData = CifDataManager.GCBDFMCheckerGetParamNum(m_mrcPtr, (uint)nCheckID);
                 }
@@ -265,7 +265,7 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 int nbData;
                 nbData = (bOuter == gbTRUE) ? 1 : 0;
-                if (invalidate())
+                if (IsValid())
                 {
                     eDist.Value = CifDataManager.GCBDFMCheckerGet1stParam(m_mrcPtr, (uint)nCheckID, nbData);
                 }
@@ -283,7 +283,7 @@ namespace WeldeNor
             unsafe
             {
                 const bool gbTRUE = true;
-                if (invalidate())
+                if (IsValid())
                 {
                     double eTmpVal;
                     int nbData;
@@ -306,7 +306,7 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 int nbData;
                 nbData = (bOuter == gbTRUE) ? 1 : 0;
-                if (invalidate())
+                if (IsValid())
                 {
                     eDist.Value = CifDataManager.GCBDFMCheckerGet2ndParam(m_mrcPtr, (uint)nCheckID, nbData);
                 }
@@ -320,7 +320,7 @@ namespace WeldeNor
             unsafe
             {
                 const bool gbTRUE = true;
-                if (invalidate())
+                if (IsValid())
                 {
                     double eTmpVal;
                     int nbData;
@@ -343,7 +343,7 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 int nbData;
                 nbData = (bOuter == gbTRUE) ? 1 : 0;
-                if (invalidate())
+                if (IsValid())
                 {
                     eDist.Value = CifDataManager.GCBDFMCheckerGet3rdParam(m_mrcPtr, (uint)nCheckID, nbData);
                 }
@@ -357,7 +357,7 @@ namespace WeldeNor
             unsafe
             {
                 const bool gbTRUE = true;
-                if (invalidate())
+                if (IsValid())
                 {
                     double eTmpVal;
                     int nbData;
@@ -377,7 +377,7 @@ namespace WeldeNor
         /// Returns true when the pointer is set. On failure it shows a message and returns false,
         /// so callers fall back to defaults.
         /// </summary>
-        private bool invalidate()
+        private bool IsValid()
         {
             bool bData = true;
             unsafe

@@ -52,7 +52,7 @@ namespace WeldeNor
             {
                 // Copies through another constructor overload. An invalid source yields a new
                 // blank error instead of null.
-                if (invalidate())
+                if (IsValid())
                 {
                     return new EDFMErr(this);
                 }
@@ -70,7 +70,7 @@ namespace WeldeNor
 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         int nType;
                         // The native severity is narrowed to short before the switch. Values other
@@ -102,7 +102,7 @@ namespace WeldeNor
                 int nData = -1;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDFMErrGetType(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -119,7 +119,7 @@ namespace WeldeNor
 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         int nVal;
                         // Narrowed to int, then converted to physical units using getCifUnit
@@ -139,7 +139,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = CifDataManager.PlugInDFMErrGetCheckID(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -157,7 +157,7 @@ namespace WeldeNor
 
 	            unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // Only a native result of exactly 1 counts as fixed.
                         bool bRes = CifDataManager.PlugInDFMErrIsFixed(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)) == 1 ? true : false;
@@ -173,7 +173,7 @@ namespace WeldeNor
                 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         bool bValue = value == bTRUE;
                         CifDataManager.PlugInDFMErrSetIsFixed(CifDataManager.PlugInDFMErrGetRaw(m_errPtr), bValue ? 1 : 0);
@@ -190,7 +190,7 @@ namespace WeldeNor
 	        
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDFMErrGetFeatureID1(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -202,7 +202,7 @@ namespace WeldeNor
             {
 	            unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // Negative ids are reinterpreted as large unsigned values when cast to
                         // uint.
@@ -219,7 +219,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDFMErrGetFeatureID2(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -231,7 +231,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // Negative ids are cast to uint in the same way as FeatureID1.
                         CifDataManager.PlugInDFMErrSetFeatureID2(CifDataManager.PlugInDFMErrGetRaw(m_errPtr), (uint)value);
@@ -248,7 +248,7 @@ namespace WeldeNor
 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         int bRes;
                         // Unlike Fixed, any nonzero native result counts as selected.
@@ -272,7 +272,7 @@ namespace WeldeNor
         	  
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.PlugInDFMErrSelect(CifDataManager.PlugInDFMErrGetRaw(m_errPtr), value ? 1 : 0);
                     }
@@ -285,7 +285,7 @@ namespace WeldeNor
         /// Returns true when m_errPtr is non-null. Otherwise it shows a message so callers fall
         /// back to defaults.
         /// </summary>
-        private bool invalidate()
+        private bool IsValid()
         {
             bool bData = true;
             unsafe

@@ -38,7 +38,7 @@ namespace WeldeNor
              int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
 			        {
 				        // The layer is fetched from the database again on each call instead of
 				        // being cached.
@@ -57,7 +57,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
 			        {
 				        nData = (int)CifDataManager.PlugInDatalayerGetToolListType(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
 			        }
@@ -79,7 +79,7 @@ namespace WeldeNor
                 CGCDataLayer* pjeLyr ;
 		        bool bRes;
                 bool bData = false;
-		        if (invalidate())
+		        if (IsValid())
 		        {
 			        pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
 			        // The pad and trace lists are dereferenced directly, so the native getters
@@ -112,7 +112,7 @@ namespace WeldeNor
                 unsafe
                 {
                 bool bData = false;
-		        if (invalidate())
+		        if (IsValid())
 		        {
 			        // Passes the same 0, 3, 0 arguments as the plating queries. The layer is
 			        // looked up separately for each of the three calls.
@@ -148,7 +148,7 @@ namespace WeldeNor
                 {
                     bool bRes;
                     bool bData = false;
-                    if (invalidate())
+                    if (IsValid())
                     {
                         EPartList parts = new EPartList(m_nId);
                         while (!bData && parts.Next())
@@ -185,7 +185,7 @@ namespace WeldeNor
                 unsafe
                 {
                     bool bRes;
-                    if (invalidate())
+                    if (IsValid())
                     {
                         if (CifDataManager.PlugInDatalayerIsBgeData(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                         {
@@ -210,7 +210,7 @@ namespace WeldeNor
                 unsafe
                 {
                     bool bRes;
-                    if (invalidate())
+                    if (IsValid())
                     {
                         if (CifDataManager.PlugInDatalayerIsDrillRouteData(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                         {
@@ -236,7 +236,7 @@ namespace WeldeNor
             get
             {
                 int nData = -1;
-                if (invalidate()) { nData = m_nId; }
+                if (IsValid()) { nData = m_nId; }
                 return nData;
             }
             // Values outside 0..1023 are ignored without any message, and the previous id is kept.
@@ -255,7 +255,7 @@ namespace WeldeNor
                 int nData = -1;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDatalayerGetTraceColor(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
                     }
@@ -271,7 +271,7 @@ namespace WeldeNor
                 int nData = -1;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDatalayerGetPadColor(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
                     }
@@ -292,7 +292,7 @@ namespace WeldeNor
                 GCB_LAYER_EDIT_STATUS nData = GCB_LAYER_EDIT_STATUS.VIEW;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         if (CifDataManager.GCBLayerIsEditable(pLyr) != 0)
@@ -324,7 +324,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         if (value == GCB_LAYER_EDIT_STATUS.EDIT)
@@ -352,7 +352,7 @@ namespace WeldeNor
                 unsafe
                 {
                     int nLockRes = 0;
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nLockRes = CifDataManager.GCBLayerIsLocked(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
                         bData = (nLockRes != 0);
@@ -365,7 +365,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // The bool is passed to the native call as 1 or 0.
                         CifDataManager.GCBLayerLock(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), (int)(value ? 1 : 0));
@@ -385,7 +385,7 @@ namespace WeldeNor
                 int nNum = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nNum = (int)CifDataManager.PlugInDatalayerGetMaxPadNum(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) + 1;
                     }
@@ -397,7 +397,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.PlugInDatalayerSetMaxPadNum(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), (uint)(value - 1));
                     }
@@ -416,7 +416,7 @@ namespace WeldeNor
                 int nNum = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nNum = (int)CifDataManager.PlugInDatalayerGetMaxTraceNum(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) + 1;
                     }
@@ -437,7 +437,7 @@ namespace WeldeNor
                 GCB_LAYER_PLATING ntData = GCB_LAYER_PLATING.ERR_BAD_PLATING;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         int nHasPlated = CifDataManager.GCBLayerHasPlatedData(pLyr, 0u, 3u, 0);
@@ -473,7 +473,7 @@ namespace WeldeNor
                 int nData = (int)PolarityType.eNa;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDatalayerGetPolarity(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
                     }
@@ -493,7 +493,7 @@ namespace WeldeNor
                 EDistance eData = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetX(pjeLyr));
@@ -510,7 +510,7 @@ namespace WeldeNor
                 EDistance eData = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetY(pjeLyr));
@@ -530,7 +530,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                 {
                     pdData = new EPadList(m_nId);
                 }
@@ -548,7 +548,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                 {
                     tracedata = new ETraceList(m_nId);
                 }
@@ -568,7 +568,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPartList(m_nId);
                 }
@@ -587,7 +587,7 @@ namespace WeldeNor
             EStepAndRepeatList pdData = null;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     pdData = new EStepAndRepeatList(m_nId);
                 }
@@ -598,7 +598,7 @@ namespace WeldeNor
         {
             unsafe
             {
-            if (invalidate())
+            if (IsValid())
             {
                 CifDataManager.CifDBPlugInDatalayerClearStepAndRepeatList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
             }
@@ -615,7 +615,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new ETraceList(m_nId, rct, bMarked);
                 }
@@ -632,7 +632,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPadList(m_nId, rct, bMarked);
                 }
@@ -648,7 +648,7 @@ namespace WeldeNor
             EPartList pdData = null;
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPartList(m_nId, rct, bMarked);
                 }
@@ -667,7 +667,7 @@ namespace WeldeNor
                 CGCDataLayer* pjeLyr;
                 bool bData = false;
 
-                if (invalidate())
+                if (IsValid())
                 {
                     pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                     if (CifDataManager.PlugInDatalayerIsLogical(pjeLyr) != 0)
@@ -685,10 +685,10 @@ namespace WeldeNor
             }
         }
         /// <summary>
-        /// Returns true when the id is usable. Despite the name, it shows error message 12 and
+        /// Returns true when the id is usable. It shows error message 12 and
         /// returns false when the id is out of range.
         /// </summary>
-        private bool invalidate()
+        private bool IsValid()
         {
             int nTmpId;
             bool bData = true;

@@ -18,7 +18,7 @@ namespace WeldeNor
 		{
 			//allocate a new ePINetCompareErr structure
 			PlugInNetCompareError *errPtr = (PlugInNetCompareError *)PI_new((uint)Marshal.SizeOf(typeof(PlugInNetCompareError)));
-			// If PI_new returns null, m_errPtr stays null. Every accessor then fails invalidate,
+			// If PI_new returns null, m_errPtr stays null. Every accessor then fails IsValid,
 			// shows an error message and returns its default value.
 			if (errPtr != null)
 				m_errPtr = PI_NetCompareError(errPtr);
@@ -39,7 +39,7 @@ namespace WeldeNor
 			{
 				ENetCompareErr errCloneCopy;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 				{
 					// A valid object is copied. An invalid one yields a fresh record rather than
 					// null, so callers always get an object to dispose.
@@ -62,7 +62,7 @@ namespace WeldeNor
 			{
 				int nNumber = 0;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nNumber = PI_NetCompareErrorRefNetNum(PI_CastToPINetCompareErrorInterface(m_errPtr));
 				GC.KeepAlive(this);
 				return nNumber;
@@ -78,7 +78,7 @@ namespace WeldeNor
 			{
 				int nNumber = 0;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nNumber = PI_NetCompareErrorSignalNetNum(PI_CastToPINetCompareErrorInterface(m_errPtr));
 				GC.KeepAlive(this);
 				return nNumber;
@@ -96,7 +96,7 @@ namespace WeldeNor
 				// member.
 				int nType = -1;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nType = PI_GetNetCompareErrType(PI_CastToPINetCompareErrorInterface(m_errPtr));
 				GC.KeepAlive(this);
 				return (GCB_NETCOMPARE_RESULT_TYPE)nType;
@@ -114,7 +114,7 @@ namespace WeldeNor
 				// member.
 				int nSide = -1;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nSide = PI_GetNetCompareSignalSide(PI_CastToPINetCompareErrorInterface(m_errPtr));
 				GC.KeepAlive(this);
 				return (GCB_NETCOMPARE_SIDE)nSide;
@@ -131,7 +131,7 @@ namespace WeldeNor
 			{
 				bool b_IsMatchingNet = false;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 				{
 					int nType= PI_IsMatchingNetOrPinMap(PI_CastToPINetCompareErrorInterface(m_errPtr));
 					// Only a native value of 1 reads as true. Every other value, including other
@@ -153,7 +153,7 @@ namespace WeldeNor
 				// An invalid object returns this default EPoint, never null.
 				EPoint pt = new EPoint();
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 				{
 					// Each coordinate is converted through a new PI_TransNew handle before it is
 					// wrapped in EDistance.
@@ -166,9 +166,9 @@ namespace WeldeNor
 		}
 
 		/// <summary>
-		/// A private invalidation helper method.
+		/// A private validity check helper method.
 		/// </summary>
-		private unsafe bool invalidate()
+		private unsafe bool IsValid()
 		{
 			// Returns true when m_errPtr is set. A null pointer shows an error message and returns
 			// false.

@@ -53,7 +53,7 @@ namespace WeldeNor
 			{
 				ENetCompareErrList errListCloneCopy;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 				{
 					// A valid list is copied. An invalid one yields a new empty list instead of
 					// null.
@@ -78,7 +78,7 @@ namespace WeldeNor
 				// show the list was read.
 				int nAllErrs = 0;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nAllErrs = PI_NetCompareErrorListNAllErrs(m_errPtr);
 				GC.KeepAlive(this);
 				return nAllErrs;
@@ -94,7 +94,7 @@ namespace WeldeNor
 			{
 				int nOpenErrors = 0;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nOpenErrors = PI_NetCompareErrorListNOpenErrs(m_errPtr);
 				GC.KeepAlive(this);
 				return nOpenErrors;
@@ -110,7 +110,7 @@ namespace WeldeNor
 			{
 				int nShortErrors = 0;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nShortErrors = PI_NetCompareErrorListNShortErrs(m_errPtr);
 				GC.KeepAlive(this);
 				return nShortErrors;
@@ -126,7 +126,7 @@ namespace WeldeNor
 			{
 				int nMissingErrors = 0;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nMissingErrors = PI_NetCompareErrorListNMissingErrs(m_errPtr);
 				GC.KeepAlive(this);
 				return nMissingErrors;
@@ -142,7 +142,7 @@ namespace WeldeNor
 			{
 				int nExtraErrors = 0;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nExtraErrors = PI_NetCompareErrorListNExtraErrs(m_errPtr);
 				GC.KeepAlive(this);
 				return nExtraErrors;
@@ -160,7 +160,7 @@ namespace WeldeNor
 				// is a defined GCB_COLOR.
 				int nColor = -1;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nColor = PI_GetCurrRefNetErrorColor(m_errPtr);
 				GC.KeepAlive(this);
 				return (GCB_COLOR)nColor;
@@ -178,7 +178,7 @@ namespace WeldeNor
 				// color.
 				int nColor = -1;
 				// Perform validity check.
-				if (invalidate())
+				if (IsValid())
 					nColor = PI_GetCurrSignalNetErrorColor( m_errPtr);
 				GC.KeepAlive(this);
 				return (GCB_COLOR)nColor;
@@ -193,7 +193,7 @@ namespace WeldeNor
 		public unsafe virtual ENetCompareErrList Append(ENetCompareErrList eErrList)
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 			{
 				// eErrList is merged into this list in place first. The returned object is a
 				// separate copy that the caller must dispose, and eErrList must not be null.
@@ -221,7 +221,7 @@ namespace WeldeNor
 		public unsafe virtual void RemoveErr(int nth)
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListRmvErr(m_errPtr, nth);
 			// Keeps this list reachable until the native removal has finished with m_errPtr.
 			GC.KeepAlive(this);
@@ -236,7 +236,7 @@ namespace WeldeNor
 		public unsafe virtual void SetCurrentRefNetColor(GCB_COLOR nColor)
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListSetRefNetColor(m_errPtr, (int)nColor);
 			// The value is passed through unchecked. The range 0 to 26 and the values -1, -2 and
 			// -3 are the native side's to interpret.
@@ -252,7 +252,7 @@ namespace WeldeNor
 		public unsafe virtual void SetCurrentSignalNetColor(GCB_COLOR nColor)
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListSetSignalNetColor(m_errPtr, (int)nColor);
 			GC.KeepAlive(this);
 		}
@@ -263,7 +263,7 @@ namespace WeldeNor
 		public unsafe virtual void UpdateToGWK()
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListUpdateToGWK(m_errPtr);
 			// Keeps this list reachable until the native update has finished with m_errPtr.
 			GC.KeepAlive(this);
@@ -275,7 +275,7 @@ namespace WeldeNor
 		public unsafe virtual void AcquireAllNetCompareErrs()
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListGetAllErrs(m_errPtr);
 			// Every Acquire method works on m_errPtr in place and returns nothing. Read the counts
 			// afterwards to see the result.
@@ -288,7 +288,7 @@ namespace WeldeNor
 		public unsafe virtual void AcquireOpenErrs()
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListGetOpenErrs(m_errPtr);
 			GC.KeepAlive(this);
 		}
@@ -299,7 +299,7 @@ namespace WeldeNor
 		public unsafe virtual void AcquireShortErrs()
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListGetShortErrs(m_errPtr);
 			GC.KeepAlive(this);
 		}
@@ -310,7 +310,7 @@ namespace WeldeNor
 		public unsafe virtual void AcquireMissingErrs()
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListGetMissingErrs(m_errPtr);
 			GC.KeepAlive(this);
 		}
@@ -321,15 +321,15 @@ namespace WeldeNor
 		public unsafe virtual void AcquireExtraErrs()
 		{
 			// Perform validity check.
-			if (invalidate())
+			if (IsValid())
 				PI_NetCompareErrorListGetExtraErrs(m_errPtr);
 			GC.KeepAlive(this);
 		}
 
 		/// <summary>
-		/// A private invalidation helper method.
+		/// A private validity check helper method.
 		/// </summary>
-		private unsafe bool invalidate()
+		private unsafe bool IsValid()
 		{
 			// Returns true when m_errPtr is set. A null pointer shows an error message and returns
 			// false.
@@ -369,7 +369,7 @@ namespace WeldeNor
 						//And delete the pointer to net compare error list structure.
 						PI_delete(m_errPtr, (uint)Marshal.SizeOf(typeof(PlugInNetCompareErrorList)));
 						// Setting the pointer to null makes repeated Dispose calls harmless and
-						// makes later accessors fail invalidate.
+						// makes later accessors fail IsValid.
 						m_errPtr = null;
 					}
 				}

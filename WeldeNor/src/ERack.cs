@@ -9,7 +9,7 @@ namespace WeldeNor
 	public partial class ERack : IDisposable
 	{
 		/// <summary>
-		/// Upper bound used by invalidate. Valid rack numbers are 1 to 128.
+		/// Upper bound used by IsValid. Valid rack numbers are 1 to 128.
 		/// </summary>
 		const int MAXRACK = 128;
 		int m_nRackNum;
@@ -21,7 +21,7 @@ namespace WeldeNor
 		public ERack(int nRackNum)
 		{
 			// Not checked here. An out-of-range number is reported only when a member calls
-			// invalidate.
+			// IsValid.
 			m_nRackNum = nRackNum;
 		}
 
@@ -57,7 +57,7 @@ namespace WeldeNor
 			get
 			{
 				// Besides returning false, an out-of-range index also shows an error message.
-				return invalidate();
+				return IsValid();
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace WeldeNor
 			set
 			{
 				// Unchecked. For example, Index = 129 makes every later unit or unload call fail
-				// invalidate.
+				// IsValid.
 				m_nRackNum = value;
 			}
 		}
@@ -92,7 +92,7 @@ namespace WeldeNor
 				// read.
 				int nUnits = (int)GCB_UNITS.INCHES;
 
-				if (invalidate())
+				if (IsValid())
                     nUnits = (int)PI_GetUnits((CGCToolList*)GetRack());
 				return (GCB_UNITS)nUnits;
 			}
@@ -101,7 +101,7 @@ namespace WeldeNor
 			{
 				// With an invalid index the new units are dropped after the error message is
 				// shown.
-				if (invalidate())
+				if (IsValid())
                     PI_SetUnits((CGCToolList*)GetRack(), (uint)value, 0);
 			}
 		}
@@ -118,7 +118,7 @@ namespace WeldeNor
 		{
 			// Unloads through the CGCRack cast, while the unit accessors cast the same rack to
 			// CGCToolList.
-			if(invalidate())
+			if(IsValid())
 				PI_UnloadCGCRack((CGCRack*)GetRack(), 0);
 		}
 
@@ -129,7 +129,7 @@ namespace WeldeNor
 		/// Bool true if the current index is valid.
 		/// </returns>
 		[return: MarshalAs(UnmanagedType.U1)]
-		private bool invalidate()
+		private bool IsValid()
 		{
 			bool bRet = true;
 

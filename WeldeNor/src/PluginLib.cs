@@ -65,7 +65,7 @@ namespace WeldeNor
       get
       {
         // An invalid list yields a fresh empty list rather than a copy of a null pointer.
-        if (invalidate())
+        if (IsValid())
           return new EDFMErrList(this);
         else
           return new EDFMErrList();
@@ -79,7 +79,7 @@ namespace WeldeNor
       get
       {
         int nval = 0;
-        if (invalidate())
+        if (IsValid())
           nval = Module1.gix(m_errPtr);
         GC.KeepAlive(this);
         return nval;
@@ -90,14 +90,14 @@ namespace WeldeNor
       get
       {
         int nrunval = 0;
-        if (invalidate())
+        if (IsValid())
           nrunval = Module1.gir(m_errPtr);
         GC.KeepAlive(this);
         return nrunval;
       }
       set
       {
-        if (invalidate())
+        if (IsValid())
           Module1.gis(m_errPtr, value);
         GC.KeepAlive(this);
       }
@@ -106,7 +106,7 @@ namespace WeldeNor
     // methods
     public virtual unsafe EDFMErrList Append(EDFMErrList eErrList)
     {
-      if (invalidate())
+      if (IsValid())
       {
         // Appends the argument's errors into this list's own storage, then returns a separate
         // copy; this list is changed as well. The argument's pointer is not checked.
@@ -124,7 +124,7 @@ namespace WeldeNor
 
     public virtual unsafe EDFMErr GetNthErr(int nth)
     {
-      if (invalidate())
+      if (IsValid())
       {
         // nth is 1-based here and is shifted to 0-based for the native call, so nth = 1 fetches
         // the first error. RemoveErr, MarkErr and UnMarkErr pass the same 1-based nth, which the
@@ -139,7 +139,7 @@ namespace WeldeNor
     }
     public virtual unsafe void RemoveErr(int nth)
     {
-      if (invalidate())
+      if (IsValid())
       {
         Module1.gjd(m_errPtr, nth);
       }
@@ -148,7 +148,7 @@ namespace WeldeNor
     }
     public virtual unsafe void RemoveAllErrs()
     {
-      if (invalidate())
+      if (IsValid())
       {
         // Passes 0 and -1 as the range bounds of the clear.
         Module1.eqz(Module1.gje(m_errPtr), 0L, -1L);
@@ -158,7 +158,7 @@ namespace WeldeNor
     }
     public virtual unsafe void MarkErr(int nth)
     {
-      if (invalidate())
+      if (IsValid())
       {
         Module1.gjc(m_errPtr, nth);
       }
@@ -167,7 +167,7 @@ namespace WeldeNor
     }
     public virtual unsafe void UnMarkErr(int nth)
     {
-      if (invalidate())
+      if (IsValid())
       {
         Module1.gjb(m_errPtr, nth);
       }
@@ -176,13 +176,13 @@ namespace WeldeNor
     }
     public virtual unsafe void MarkAllErrs()
     {
-      if (invalidate())
+      if (IsValid())
         Module1.gja(m_errPtr);
       GC.KeepAlive(this);
     }
     public virtual unsafe void UnmarkAllErrs()
     {
-      if (invalidate())
+      if (IsValid())
         Module1.giz(m_errPtr);
       GC.KeepAlive(this);
     }
@@ -190,7 +190,7 @@ namespace WeldeNor
     {
       // If the list is invalid, 0 is what gets converted into the returned PI_ERR.
       int nErrVal = 0;
-      if (invalidate())
+      if (IsValid())
         nErrVal = Module1.giw(m_errPtr);
       GC.KeepAlive(this);
       return Gf.PlugInErrVal(nErrVal);
@@ -198,7 +198,7 @@ namespace WeldeNor
     public virtual unsafe PI_ERR AcquireAllErrs()
     {
       int nErrVal = 0;
-      if (invalidate())
+      if (IsValid())
         nErrVal = Module1.giv(m_errPtr);
       GC.KeepAlive(this);
       return Gf.PlugInErrVal(nErrVal);
@@ -206,14 +206,14 @@ namespace WeldeNor
     public virtual unsafe PI_ERR AcquireCheckers(GCB_DFM_CHECK nCheckID)
     {
       int nErrVal = 0;
-      if (invalidate())
+      if (IsValid())
         nErrVal = Module1.giu(m_errPtr, (uint)nCheckID);
       GC.KeepAlive(this);
       return Gf.PlugInErrVal(nErrVal);
     }
     public virtual unsafe void GetErrFromGrid([MarshalAs(UnmanagedType.U1)] bool bSelect)
     {
-      if (invalidate())
+      if (IsValid())
       {
         Module1.giq(m_errPtr, bSelect);
       }
@@ -224,7 +224,7 @@ namespace WeldeNor
     public virtual unsafe bool UpdateFixedErrs(GCB_DFM_CHECK nCheckID)
     {
       bool bResult = false;
-      if (invalidate())
+      if (IsValid())
         bResult = Module1.gin(m_errPtr, (uint)nCheckID);
       GC.KeepAlive(this);
       return bResult;
@@ -232,7 +232,7 @@ namespace WeldeNor
     public virtual unsafe int UpdateNewID(int nOldID1, int nNewID1, int nOldID2, int nNewID2)
     {
       int nCount = 0;
-      if (invalidate())
+      if (IsValid())
       {
         nCount = Module1.gio(m_errPtr, nOldID1, nNewID1, nOldID2, nNewID2);
       }
@@ -243,7 +243,7 @@ namespace WeldeNor
     public virtual unsafe PI_ERR AcquireCatErrs(GCB_DFM_CATEGORY nCategory)
     {
       int nErrVal = 0;
-      if (invalidate())
+      if (IsValid())
         nErrVal = Module1.git(m_errPtr, (int)nCategory);
       GC.KeepAlive(this);
       return Gf.PlugInErrVal(nErrVal);
@@ -251,7 +251,7 @@ namespace WeldeNor
     public virtual unsafe int AutoUpdateLayerIDs()
     {
       int nCount = 0;
-      if (invalidate())
+      if (IsValid())
       {
         nCount = Module1.gjg(m_errPtr);
       }
@@ -260,11 +260,11 @@ namespace WeldeNor
       return nCount;
     }
     /// <summary>
-    /// Despite the name, returns true when the object is usable. When the pointer is null it also
+    /// Returns true when the object is usable. When the pointer is null it also
     /// shows an error message, so every public member warns once per call on an invalid list.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    private unsafe bool invalidate()
+    private unsafe bool IsValid()
     {
       bool bResult = true;
       if (m_errPtr == null)
