@@ -136,9 +136,8 @@ namespace WeldeNor
 		{
 			bool bRet = true;
 
-			int nAListNum = m_nAListNum;
 			// For example, 0 and 129 are rejected, while 1 and 128 are accepted.
-			if (nAListNum <= 0 || nAListNum > MAXALIST)
+			if (m_nAListNum <= 0 || m_nAListNum > MAXALIST)
 			{
 				//This error msg says apert list
 				Gf.DisplayPIErrMsg("Invalid EAList object.");

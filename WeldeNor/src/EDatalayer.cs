@@ -690,12 +690,10 @@ namespace WeldeNor
         /// </summary>
         private bool IsValid()
         {
-            int nTmpId;
             bool bData = true;
-            nTmpId = m_nId;
 	        // Accepts up to 1024, while the LayerID setter stops at 1023, so 1024 can pass here
 	        // only if m_nId is assigned another way.
-	        if (nTmpId < 0 || nTmpId > 1024) 
+	        if (m_nId < 0 || m_nId > 1024) 
 	        {
 		        PIMessage.DisplayPIErrMsg(12);
                 bData = false;

@@ -133,9 +133,8 @@ namespace WeldeNor
 		{
 			bool bRet = true;
 
-			int nRackNum = m_nRackNum;
 			// For example, 0 and 129 are rejected, while 1 and 128 are accepted.
-			if (nRackNum <= 0 || nRackNum > MAXRACK)
+			if (m_nRackNum <= 0 || m_nRackNum > MAXRACK)
 			{
 				Gf.DisplayPIErrMsg("Invalid ERack object.");
 				bRet = false;
