@@ -188,8 +188,7 @@ namespace WeldeNor
             {
                 if (IsValid())
                 {
-                    bool bRes = CifDataManager.GCBDFMCheckerEnable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerEnable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -202,8 +201,7 @@ namespace WeldeNor
             {
                 if (IsValid())
                 {
-                    bool bRes = CifDataManager.GCBDFMCheckerDisable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerDisable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -216,8 +214,7 @@ namespace WeldeNor
             {
                 if (IsValid())
                 {
-                    bool bRes = CifDataManager.GCBDFMCheckerIsEnabled(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerIsEnabled(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -285,13 +282,10 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 if (IsValid())
                 {
-                    double eTmpVal;
                     int nbData;
 
-                    eTmpVal = eVal.Value;
                     nbData = (bOuter == gbTRUE) ? 1 : 0;
-                    bool bRes = CifDataManager.GCBDFMCheckerSet1stParam(m_mrcPtr, (uint)nCheckID, eTmpVal, nbData) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerSet1stParam(m_mrcPtr, (uint)nCheckID, eVal.Value, nbData) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -322,13 +316,10 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 if (IsValid())
                 {
-                    double eTmpVal;
                     int nbData;
 
-                    eTmpVal = eVal.Value;
                     nbData = (bOuter == gbTRUE) ? 1 : 0;
-                    bool bRes = CifDataManager.GCBDFMCheckerSet2ndParam(m_mrcPtr, (uint)nCheckID, eTmpVal, nbData) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerSet2ndParam(m_mrcPtr, (uint)nCheckID, eVal.Value, nbData) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -359,13 +350,10 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 if (IsValid())
                 {
-                    double eTmpVal;
                     int nbData;
 
-                    eTmpVal = eVal.Value;
                     nbData = (bOuter == gbTRUE) ? 1 : 0;
-                    bool bRes = CifDataManager.GCBDFMCheckerSet3rdParam(m_mrcPtr, (uint)nCheckID, eTmpVal, nbData) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerSet3rdParam(m_mrcPtr, (uint)nCheckID, eVal.Value, nbData) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);

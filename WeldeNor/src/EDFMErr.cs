@@ -160,8 +160,7 @@ namespace WeldeNor
                     if (IsValid())
                     {
                         // Only a native result of exactly 1 counts as fixed.
-                        bool bRes = CifDataManager.PlugInDFMErrIsFixed(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)) == 1 ? true : false;
-                        bData = bRes; 
+                        bData = CifDataManager.PlugInDFMErrIsFixed(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)) == 1 ? true : false;
                     }
                 }
                 GC.KeepAlive(this);
