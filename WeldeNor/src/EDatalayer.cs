@@ -351,11 +351,9 @@ namespace WeldeNor
                 bool bData = false;
                 unsafe
                 {
-                    int nLockRes = 0;
                     if (IsValid())
                     {
-                        nLockRes = CifDataManager.GCBLayerIsLocked(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
-                        bData = (nLockRes != 0);
+                        bData = (CifDataManager.GCBLayerIsLocked(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0);
                     }
                 }
 		        GC.KeepAlive(this);

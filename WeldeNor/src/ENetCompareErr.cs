@@ -133,10 +133,9 @@ namespace WeldeNor
 				// Perform validity check.
 				if (IsValid())
 				{
-					int nType= PI_IsMatchingNetOrPinMap(PI_CastToPINetCompareErrorInterface(m_errPtr));
 					// Only a native value of 1 reads as true. Every other value, including other
 					// nonzero ones, reads as false.
-					b_IsMatchingNet = nType == 1 ? true : false;
+					b_IsMatchingNet = PI_IsMatchingNetOrPinMap(PI_CastToPINetCompareErrorInterface(m_errPtr)) == 1 ? true : false;
 				}
 				GC.KeepAlive(this);
 				return b_IsMatchingNet;
