@@ -366,7 +366,7 @@ namespace WeldeNor
                     if (IsValid())
                     {
                         // The bool is passed to the native call as 1 or 0.
-                        CifDataManager.GCBLayerLock(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), (int)(value ? 1 : 0));
+                        CifDataManager.GCBLayerLock(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), value ? 1 : 0);
                     }
                 }
 		        GC.KeepAlive(this);
