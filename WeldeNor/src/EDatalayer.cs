@@ -76,17 +76,17 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                CGCDataLayer* pjeLyr ;
+                CGCDataLayer* pLyr ;
 		        bool bRes;
                 bool bData = false;
 		        if (IsValid())
 		        {
-			        pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+			        pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
 			        // The pad and trace lists are dereferenced directly, so the native getters
 			        // must not return null for a valid layer.
-			        if((CifDataManager.PlugInDatalayerGetNumPart(pjeLyr) == 0) && 
-				        (CifDataManager.PlugInDatalayerGetPadList(pjeLyr)->@__count == 0 &&
-                         CifDataManager.PlugInDatalayerGetTraceList(pjeLyr)->@__count == 0))
+			        if((CifDataManager.PlugInDatalayerGetNumPart(pLyr) == 0) && 
+				        (CifDataManager.PlugInDatalayerGetPadList(pLyr)->@__count == 0 &&
+                         CifDataManager.PlugInDatalayerGetTraceList(pLyr)->@__count == 0))
 			        {
 				        bRes = true;
 			        }
@@ -301,17 +301,17 @@ namespace WeldeNor
                         }
                         else
                         {
-                            int nNonViewable;
+                            int nViewable;
                             if (CifDataManager.GCBLayerIsViewable(pLyr) == 0)
                             {
-                                nNonViewable = 0;
+                                nViewable = 0;
                             }
                             else
                             {
-                                nNonViewable = 1;
+                                nViewable = 1;
                             }
 
-                            nData = (GCB_LAYER_EDIT_STATUS)nNonViewable;
+                            nData = (GCB_LAYER_EDIT_STATUS)nViewable;
                         }
                     }
                 }
@@ -442,16 +442,16 @@ namespace WeldeNor
                         int nHasUnplated = CifDataManager.GCBLayerHasUnplatedData(pLyr, 0u, 3u, 0);
                         if (nHasPlated != 0)
                         {
-                            int nInt;
+                            int nPlating;
                             if (nHasUnplated == 0)
                             {
-                                nInt = 0;
+                                nPlating = 0;
                             }
                             else
                             {
-                                nInt = 2;
+                                nPlating = 2;
                             }
-                            ntData = (GCB_LAYER_PLATING)nInt;
+                            ntData = (GCB_LAYER_PLATING)nPlating;
                         }
                         else
                         {
@@ -493,8 +493,8 @@ namespace WeldeNor
                 {
                     if (IsValid())
                     {
-                        CGCDataLayer* pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
-                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetX(pjeLyr));
+                        CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetX(pLyr));
                     }
                 }
                 GC.KeepAlive(this);
@@ -510,8 +510,8 @@ namespace WeldeNor
                 {
                     if (IsValid())
                     {
-                        CGCDataLayer* pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
-                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetY(pjeLyr));
+                        CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetY(pLyr));
                     }
                 }
                 GC.KeepAlive(this);
@@ -662,19 +662,19 @@ namespace WeldeNor
         {
             unsafe
             {
-                CGCDataLayer* pjeLyr;
+                CGCDataLayer* pLyr;
                 bool bData = false;
 
                 if (IsValid())
                 {
-                    pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
-                    if (CifDataManager.PlugInDatalayerIsLogical(pjeLyr) != 0)
+                    pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+                    if (CifDataManager.PlugInDatalayerIsLogical(pLyr) != 0)
                     {
-                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pjeLyr, nPhyLyr) == 1;
+                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pLyr, nPhyLyr) == 1;
                     }
-                    else if (CifDataManager.PlugInDatalayerIsPhysical(pjeLyr) != 0)
+                    else if (CifDataManager.PlugInDatalayerIsPhysical(pLyr) != 0)
                     {
-                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pjeLyr, nPhyLyr) == 1;
+                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pLyr, nPhyLyr) == 1;
                     }
                 }
 
