@@ -72,11 +72,11 @@ namespace WeldeNor
                 {
                     if (IsValid())
                     {
-                        int nType;
+                        int nSeverity;
                         // The native severity is narrowed to short before the switch. Values other
                         // than 1, 2 and 3 leave NONE.
-                        nType = (short)(CifDataManager.PlugInDFMErrGetSeverity(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)));
-                        switch (nType)
+                        nSeverity = (short)(CifDataManager.PlugInDFMErrGetSeverity(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)));
+                        switch (nSeverity)
                         {
                             case 1:
                                 nData = GCB_DFM_SEVERITY.RED;
