@@ -279,9 +279,9 @@ namespace WeldeNor
     /// Native cleanup runs only on explicit disposal. There is no finalizer, so an undisposed list
     /// keeps its native memory.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bDisposing)
     {
-      if (A_0)
+      if (bDisposing)
         this.jra();
     }
 
@@ -351,7 +351,7 @@ namespace WeldeNor
         return m_Length;
       }
     }
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bDisposing)
     {
     }
     public void Dispose()
