@@ -25,7 +25,7 @@ namespace WeldeNor
                 EDistance eDist = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         eDist.Value = CifDataManager.GCBDFMCheckerGetMaxViaSize(m_mrcPtr);
                     }
@@ -37,7 +37,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.GCBDFMCheckerSetMaxViaSize(m_mrcPtr, value.Value);
                     }
@@ -56,7 +56,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = CifDataManager.GCBDFMCheckerRun(m_mrcPtr);
                     }
@@ -68,7 +68,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.GCBDFMCheckerSetRun(m_mrcPtr, value);
                     }
@@ -87,7 +87,7 @@ namespace WeldeNor
                 EDistance eDist = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         eDist.Value = CifDataManager.GCBDFMCheckerGetMinPlaneSizeInSquaredInch(m_mrcPtr);
                     }
@@ -99,7 +99,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.GCBDFMCheckerSetMinPlaneSizeInSquaredInch(m_mrcPtr, value.Value);
                     }
@@ -114,7 +114,7 @@ namespace WeldeNor
         {
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     CifDataManager.GCBDFMCheckerSetDefaultParams(m_mrcPtr, eParam1.Value, eParam2.Value, eParam3.Value);
                 }
@@ -132,7 +132,7 @@ namespace WeldeNor
                 const bool bTRUE = true;
                 int bTmpSelected = (bSelected == bTRUE) ? 1 : 0;
                 int bTmpUseNet = (bUseNet == bTRUE) ? 1 : 0;
-                if (!invalidate() || CifDataManager.GCBDFMCheckerExecute(m_mrcPtr, bTmpSelected, (int)nCategory, bTmpUseNet) == 0)
+                if (!IsValid() || CifDataManager.GCBDFMCheckerExecute(m_mrcPtr, bTmpSelected, (int)nCategory, bTmpUseNet) == 0)
                 {
                     PIMessage.DisplayPIErrMsg("Error running function Execute()");
                 }
@@ -147,7 +147,7 @@ namespace WeldeNor
             int nData = 0;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     nData = (int)CifDataManager.GCBDFMCheckerGetCheck(m_mrcPtr, (int)nCategory, nthCheck);
                 }
@@ -159,7 +159,7 @@ namespace WeldeNor
         {
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     CifDataManager.GCBDFMCheckerEnableAll(m_mrcPtr, (int)nCategory);
                 }
@@ -170,7 +170,7 @@ namespace WeldeNor
         {
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     CifDataManager.GCBDFMCheckerDisableAll(m_mrcPtr, (int)nCategory);
                 }
@@ -186,10 +186,9 @@ namespace WeldeNor
             bool bData = false;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
-                    bool bRes = CifDataManager.GCBDFMCheckerEnable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerEnable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -200,10 +199,9 @@ namespace WeldeNor
             bool bData = false;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
-                    bool bRes = CifDataManager.GCBDFMCheckerDisable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerDisable(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -214,10 +212,9 @@ namespace WeldeNor
             bool bData = false;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
-                    bool bRes = CifDataManager.GCBDFMCheckerIsEnabled(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerIsEnabled(m_mrcPtr, (uint)nCheckID) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -232,7 +229,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     nData = CifDataManager.GCBDFMCheckerGetCheckNum(m_mrcPtr, (int)nCategory);
                 }
@@ -245,7 +242,7 @@ namespace WeldeNor
             int nData = 0;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     nData = CifDataManager.GCBDFMCheckerGetParamNum(m_mrcPtr, (uint)nCheckID);
                 }
@@ -265,7 +262,7 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 int nbData;
                 nbData = (bOuter == gbTRUE) ? 1 : 0;
-                if (invalidate())
+                if (IsValid())
                 {
                     eDist.Value = CifDataManager.GCBDFMCheckerGet1stParam(m_mrcPtr, (uint)nCheckID, nbData);
                 }
@@ -283,15 +280,12 @@ namespace WeldeNor
             unsafe
             {
                 const bool gbTRUE = true;
-                if (invalidate())
+                if (IsValid())
                 {
-                    double eTmpVal;
                     int nbData;
 
-                    eTmpVal = eVal.Value;
                     nbData = (bOuter == gbTRUE) ? 1 : 0;
-                    bool bRes = CifDataManager.GCBDFMCheckerSet1stParam(m_mrcPtr, (uint)nCheckID, eTmpVal, nbData) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerSet1stParam(m_mrcPtr, (uint)nCheckID, eVal.Value, nbData) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -306,7 +300,7 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 int nbData;
                 nbData = (bOuter == gbTRUE) ? 1 : 0;
-                if (invalidate())
+                if (IsValid())
                 {
                     eDist.Value = CifDataManager.GCBDFMCheckerGet2ndParam(m_mrcPtr, (uint)nCheckID, nbData);
                 }
@@ -320,15 +314,12 @@ namespace WeldeNor
             unsafe
             {
                 const bool gbTRUE = true;
-                if (invalidate())
+                if (IsValid())
                 {
-                    double eTmpVal;
                     int nbData;
 
-                    eTmpVal = eVal.Value;
                     nbData = (bOuter == gbTRUE) ? 1 : 0;
-                    bool bRes = CifDataManager.GCBDFMCheckerSet2ndParam(m_mrcPtr, (uint)nCheckID, eTmpVal, nbData) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerSet2ndParam(m_mrcPtr, (uint)nCheckID, eVal.Value, nbData) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -343,7 +334,7 @@ namespace WeldeNor
                 const bool gbTRUE = true;
                 int nbData;
                 nbData = (bOuter == gbTRUE) ? 1 : 0;
-                if (invalidate())
+                if (IsValid())
                 {
                     eDist.Value = CifDataManager.GCBDFMCheckerGet3rdParam(m_mrcPtr, (uint)nCheckID, nbData);
                 }
@@ -357,15 +348,12 @@ namespace WeldeNor
             unsafe
             {
                 const bool gbTRUE = true;
-                if (invalidate())
+                if (IsValid())
                 {
-                    double eTmpVal;
                     int nbData;
 
-                    eTmpVal = eVal.Value;
                     nbData = (bOuter == gbTRUE) ? 1 : 0;
-                    bool bRes = CifDataManager.GCBDFMCheckerSet3rdParam(m_mrcPtr, (uint)nCheckID, eTmpVal, nbData) == 1 ? true : false;
-                    bData = bRes;
+                    bData = CifDataManager.GCBDFMCheckerSet3rdParam(m_mrcPtr, (uint)nCheckID, eVal.Value, nbData) == 1 ? true : false;
                 }
             }
             GC.KeepAlive(this);
@@ -377,7 +365,7 @@ namespace WeldeNor
         /// Returns true when the pointer is set. On failure it shows a message and returns false,
         /// so callers fall back to defaults.
         /// </summary>
-        private bool invalidate()
+        private bool IsValid()
         {
             bool bData = true;
             unsafe

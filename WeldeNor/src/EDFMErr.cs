@@ -52,7 +52,7 @@ namespace WeldeNor
             {
                 // Copies through another constructor overload. An invalid source yields a new
                 // blank error instead of null.
-                if (invalidate())
+                if (IsValid())
                 {
                     return new EDFMErr(this);
                 }
@@ -70,13 +70,13 @@ namespace WeldeNor
 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
-                        int nType;
+                        int nSeverity;
                         // The native severity is narrowed to short before the switch. Values other
                         // than 1, 2 and 3 leave NONE.
-                        nType = (short)(CifDataManager.PlugInDFMErrGetSeverity(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)));
-                        switch (nType)
+                        nSeverity = (short)(CifDataManager.PlugInDFMErrGetSeverity(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)));
+                        switch (nSeverity)
                         {
                             case 1:
                                 nData = GCB_DFM_SEVERITY.RED;
@@ -102,7 +102,7 @@ namespace WeldeNor
                 int nData = -1;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDFMErrGetType(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -119,7 +119,7 @@ namespace WeldeNor
 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         int nVal;
                         // Narrowed to int, then converted to physical units using getCifUnit
@@ -139,7 +139,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = CifDataManager.PlugInDFMErrGetCheckID(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -157,11 +157,10 @@ namespace WeldeNor
 
 	            unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // Only a native result of exactly 1 counts as fixed.
-                        bool bRes = CifDataManager.PlugInDFMErrIsFixed(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)) == 1 ? true : false;
-                        bData = bRes; 
+                        bData = CifDataManager.PlugInDFMErrIsFixed(CifDataManager.PlugInDFMErrGetRaw(m_errPtr)) == 1 ? true : false;
                     }
                 }
                 GC.KeepAlive(this);
@@ -173,7 +172,7 @@ namespace WeldeNor
                 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         bool bValue = value == bTRUE;
                         CifDataManager.PlugInDFMErrSetIsFixed(CifDataManager.PlugInDFMErrGetRaw(m_errPtr), bValue ? 1 : 0);
@@ -190,7 +189,7 @@ namespace WeldeNor
 	        
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDFMErrGetFeatureID1(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -202,7 +201,7 @@ namespace WeldeNor
             {
 	            unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // Negative ids are reinterpreted as large unsigned values when cast to
                         // uint.
@@ -219,7 +218,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDFMErrGetFeatureID2(CifDataManager.PlugInDFMErrGetRaw(m_errPtr));
                     }
@@ -231,7 +230,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // Negative ids are cast to uint in the same way as FeatureID1.
                         CifDataManager.PlugInDFMErrSetFeatureID2(CifDataManager.PlugInDFMErrGetRaw(m_errPtr), (uint)value);
@@ -248,7 +247,7 @@ namespace WeldeNor
 
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         int bRes;
                         // Unlike Fixed, any nonzero native result counts as selected.
@@ -272,7 +271,7 @@ namespace WeldeNor
         	  
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.PlugInDFMErrSelect(CifDataManager.PlugInDFMErrGetRaw(m_errPtr), value ? 1 : 0);
                     }
@@ -285,7 +284,7 @@ namespace WeldeNor
         /// Returns true when m_errPtr is non-null. Otherwise it shows a message so callers fall
         /// back to defaults.
         /// </summary>
-        private bool invalidate()
+        private bool IsValid()
         {
             bool bData = true;
             unsafe

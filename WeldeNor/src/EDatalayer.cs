@@ -38,7 +38,7 @@ namespace WeldeNor
              int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
 			        {
 				        // The layer is fetched from the database again on each call instead of
 				        // being cached.
@@ -57,7 +57,7 @@ namespace WeldeNor
                 int nData = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
 			        {
 				        nData = (int)CifDataManager.PlugInDatalayerGetToolListType(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
 			        }
@@ -76,17 +76,17 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                CGCDataLayer* pjeLyr ;
+                CGCDataLayer* pLyr ;
 		        bool bRes;
                 bool bData = false;
-		        if (invalidate())
+		        if (IsValid())
 		        {
-			        pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+			        pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
 			        // The pad and trace lists are dereferenced directly, so the native getters
 			        // must not return null for a valid layer.
-			        if((CifDataManager.PlugInDatalayerGetNumPart(pjeLyr) == 0) && 
-				        (CifDataManager.PlugInDatalayerGetPadList(pjeLyr)->@__count == 0 &&
-                         CifDataManager.PlugInDatalayerGetTraceList(pjeLyr)->@__count == 0))
+			        if((CifDataManager.PlugInDatalayerGetNumPart(pLyr) == 0) && 
+				        (CifDataManager.PlugInDatalayerGetPadList(pLyr)->@__count == 0 &&
+                         CifDataManager.PlugInDatalayerGetTraceList(pLyr)->@__count == 0))
 			        {
 				        bRes = true;
 			        }
@@ -112,7 +112,7 @@ namespace WeldeNor
                 unsafe
                 {
                 bool bData = false;
-		        if (invalidate())
+		        if (IsValid())
 		        {
 			        // Passes the same 0, 3, 0 arguments as the plating queries. The layer is
 			        // looked up separately for each of the three calls.
@@ -148,7 +148,7 @@ namespace WeldeNor
                 {
                     bool bRes;
                     bool bData = false;
-                    if (invalidate())
+                    if (IsValid())
                     {
                         EPartList parts = new EPartList(m_nId);
                         while (!bData && parts.Next())
@@ -185,7 +185,7 @@ namespace WeldeNor
                 unsafe
                 {
                     bool bRes;
-                    if (invalidate())
+                    if (IsValid())
                     {
                         if (CifDataManager.PlugInDatalayerIsBgeData(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                         {
@@ -210,7 +210,7 @@ namespace WeldeNor
                 unsafe
                 {
                     bool bRes;
-                    if (invalidate())
+                    if (IsValid())
                     {
                         if (CifDataManager.PlugInDatalayerIsDrillRouteData(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                         {
@@ -236,7 +236,7 @@ namespace WeldeNor
             get
             {
                 int nData = -1;
-                if (invalidate()) { nData = m_nId; }
+                if (IsValid()) { nData = m_nId; }
                 return nData;
             }
             // Values outside 0..1023 are ignored without any message, and the previous id is kept.
@@ -255,7 +255,7 @@ namespace WeldeNor
                 int nData = -1;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDatalayerGetTraceColor(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
                     }
@@ -271,7 +271,7 @@ namespace WeldeNor
                 int nData = -1;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDatalayerGetPadColor(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
                     }
@@ -292,7 +292,7 @@ namespace WeldeNor
                 GCB_LAYER_EDIT_STATUS nData = GCB_LAYER_EDIT_STATUS.VIEW;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         if (CifDataManager.GCBLayerIsEditable(pLyr) != 0)
@@ -301,17 +301,17 @@ namespace WeldeNor
                         }
                         else
                         {
-                            int nNonViewable;
+                            int nViewable;
                             if (CifDataManager.GCBLayerIsViewable(pLyr) == 0)
                             {
-                                nNonViewable = 0;
+                                nViewable = 0;
                             }
                             else
                             {
-                                nNonViewable = 1;
+                                nViewable = 1;
                             }
 
-                            nData = (GCB_LAYER_EDIT_STATUS)nNonViewable;
+                            nData = (GCB_LAYER_EDIT_STATUS)nViewable;
                         }
                     }
                 }
@@ -324,7 +324,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         if (value == GCB_LAYER_EDIT_STATUS.EDIT)
@@ -351,11 +351,9 @@ namespace WeldeNor
                 bool bData = false;
                 unsafe
                 {
-                    int nLockRes = 0;
-                    if (invalidate())
+                    if (IsValid())
                     {
-                        nLockRes = CifDataManager.GCBLayerIsLocked(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
-                        bData = (nLockRes != 0);
+                        bData = (CifDataManager.GCBLayerIsLocked(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0);
                     }
                 }
 		        GC.KeepAlive(this);
@@ -365,10 +363,10 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         // The bool is passed to the native call as 1 or 0.
-                        CifDataManager.GCBLayerLock(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), (int)(value ? 1 : 0));
+                        CifDataManager.GCBLayerLock(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), value ? 1 : 0);
                     }
                 }
 		        GC.KeepAlive(this);
@@ -385,7 +383,7 @@ namespace WeldeNor
                 int nNum = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nNum = (int)CifDataManager.PlugInDatalayerGetMaxPadNum(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) + 1;
                     }
@@ -397,7 +395,7 @@ namespace WeldeNor
             {
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CifDataManager.PlugInDatalayerSetMaxPadNum(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId), (uint)(value - 1));
                     }
@@ -416,7 +414,7 @@ namespace WeldeNor
                 int nNum = 0;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nNum = (int)CifDataManager.PlugInDatalayerGetMaxTraceNum(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) + 1;
                     }
@@ -437,23 +435,23 @@ namespace WeldeNor
                 GCB_LAYER_PLATING ntData = GCB_LAYER_PLATING.ERR_BAD_PLATING;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
                         int nHasPlated = CifDataManager.GCBLayerHasPlatedData(pLyr, 0u, 3u, 0);
                         int nHasUnplated = CifDataManager.GCBLayerHasUnplatedData(pLyr, 0u, 3u, 0);
                         if (nHasPlated != 0)
                         {
-                            int nInt;
+                            int nPlating;
                             if (nHasUnplated == 0)
                             {
-                                nInt = 0;
+                                nPlating = 0;
                             }
                             else
                             {
-                                nInt = 2;
+                                nPlating = 2;
                             }
-                            ntData = (GCB_LAYER_PLATING)nInt;
+                            ntData = (GCB_LAYER_PLATING)nPlating;
                         }
                         else
                         {
@@ -473,7 +471,7 @@ namespace WeldeNor
                 int nData = (int)PolarityType.eNa;
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
                         nData = (int)CifDataManager.PlugInDatalayerGetPolarity(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
                     }
@@ -493,10 +491,10 @@ namespace WeldeNor
                 EDistance eData = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
-                        CGCDataLayer* pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
-                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetX(pjeLyr));
+                        CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetX(pLyr));
                     }
                 }
                 GC.KeepAlive(this);
@@ -510,10 +508,10 @@ namespace WeldeNor
                 EDistance eData = new EDistance();
                 unsafe
                 {
-                    if (invalidate())
+                    if (IsValid())
                     {
-                        CGCDataLayer* pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
-                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetY(pjeLyr));
+                        CGCDataLayer* pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+                        eData.Value = CifDataManager.UFromGCBToPhyUnit(CifDataManager.getCifDB(), (long)CifDataManager.GCBLayerGetOffsetY(pLyr));
                     }
                 }
                 GC.KeepAlive(this);
@@ -530,7 +528,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                 {
                     pdData = new EPadList(m_nId);
                 }
@@ -548,7 +546,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) == 0)
                 {
                     tracedata = new ETraceList(m_nId);
                 }
@@ -568,7 +566,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPartList(m_nId);
                 }
@@ -587,7 +585,7 @@ namespace WeldeNor
             EStepAndRepeatList pdData = null;
             unsafe
             {
-                if (invalidate())
+                if (IsValid())
                 {
                     pdData = new EStepAndRepeatList(m_nId);
                 }
@@ -598,7 +596,7 @@ namespace WeldeNor
         {
             unsafe
             {
-            if (invalidate())
+            if (IsValid())
             {
                 CifDataManager.CifDBPlugInDatalayerClearStepAndRepeatList(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId));
             }
@@ -615,7 +613,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new ETraceList(m_nId, rct, bMarked);
                 }
@@ -632,7 +630,7 @@ namespace WeldeNor
 
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsOptimized(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPadList(m_nId, rct, bMarked);
                 }
@@ -648,7 +646,7 @@ namespace WeldeNor
             EPartList pdData = null;
             unsafe
             {
-                if (invalidate() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
+                if (IsValid() && CifDataManager.PlugInDatalayerGetIsBound(CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId)) != 0)
                 {
                     pdData = new EPartList(m_nId, rct, bMarked);
                 }
@@ -664,19 +662,19 @@ namespace WeldeNor
         {
             unsafe
             {
-                CGCDataLayer* pjeLyr;
+                CGCDataLayer* pLyr;
                 bool bData = false;
 
-                if (invalidate())
+                if (IsValid())
                 {
-                    pjeLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
-                    if (CifDataManager.PlugInDatalayerIsLogical(pjeLyr) != 0)
+                    pLyr = CifDataManager.PlugInDBGetDatalayer(CifDataManager.getCifDB(), (uint)m_nId);
+                    if (CifDataManager.PlugInDatalayerIsLogical(pLyr) != 0)
                     {
-                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pjeLyr, nPhyLyr) == 1;
+                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pLyr, nPhyLyr) == 1;
                     }
-                    else if (CifDataManager.PlugInDatalayerIsPhysical(pjeLyr) != 0)
+                    else if (CifDataManager.PlugInDatalayerIsPhysical(pLyr) != 0)
                     {
-                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pjeLyr, nPhyLyr) == 1;
+                        bData = CifDataManager.PlugInDatalayerGetSPTableIndex(pLyr, nPhyLyr) == 1;
                     }
                 }
 
@@ -685,17 +683,15 @@ namespace WeldeNor
             }
         }
         /// <summary>
-        /// Returns true when the id is usable. Despite the name, it shows error message 12 and
+        /// Returns true when the id is usable. It shows error message 12 and
         /// returns false when the id is out of range.
         /// </summary>
-        private bool invalidate()
+        private bool IsValid()
         {
-            int nTmpId;
             bool bData = true;
-            nTmpId = m_nId;
 	        // Accepts up to 1024, while the LayerID setter stops at 1023, so 1024 can pass here
 	        // only if m_nId is assigned another way.
-	        if (nTmpId < 0 || nTmpId > 1024) 
+	        if (m_nId < 0 || m_nId > 1024) 
 	        {
 		        PIMessage.DisplayPIErrMsg(12);
                 bData = false;
