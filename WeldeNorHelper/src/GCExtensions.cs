@@ -103,9 +103,9 @@ namespace WeldeNorHelper
             List<EDatalayer> HRLayers = new List<EDatalayer>();
             foreach (EDatalayer dl in gcLayerGroup.GetLayerGroupEnumerator())
             {
-                GCB_LAYER_TYPE l_Type = GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT;
-                dl.GetPhysicalLayerNum(ref l_Type);
-                if (l_Type == GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT)
+                GCB_LAYER_TYPE layerType = GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT;
+                dl.GetPhysicalLayerNum(ref layerType);
+                if (layerType == GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT)
                     HRLayers.Add(dl);
             }
             return HRLayers;
@@ -118,9 +118,9 @@ namespace WeldeNorHelper
             {
                 // The initial value is replaced by GetPhysicalLayerNum. Only layers reported as
                 // UNASSIGNED are kept.
-                GCB_LAYER_TYPE l_Type = GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT;
-                dl.GetPhysicalLayerNum(ref l_Type);
-                if (l_Type == GCB_LAYER_TYPE.GCB_LAYERTYPE_UNASSIGNED)
+                GCB_LAYER_TYPE layerType = GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT;
+                dl.GetPhysicalLayerNum(ref layerType);
+                if (layerType == GCB_LAYER_TYPE.GCB_LAYERTYPE_UNASSIGNED)
                     UnLayers.Add(dl);
             }
             return UnLayers;
@@ -1038,11 +1038,11 @@ namespace WeldeNorHelper
         {
             // The physical layer group text is expected to be one leading character followed by
             // the number. If it does not parse, the result is 0.
-            string ret = PhyLyr.LayerGroup.Substring(1);
-            int retPos = 0;
+            string numberText = PhyLyr.LayerGroup.Substring(1);
+            int index = 0;
 
-            if (int.TryParse(ret, out retPos))
-                return retPos;
+            if (int.TryParse(numberText, out index))
+                return index;
             else
                 return 0;
         }
@@ -1374,16 +1374,16 @@ namespace WeldeNorHelper
         }
         public static IEnumerable<Pad> GetPadsInRECT(this EDatalayer dl , ERect rect , Boolean MarkedOnly = false)
         {
-            var tlist = dl.CreateBoundedPadList(rect, MarkedOnly);
+            var padList = dl.CreateBoundedPadList(rect, MarkedOnly);
             // A pad is kept only if the query rectangle fully contains its extents.
-            return tlist.GetPadEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetPadExtents().ToWindowsRect()))).ToList();
+            return padList.GetPadEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetPadExtents().ToWindowsRect()))).ToList();
             
         }
 
         public static IEnumerable<Trace> GetTracesInRECT(this EDatalayer dl , ERect rect , Boolean MarkedOnly = false)
         {
-            ETraceList tlist = dl.CreateBoundedTraceList(rect, MarkedOnly);
-            return tlist.GetTraceEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetTraceExtents().ToWindowsRect()))).ToList();
+            ETraceList traceList = dl.CreateBoundedTraceList(rect, MarkedOnly);
+            return traceList.GetTraceEnumerator().Where(a => new RectangleGeometry(rect.ToWindowsRect()).FillContains(new RectangleGeometry(a.GetTraceExtents().ToWindowsRect()))).ToList();
         }
 
         public static List<StepAndRepeatInfo> GetStepAndRepeatInfoList(this EDatalayer dl)
@@ -1420,57 +1420,57 @@ namespace WeldeNorHelper
 
         public static EAList GetApertureList(this EDatalayer dl)
         {
-            EALists l_Lists = new EALists();
-            EAList l_List = new EAList();
+            EALists apertureLists = new EALists();
+            EAList apertureList = new EAList();
             switch (dl.ToolListType)
             {
                 case GCB_TOOL_LIST_TYPE.GCB_TOOL_APERTURE:
                     // Only aperture layers index into EALists. Rack layers return an empty new
                     // EAList, and any other type throws.
-                    l_List = l_Lists[dl.ToolListNum];
+                    apertureList = apertureLists[dl.ToolListNum];
                     break;
 
                 case GCB_TOOL_LIST_TYPE.GCB_TOOL_RACK:
                     break;
 
                 default:
-                    l_List = null;
+                    apertureList = null;
                     throw new Exception("Cannot get Aperture List for non Aperturelist Layer Type.");
             }
 
-            return l_List;
+            return apertureList;
         }
 
         public static ERack GetDrillRack(this EDatalayer dl)
         {
-            ERack l_Rack;
+            ERack rack;
             // Only rack (drill) layers have a drill rack. Every other type throws rather than
             // returning null.
             if (dl.ToolListType == GCB_TOOL_LIST_TYPE.GCB_TOOL_RACK)
             {
-                l_Rack = ERacks.get_ThisRack(dl.ToolListNum);
+                rack = ERacks.get_ThisRack(dl.ToolListNum);
             }
             else
             {
-                l_Rack = null;
+                rack = null;
                 throw new Exception("Cannot get Drill Rack from non Drill Layer Type.");
             }
-            return l_Rack;
+            return rack;
         }
 
         public static Boolean IsHoleRoutLayer(this EDatalayer dl)
         {
-            bool l_bRout;
+            bool isHoleRout;
             if (dl.ToolListType == GCB_TOOL_LIST_TYPE.GCB_TOOL_RACK)
             {
-                l_bRout = true;
+                isHoleRout = true;
             }
             else
             {
-                l_bRout = false;
+                isHoleRout = false;
             }
 
-            return l_bRout;
+            return isHoleRout;
         }
 
         public static Boolean IsEditable(this EDatalayer dl)
@@ -1518,20 +1518,20 @@ namespace WeldeNorHelper
 
         public static GCB_LAYER_TYPE GetLayerType(this EDatalayer dl)
         {
-            GCB_LAYER_TYPE out_Type = GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT;
-            dl.GetPhysicalLayerNum(ref out_Type);
-            return out_Type;
+            GCB_LAYER_TYPE layerType = GCB_LAYER_TYPE.GCB_LAYERTYPE_HOLES_ROUT;
+            dl.GetPhysicalLayerNum(ref layerType);
+            return layerType;
         }
 
         public static EPhysicalLayer GetPhysicalLayer(this EDatalayer dl)
         {
-            GCB_LAYER_TYPE out_Type = GCB_LAYER_TYPE.GCB_LAYERTYPE_PHYS;
-            int l_num = dl.GetPhysicalLayerNum(ref out_Type);
+            GCB_LAYER_TYPE layerType = GCB_LAYER_TYPE.GCB_LAYERTYPE_PHYS;
+            int phyNum = dl.GetPhysicalLayerNum(ref layerType);
 
             EPhysicalLayers phyLayers = new EPhysicalLayers();
             try
             {
-                return phyLayers[l_num] as EPhysicalLayer;
+                return phyLayers[phyNum] as EPhysicalLayer;
             }
             catch (Exception badIndex)
             {
@@ -1541,30 +1541,30 @@ namespace WeldeNorHelper
 
         public static GCB_PHYSLAYER_TYPE GetPhysicalLayerType(this EDatalayer dl)
         {
-            var l_phy = dl.GetPhysicalLayer();
+            var phyLayer = dl.GetPhysicalLayer();
 
-            return l_phy.LayerType;
+            return phyLayer.LayerType;
         }
 
         public static GCB_PHYSLAYER_SIDE GetPhysicalLayerSide(this EDatalayer dl)
         {
-            var l_phy = dl.GetPhysicalLayer();
+            var phyLayer = dl.GetPhysicalLayer();
 
-            return l_phy.Side;
+            return phyLayer.Side;
         }
 
         public static int GetDataLayerIndex(this EDatalayer dl)
         {
             // The index is the number after the last '.' in the group text. With no dot, or if
             // parsing fails, the result is 0.
-            var ret = dl.LayerGroupText.Split('.');
-            int retPos = 0;
+            var groupParts = dl.LayerGroupText.Split('.');
+            int index = 0;
 
-            if (ret.Count<string>() > 1)
-                int.TryParse(ret.Last(), out retPos);
+            if (groupParts.Count<string>() > 1)
+                int.TryParse(groupParts.Last(), out index);
 
 
-            return retPos;
+            return index;
         }
 
         public static List<EDatalayer> GetDataLayerByGUID(string GUID)
@@ -1635,9 +1635,9 @@ namespace WeldeNorHelper
 
         public static List<Pad> GetPadListInLayer(this EDatalayer lyr, EPoint PadLoc, double selectWindow = 0.01, bool Marked = false)
         {
-            ERect errPoly = Pad.RECTFromPOint(PadLoc, selectWindow);
+            ERect searchRect = Pad.RECTFromPOint(PadLoc, selectWindow);
 
-            EPadList epl = lyr.CreateBoundedPadList(errPoly, Marked);
+            EPadList epl = lyr.CreateBoundedPadList(searchRect, Marked);
 
             return epl.GetPadEnumerator().ToList();
             
@@ -1645,16 +1645,16 @@ namespace WeldeNorHelper
 
         public static List<PadInfo> GetPadInfoInLayer(this EDatalayer lyr, EPoint PadLoc, double selectWindow = 0.01, bool Marked = false)
         {
-            ERect errPoly = Pad.RECTFromPOint(PadLoc, selectWindow);
+            ERect searchRect = Pad.RECTFromPOint(PadLoc, selectWindow);
 
-            EPadList epl = lyr.CreateBoundedPadList(errPoly, Marked);
+            EPadList epl = lyr.CreateBoundedPadList(searchRect, Marked);
 
-            List<PadInfo> plfo = new List<PadInfo>();
+            List<PadInfo> padInfos = new List<PadInfo>();
             foreach (var e in epl.GetPadEnumerator())
             {
-                plfo.Add(e.AsPadInfo());
+                padInfos.Add(e.AsPadInfo());
             }
-            return plfo;
+            return padInfos;
         }
 
         public static int SelectSamePadNet(this EDatalayer lyr, List<int> netnum)
@@ -1758,7 +1758,7 @@ namespace WeldeNorHelper
                                 NumFound++;
                             }
                         }
-                        catch (Exception revEx)
+                        catch (Exception regexError)
                         {
                             // A regex error stops the scan of this list. Matches already found
                             // stay marked and counted.
@@ -1791,7 +1791,7 @@ namespace WeldeNorHelper
                                 NumFound++;
                             }
                         }
-                        catch (Exception revEx)
+                        catch (Exception regexError)
                         {
                             break;
                         }
@@ -2027,17 +2027,17 @@ namespace WeldeNorHelper
             GCB_LOADED_DATA_ACTION lda = GCB_LOADED_DATA_ACTION.GCB_DATA_APPEND, bool IncludePadsParts = true , bool IncludeTraces = true)
         {
 
-            EDatalayer xDL = null;
+            EDatalayer copiedLayer = null;
             if (PhyLyr != null)
             {
                 if (dlyr.Copy(PhyLyr.NewLayerLGText(), lda, IncludePadsParts, IncludeTraces) == PI_ERR.GCBERR_OK)
                 {
-                    xDL = PhyLyr.GetLastDataLayer();
-                    xDL.Name = dlyr.Name;
+                    copiedLayer = PhyLyr.GetLastDataLayer();
+                    copiedLayer.Name = dlyr.Name;
                 }
             }
 
-            return xDL;
+            return copiedLayer;
 
 
         }
@@ -2529,12 +2529,12 @@ namespace WeldeNorHelper
         {
 
 
-            ENetListResults l_NetList = new ENetListResults();
-            string l_Net = l_NetList.GetNetName(t.TraceNetNum).Trim();
+            ENetListResults netList = new ENetListResults();
+            string netName = netList.GetNetName(t.TraceNetNum).Trim();
             if (CaseSensative)
-                return l_Net;
+                return netName;
             else
-                return l_Net.ToUpper();
+                return netName.ToUpper();
         }
 
         public static List<TraceInfo> GetTraceInfoList(this ETraceList tl)
@@ -2582,10 +2582,10 @@ namespace WeldeNorHelper
             {
                 // The search needs an exact double match of type, Dim1 and Dim2. Values that
                 // differ only by rounding do not match, and a new aperture is added.
-                var eLST = alist.GetAListEnumerator().Where(x => x.Type == apertype && x.Dim1 == dim1 && x.Dim2 == dim2);
+                var matches = alist.GetAListEnumerator().Where(x => x.Type == apertype && x.Dim1 == dim1 && x.Dim2 == dim2);
 
-                if (eLST.Count() > 0)
-                    ap = eLST.First();
+                if (matches.Count() > 0)
+                    ap = matches.First();
             }
 
             if (ap == null)
@@ -2637,20 +2637,20 @@ namespace WeldeNorHelper
         /// <returns></returns>
         public static EAList GetUnusedApertureList()
         {
-            EALists l_Lists = new EALists();
+            EALists apertureLists = new EALists();
 
-            EAList l_List = new EAList();
+            EAList apertureList = new EAList();
             // Aperture lists 1 to 128 are searched. If none is empty, a new unattached EAList is
             // returned.
             for (int i = 1; i <= 128 ; i++)
             {
-                if (l_Lists[i].IsEmpty)
+                if (apertureLists[i].IsEmpty)
                 {
-                    l_List = l_Lists[i];
+                    apertureList = apertureLists[i];
                     break;
                 }
             }
-            return l_List;
+            return apertureList;
         }
 
         /// <summary>
@@ -2659,18 +2659,18 @@ namespace WeldeNorHelper
         /// <returns></returns>
         public static EAList GetAvailableApertureList()
         {
-            EALists l_Lists = new EALists();
+            EALists apertureLists = new EALists();
 
-            EAList l_List = new EAList();
+            EAList apertureList = new EAList();
             for (int i = 1; i <= 128; i++)
             {
-                if (!l_Lists[i].IsEmpty)
+                if (!apertureLists[i].IsEmpty)
                 {
-                    l_List = l_Lists[i];
+                    apertureList = apertureLists[i];
                     break;
                 }
             }
-            return l_List;
+            return apertureList;
         }
 
         public static IEnumerable<EDrill> GetRackEnumerator(this ERack Rack)
@@ -2947,10 +2947,10 @@ namespace WeldeNorHelper
             List<Pad> pList = new List<Pad>();
             foreach(var dl in lg.GetLayerGroupEnumerator())
             {
-                var tempPdL = dl.CreateBoundedPadList(eROI, MarkedOnly);
-                var x = tempPdL.GetPadEnumerator().Count();
+                var boundedPads = dl.CreateBoundedPadList(eROI, MarkedOnly);
+                var x = boundedPads.GetPadEnumerator().Count();
 
-                foreach(var p in tempPdL.GetPadEnumerator())
+                foreach(var p in boundedPads.GetPadEnumerator())
                 {
                     // The bounded list can return pads whose extents only touch the window. Only
                     // pads whose centre lies inside it are kept.
@@ -2976,10 +2976,10 @@ namespace WeldeNorHelper
             List<PadInfo> pList = new List<PadInfo>();
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
-                var tempPdL = dl.CreateBoundedPadList(eROI, MarkedOnly);
-                var x = tempPdL.GetPadEnumerator().Count();
+                var boundedPads = dl.CreateBoundedPadList(eROI, MarkedOnly);
+                var x = boundedPads.GetPadEnumerator().Count();
 
-                foreach (var p in tempPdL.GetPadEnumerator())
+                foreach (var p in boundedPads.GetPadEnumerator())
                 {
                     if (ROI.FillContains(p.ToEPoint().ToSystemWindowsPoint()))
                         pList.Add(p.AsPadInfo());
@@ -3003,10 +3003,10 @@ namespace WeldeNorHelper
             List<Trace> tList = new List<Trace>();
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
-                var tempPdL = dl.CreateBoundedTraceList(eROI, MarkedOnly);
-                var x = tempPdL.GetTraceEnumerator().Count();
+                var boundedTraces = dl.CreateBoundedTraceList(eROI, MarkedOnly);
+                var x = boundedTraces.GetTraceEnumerator().Count();
 
-                foreach (var t in tempPdL.GetTraceEnumerator())
+                foreach (var t in boundedTraces.GetTraceEnumerator())
                 {
                     // A trace is kept if either endpoint lies inside the window.
                     if (ROI.FillContains(t.StartToEPoint().ToSystemWindowsPoint()) || ROI.FillContains(t.EndToEPoint().ToSystemWindowsPoint()))
@@ -3031,10 +3031,10 @@ namespace WeldeNorHelper
             List<TraceInfo> tList = new List<TraceInfo>();
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
-                var tempPdL = dl.CreateBoundedTraceList(eROI, MarkedOnly);
-                var x = tempPdL.GetTraceEnumerator().Count();
+                var boundedTraces = dl.CreateBoundedTraceList(eROI, MarkedOnly);
+                var x = boundedTraces.GetTraceEnumerator().Count();
 
-                foreach (var t in tempPdL.GetTraceEnumerator())
+                foreach (var t in boundedTraces.GetTraceEnumerator())
                 {
                     if (ROI.FillContains(t.StartToEPoint().ToSystemWindowsPoint()) || ROI.FillContains(t.EndToEPoint().ToSystemWindowsPoint()))
                         tList.Add(t.AsTraceInfo());
@@ -3167,14 +3167,14 @@ namespace WeldeNorHelper
 
         public static EPoint PointDifference(this EPoint pt, EPoint ptOther)
         {
-            var rt = new EPoint();
+            var difference = new EPoint();
 
             if (ptOther != null)
             {
-                rt.set(pt.x.ToDouble() - ptOther.x.ToDouble(), pt.y.ToDouble() - ptOther.y.ToDouble());
+                difference.set(pt.x.ToDouble() - ptOther.x.ToDouble(), pt.y.ToDouble() - ptOther.y.ToDouble());
             }
 
-            return rt;
+            return difference;
         }
 
         /// <summary>
@@ -3637,8 +3637,8 @@ namespace WeldeNorHelper
         {
             if (!string.IsNullOrEmpty(netname))
             {
-                ENetListResults l_NetList = new ENetListResults();
-                return l_NetList.GetNetNum(netname);
+                ENetListResults netList = new ENetListResults();
+                return netList.GetNetNum(netname);
             }
             else
                 return null;
@@ -3845,9 +3845,9 @@ namespace WeldeNorHelper
         {
             int retCount = 0;
 
-            foreach (var lx in lgPart.GetLayerGroupEnumerator())
+            foreach (var partLayer in lgPart.GetLayerGroupEnumerator())
             {
-                foreach (var p in lx.GetParts(MarkedOly))
+                foreach (var p in partLayer.GetParts(MarkedOly))
                 {
                     // Only parts with a null or empty part number are processed. A whitespace-only
                     // part number does not count as empty here.
@@ -4095,12 +4095,12 @@ namespace WeldeNorHelper
                         // The through-hole part layer is taken from the token for the same side as
                         // the first BOM layer: top maps to the top token, and any other side maps
                         // to the bottom token.
-                        var l = (ePartDL.GetPhysicalLayerSide() == GCB_PHYSLAYER_SIDE.GCB_PHYSLAYER_SIDE_TOP) ? LayerGroupToken.LAYERS_TOP_6T_L1 : LayerGroupToken.LAYERS_BOT_7B_L16;
+                        var sideToken = (ePartDL.GetPhysicalLayerSide() == GCB_PHYSLAYER_SIDE.GCB_PHYSLAYER_SIDE_TOP) ? LayerGroupToken.LAYERS_TOP_6T_L1 : LayerGroupToken.LAYERS_BOT_7B_L16;
 
-                        var threadList = LayerGroupTokenBuilder.NewLayerGroupAND(new LayerGroupToken[] { LayerGroupToken.PARTS, l }).GetBOMLayersOnly();
-                        if(threadList.Count > 0 )
+                        var thPartLayers = LayerGroupTokenBuilder.NewLayerGroupAND(new LayerGroupToken[] { LayerGroupToken.PARTS, sideToken }).GetBOMLayersOnly();
+                        if(thPartLayers.Count > 0 )
                         {
-                            eThPartDL = threadList.GetFirstLayer();
+                            eThPartDL = thPartLayers.GetFirstLayer();
                         }
                         
                     }
@@ -4146,9 +4146,9 @@ namespace WeldeNorHelper
                 {
                     if (eThPartDL != null)
                     {
-                        foreach(GCPart ppx in p.GetPartCoveredByThisTouching(eThPartDL))
+                        foreach(GCPart thPart in p.GetPartCoveredByThisTouching(eThPartDL))
                         {
-                            if (ppx.IsThruHole)
+                            if (thPart.IsThruHole)
                             {
                                 bPartMaskCover = true;
                                 break;
