@@ -36,7 +36,6 @@ namespace WeldeNorHelper
 
         public static void ImportCADXY(this WeldeNor.ELayerGroup lg, StringBuilder sbErr, List<IComponent> compList)
         {
-            EBOM l_bom = new EBOM();
             if (sbErr == null)
                 sbErr = new StringBuilder();
 
@@ -928,7 +927,6 @@ namespace WeldeNorHelper
         {
             for(int i =1 ; i <= PhyLyrs.NLayers ; i++)
             {
-                var l = PhyLyrs[i];
                 yield return PhyLyrs[i] as EPhysicalLayer;
             }
         }
@@ -2345,7 +2343,7 @@ namespace WeldeNorHelper
             int nSelected = 0;
             foreach (Part p in gcPartList.GetPartEnumerator())
             {
-                if(filter((EPartList)p))
+                if(filter(p))
                 {
                     p.IsMarked = true;
                     nSelected++;
@@ -2728,7 +2726,7 @@ namespace WeldeNorHelper
         public static double ToDouble(this EDistance ed)
         {
             if (ed != null)
-                return (double)ed.Value;
+                return ed.Value;
             else
                 return 0;
         }
@@ -3138,7 +3136,7 @@ namespace WeldeNorHelper
             double dX = EndPoint.x.ToDouble() - pt.x.ToDouble();
             double dY = EndPoint.y.ToDouble() - pt.y.ToDouble();
 
-            return (double)System.Math.Atan2(dY, dX);
+            return System.Math.Atan2(dY, dX);
         }
 
         public static double CalcAngleDeg(this EPoint pt, EPoint EndPoint)
@@ -4000,18 +3998,15 @@ namespace WeldeNorHelper
             EDatalayer eSolderMaskDL = null;
             EDatalayer ePartDL = null;
 
-            var SolderMaskLG = SolderMask;
-            var PartLG = Part;
 
-
-            if (SolderMaskLG != null && SolderMaskLG.Count > 0)
+            if (SolderMask != null && SolderMask.Count > 0)
             {
-                eSolderMaskDL = SolderMaskLG.GetFirstLayer();
+                eSolderMaskDL = SolderMask.GetFirstLayer();
             }
 
-            if (PartLG != null && PartLG.Count > 0)
+            if (Part != null && Part.Count > 0)
             {
-                ePartDL = PartLG.GetBOMLayersOnly().GetFirstLayer();
+                ePartDL = Part.GetBOMLayersOnly().GetFirstLayer();
             }
 
             // Plane test points always qualify at this stage. Other pads must be test points that
