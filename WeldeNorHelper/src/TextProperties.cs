@@ -59,7 +59,7 @@ namespace WeldeNorHelper
                 string t = value.Trim();
                 if (properties.Length > 1)
                 {
-                    properties[1] = string.Format("'{0}'", t);
+                    properties[(int)TextPropertyType.Text] = string.Format("'{0}'", t);
                 }
             }
         }
@@ -112,9 +112,8 @@ namespace WeldeNorHelper
                 double v = 0;
                 try
                 {
-                    // Index 6 is TextPropertyType.Rotation. An invalid description reads as 0
-                    // instead of throwing.
-                    if (!double.TryParse(IsValid ? properties[6].Trim() : "", out v))
+                    // An invalid description reads as 0 instead of throwing.
+                    if (!double.TryParse(IsValid ? properties[(int)TextPropertyType.Rotation].Trim() : "", out v))
                     {
                         v = 0;
                     }
