@@ -154,7 +154,7 @@ namespace WeldeNorHelper
                 PackageNumPins = part.PackageNumPins;
                 Side = part.GetPartSide();
                 PartList = part;
-                LayerGroup = (part.GetDataLyr() as EDatalayer).ToLayerGroup() as ELayerGroup;
+                LayerGroup = (part.GetDataLyr() as EDatalayer).ToLayerGroup();
                 X = part.x;
                 Y = part.y;
                 Rotation = new Angle(part.Rotation);
@@ -233,9 +233,7 @@ namespace WeldeNorHelper
             ERect refdesRect = GetPartExtends();
             lgOutline.Edit();
             Part part = GetPart();
-            double xStart = OverSizeX;
-            double yStart = OverSizeY;
-            refdesRect.Grow(xStart, yStart);
+            refdesRect.Grow(OverSizeX, OverSizeY);
             switch (ot)
             {
                 case OutlineType.TRACE:
