@@ -287,7 +287,7 @@ namespace WeldeNorHelper
         public List<Pad> GetPadCoveredByThis(EDatalayer lyrCoveredBy, double selectWindow = 0, bool Marked = false)
         {
 
-            double Selectwindow;
+            double windowSize;
             // A window of zero means "use the default for the job unit", so an explicit zero-size
             // window can never be requested.
             if (selectWindow == 0)
@@ -297,22 +297,22 @@ namespace WeldeNorHelper
                 switch (WeldeNor.Gf.JobUnit)
                 {
                     case GCB_UNITS.GCB_MICRONS:
-                        Selectwindow = 10; break;
+                        windowSize = 10; break;
                     case GCB_UNITS.GCB_THOUS:
-                        Selectwindow = 4; break;
+                        windowSize = 4; break;
                     case GCB_UNITS.GCB_INCHES:
-                        Selectwindow = 0.004; break;
+                        windowSize = 0.004; break;
                     default:
-                        Selectwindow = 0.01; break;
+                        windowSize = 0.01; break;
                 }
             }
             else
             {
-                Selectwindow = selectWindow;
+                windowSize = selectWindow;
             }
             // The bounded search is centred on the part origin (X, Y), not on its extents, so only
             // pads near that point are returned.
-            return lyrCoveredBy.CreateBoundedPadList(Pad.RECTFromPOint(this.ToEPoint(), Selectwindow), Marked).GetPadEnumerator().ToList();
+            return lyrCoveredBy.CreateBoundedPadList(Pad.RECTFromPOint(this.ToEPoint(), windowSize), Marked).GetPadEnumerator().ToList();
         }
 
         public EPoint ToEPoint()
@@ -344,15 +344,15 @@ namespace WeldeNorHelper
         public void RotatePart(double Rotation, EPoint RotateCentrePoint)
         {
             Angle rotateMe = new Angle(Rotation);
-            Matrix mat1 = new Matrix();
+            Matrix matrix = new Matrix();
             // Coordinates are narrowed to float for System.Drawing, so large job coordinates lose
             // precision; for example 123456.789 becomes roughly 123456.79.
-            mat1.RotateAt((float)Rotation, new System.Drawing.PointF((float)RotateCentrePoint.x.Value, (float)RotateCentrePoint.y.Value));
+            matrix.RotateAt((float)Rotation, new System.Drawing.PointF((float)RotateCentrePoint.x.Value, (float)RotateCentrePoint.y.Value));
 
             // Only the in-memory X and Y change here; nothing is written back to the part list,
             // unlike the Update methods.
-            TransformPartXY(mat1);
-            mat1.Dispose();
+            TransformPartXY(matrix);
+            matrix.Dispose();
             this.Rotation += rotateMe;
         }
 
@@ -362,9 +362,9 @@ namespace WeldeNorHelper
             // the result is read back from element 0.
             System.Drawing.PointF[] partxy = new System.Drawing.PointF[] { new System.Drawing.PointF((float)X, (float)Y) };
             TransformationMatrix.TransformPoints(partxy);
-            System.Drawing.PointF ReturnPoints = partxy[0];
-            X = ReturnPoints.X;
-            Y = ReturnPoints.Y;
+            System.Drawing.PointF transformedPoint = partxy[0];
+            X = transformedPoint.X;
+            Y = transformedPoint.Y;
         }
 
     }
@@ -415,11 +415,11 @@ namespace WeldeNorHelper
         public static int ClearRefDes(this List<GCPart> gCParts, String Pattern = "", bool SelectedOnly = false, bool ClearPartNumber = true )
         {
             int counter = 0;
-            System.Text.RegularExpressions.Regex rr = new System.Text.RegularExpressions.Regex(Pattern);
+            System.Text.RegularExpressions.Regex refDesRegex = new System.Text.RegularExpressions.Regex(Pattern);
             foreach(GCPart p in gCParts)
             {
-                bool g = false;
-                if (rr.IsMatch(p.Refdes))
+                bool include = false;
+                if (refDesRegex.IsMatch(p.Refdes))
                 { 
                     if (SelectedOnly)
                     {
@@ -427,19 +427,19 @@ namespace WeldeNorHelper
                         // IsMarked.
                         if (p.GetPart().IsMarked)
                         {
-                            g = true;
+                            include = true;
                         }
                         else
                         {
-                            g = false;
+                            include = false;
                         }
                     }
                     else
                     {
-                        g = true;
+                        include = true;
                     }
 
-                    if (g)
+                    if (include)
                     {
                         // The reference is cleared before the part number so both writes target
                         // the same repositioned part.
@@ -464,23 +464,23 @@ namespace WeldeNorHelper
             int counter = 0;
             foreach (GCPart p in gCParts)
             {
-                bool g = false;
+                bool include = false;
                 if (SelectedOnly)
                 {
                     if (p.GetPart().IsMarked)
                     {
-                        g = true;
+                        include = true;
                     }
                     else
                     {
-                        g = false;
+                        include = false;
                     }
                 }
                 else
                 {
-                    g = true;
+                    include = true;
                 }
-                if (g && (p.Refdes.ISNullOrEmpty()))
+                if (include && (p.Refdes.ISNullOrEmpty()))
                 {
                     // The post-increment uses the current value in the name, then advances, so the
                     // returned count equals the number of references assigned.
