@@ -17,8 +17,7 @@ namespace WeldeNorHelper
         }
         public double ReverseAngle()
         {
-            double reverse= 360-this.Value;
-            return reverse;
+            return 360-this.Value;
         }
         
         public static Angle operator +(Angle a, Angle b)

@@ -27,8 +27,7 @@ namespace WeldeNorHelper
                 TraceToolCompCode = t.TraceToolCompCode;
                 TraceToolNum = t.TraceToolNum;
                 var dataLayer = (GCE.EDatalayer)t.GetDataLyr();
-                var isRout = dataLayer.IsDrillRout;
-                IsRout = isRout;
+                IsRout = dataLayer.IsDrillRout;
                 if (IsRout)
                 {
                     TraceToolListNum = dataLayer.ToolListNum;
