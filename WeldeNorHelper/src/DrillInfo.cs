@@ -29,9 +29,9 @@ namespace WeldeNorHelper
         public bool Flag { get; set; }
         public EDistance CalculateDrillCentreDistance(DrillInfo di)
         {
-            double xsqr = (this.X - di.X);
-            double ysqr = (this.Y - di.Y);
-            return Math.Sqrt(xsqr * xsqr + ysqr * ysqr).ToEDistance();
+            double dx = (this.X - di.X);
+            double dy = (this.Y - di.Y);
+            return Math.Sqrt(dx * dx + dy * dy).ToEDistance();
         }
 
         /// <summary>
@@ -43,9 +43,9 @@ namespace WeldeNorHelper
             EDistance dist = CalculateDrillCentreDistance(di);
             double r1 = DrillDiameter.Value / 2;
             double r2 = di.DrillDiameter.Value / 2;
-            double d1 = dist.Value;
-            double d2 = r1 + r2;
-            return (d1 - d2).ToEDistance(); 
+            double centreDistance = dist.Value;
+            double radiusSum = r1 + r2;
+            return (centreDistance - radiusSum).ToEDistance(); 
         }
         public EDistance DrillCentreToCentreDist(DrillInfo di)
         {
