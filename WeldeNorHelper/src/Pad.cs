@@ -57,8 +57,8 @@ namespace WeldeNorHelper
         /// </summary>
         public string GetNetName(bool CaseSensative)
         {
-            string l_Net = GCExtensions.GetNetName(PadNetNum).Trim();
-            return CaseSensative ? l_Net : l_Net.ToUpper();
+            string netName = GCExtensions.GetNetName(PadNetNum).Trim();
+            return CaseSensative ? netName : netName.ToUpper();
         }
 
         public int GetNetNum() { return PadNetNum; }
