@@ -18,20 +18,20 @@ namespace WeldeNorHelper
         Part SelectedPart;
         SpeechSynthesizer speaker;
         GCB_PHYSLAYER_SIDE side;
-        Func<Part, bool> PArtFilter;
+        Func<Part, bool> PartFilter;
         bool bVoice;
         int zoomOutLevel;
 
         public ChkRefDesControl()
         {
             this.InitializeComponent();
-            Initlocal();
+            InitLocal();
         }
 
-        private void Initlocal()
+        private void InitLocal()
         {
             zoomOutLevel = 3;
-            this.PArtFilter = (a) => { return true; };
+            this.PartFilter = (a) => { return true; };
             PhyList = new EPhysicalLayers().GetLayersByType(GCB_PHYSLAYER_TYPE.GCB_LAYER_COMPONENT);
             side = GCB_PHYSLAYER_SIDE.GCB_SIDE_TOP;
             // Checking Top raises rbTop_CheckedChanged, which loads the top-side parts, so PhyList
@@ -60,9 +60,9 @@ namespace WeldeNorHelper
                 if (PartDataLayer != null)
                 {
                     this.partlist = PartDataLayer.CreatePartList();
-                    // PArtFilter accepts every part, so the grid shows the component list as it
+                    // PartFilter accepts every part, so the grid shows the component list as it
                     // stood at load time.
-                    parts = GCExtensions.GetPartEnumerator(partlist).Where(PArtFilter).ToList();
+                    parts = GCExtensions.GetPartEnumerator(partlist).Where(PartFilter).ToList();
                     bs.DataSource = new BindingList<Part>(parts);
                     bs.ResetBindings(false);
                 }
@@ -114,16 +114,15 @@ namespace WeldeNorHelper
             }
         }
 
-        private void SelectComponent(Part SelectedPart)
+        private void SelectComponent(Part part)
         {
-            var part = SelectedPart;
             if (part != null)
             {
 
-                ERect prt_rect = part.GetPartExtents();
+                ERect partRect = part.GetPartExtents();
                 // Order matters: fit the window to the part extents, centre on the part, then zoom
                 // in once and out zoomOutLevel times (3 by default) to show some surroundings.
-                EEditWindow.Set(prt_rect.xMin, prt_rect.yMin, prt_rect.xMax, prt_rect.yMax);
+                EEditWindow.Set(partRect.xMin, partRect.yMin, partRect.xMax, partRect.yMax);
                 Gf.JumpXY(new EDistance(part.x), new EDistance(part.y));
                 Gf.ZoomIn();
                 ZoomOutLevel();
