@@ -27,7 +27,7 @@ namespace WeldeNorHelper.Utilities
             {
                 delimeters = defaultDelimeters;
             }
-            extraceList(delimeters);
+            extractList(delimeters);
 
             List<string> rtext = this.refs.Select(x => x.Key).ToList();
 
@@ -64,7 +64,7 @@ namespace WeldeNorHelper.Utilities
                 return this.originalText;
             }
         }
-        private void extraceList(char[] delimeters)
+        private void extractList(char[] delimeters)
         {
             // Spaces and single quotes are removed before splitting, and only the part before the
             // first '.' is kept. For example, "U1.2, U3/'U1'" gives U1 and U3.
