@@ -25,9 +25,9 @@ namespace WeldeNorHelper
     /// <summary>
     /// A list of NetListCount whatever T is; the type parameter is not used.
     /// </summary>
-    internal class list<T> : List<NetListCount>
+    internal class NetListCountList<T> : List<NetListCount>
     {
-        public list() { }
+        public NetListCountList() { }
     }
 
     public class NetList
@@ -61,8 +61,8 @@ namespace WeldeNorHelper
                 // Host net numbers start at 1 and run to NNets inclusive.
                 for (int n = 1; n <= netlist.NNets; n++)
                 {
-                    string str = netlist.GetNetName(n);
-                    nets.Add(new NET(n, str));
+                    string netName = netlist.GetNetName(n);
+                    nets.Add(new NET(n, netName));
                 }
             }
             else
@@ -134,7 +134,7 @@ namespace WeldeNorHelper
         /// <returns></returns>
         public List<NetListCount> GetNetListCount()
         {
-            List<NetListCount> nc = new list<NetListCount>();
+            List<NetListCount> nc = new NetListCountList<NetListCount>();
             nets.ForEach(n => nc.Add(new NetListCount(n)));
             return nc;
         }
