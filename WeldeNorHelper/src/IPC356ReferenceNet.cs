@@ -124,7 +124,7 @@ namespace WeldeNorHelper
                 EDatalayer tempPartLayer = GCExtensions.NewUnassignedBOMLayer(new EUnassignedLayers(), $"IPC356 Part - {side.ToString()}", 0);
                 if (tempPartLayer != null)
                 {
-                    ELayerGroup _IPCPartLayer = tempPartLayer.ToLayerGroup();
+                    ELayerGroup ipcPartLayer = tempPartLayer.ToLayerGroup();
 
                     // Only the first layer of the reference group is read, so pads on any further
                     // layers in the group are ignored.
@@ -132,11 +132,11 @@ namespace WeldeNorHelper
                     if (comps.Count > 0)
                     {
                         StringBuilder err = new StringBuilder();
-                        GCExtensions.ImportCADXY(_IPCPartLayer, err, comps.ToList<IComponent>());
+                        GCExtensions.ImportCADXY(ipcPartLayer, err, comps.ToList<IComponent>());
 
                         // Imported parts are matched back to the source components by RefDes so
                         // test pads can carry the "TESTPOINT" part number onto the layer.
-                        foreach (var pt in GCExtensions.GetParts(GCExtensions.GetFirstLayer(_IPCPartLayer)))
+                        foreach (var pt in GCExtensions.GetParts(GCExtensions.GetFirstLayer(ipcPartLayer)))
                         {
                             // RefDes values are unique in comps because GetComponents merges pads
                             // by RefDes, so First is the only match.
@@ -296,9 +296,9 @@ namespace WeldeNorHelper
             }
             foreach (IPC356Component comp in comps)
             {
-                var com = CalculateCentre(comp.IPCPins);
-                comp.X = com.x;
-                comp.Y = com.y;
+                var centre = CalculateCentre(comp.IPCPins);
+                comp.X = centre.x;
+                comp.Y = centre.y;
                 // A component with one pin becomes a test pad; zero pins cannot occur because a
                 // component is only created when a pin is added.
                 if (comp.IPCPins.Count == 0 || comp.IPCPins.Count == 1)
