@@ -65,8 +65,8 @@ namespace WeldeNorHelper.Utilities
                        !res.Where(x => x.Target.RefDes == pr.RefDes && x.Source.RefDes == pr2.RefDes).Any())
                     {
                         double gap = pr.PadInfo.MeasureEdgeToEdgeDistance(pr2.PadInfo).ToDouble();
-                        PadDistance prep = new PadDistance() { Gap = gap, Source = pr, Target = pr2 };
-                        results.Add(prep);
+                        PadDistance padDistance = new PadDistance() { Gap = gap, Source = pr, Target = pr2 };
+                        results.Add(padDistance);
                     }
                 }
             }
