@@ -314,8 +314,7 @@ namespace WeldeNorHelper.MCOUT
 
         protected virtual StringBuilder FooterLines()
         {
-            var sb = new StringBuilder();
-            return sb;
+            return new StringBuilder();
         }
 
         protected virtual StringBuilder FiducialLines(List<GCPart> gcParts)
