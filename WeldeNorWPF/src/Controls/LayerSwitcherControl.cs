@@ -68,21 +68,21 @@ namespace WeldeNorHelper.Controls
                 // differs from the one last seen, the stored path is replaced and every group is
                 // rebuilt through ResetAllPhy. Each check of IsGWKLoaded can therefore reset the
                 // panel.
-                var bResult = WeldeNor.Gf.HasActiveJob();
-                var s = WeldeNor.Gf.GetCurrentGWKFilePath();
-                if (bResult)
+                var hasActiveJob = WeldeNor.Gf.HasActiveJob();
+                var currentPath = WeldeNor.Gf.GetCurrentGWKFilePath();
+                if (hasActiveJob)
                 {
                     // On the first active job only the path is recorded, and no reset happens. A
                     // null or empty stored path counts as "no job seen yet".
                     if (string.IsNullOrEmpty(GWKFile))
                     {
-                        GWKFile = s;
+                        GWKFile = currentPath;
                     }
                     else
                     {
-                        if (s != GWKFile)
+                        if (currentPath != GWKFile)
                         {
-                            GWKFile = s;
+                            GWKFile = currentPath;
                             // ResetAllPhy calls ChangeAll, which reads IsGWKLoaded again. By then
                             // GWKFile already equals the new path, so the nested read does not
                             // recurse into another reset.
@@ -90,7 +90,7 @@ namespace WeldeNorHelper.Controls
                         }
                     }
                 }
-                return bResult;
+                return hasActiveJob;
             }
         }
 
@@ -685,10 +685,10 @@ namespace WeldeNorHelper.Controls
             // This handler serves both Checked and Unchecked. Only the checked path refreshes
             // groups, and both paths end in UpdateView.
             e.Handled = true;
-            bool isAltDown = System.Windows.Input.Keyboard.IsKeyDown(Input.Key.LeftCtrl);
+            bool isCtrlDown = System.Windows.Input.Keyboard.IsKeyDown(Input.Key.LeftCtrl);
             // Keyboard.IsKeyDown reads the live key state, so the test reflects Left Ctrl at the
-            // moment the event is handled, not at the moment of the click. Despite the variable
-            // name, only Left Ctrl is checked; Right Ctrl or Alt do not trigger EditAll.
+            // moment the event is handled, not at the moment of the click. Only Left Ctrl is
+            // checked; Right Ctrl does not trigger EditAll.
             var cb = sender as CheckBox;
             // An unchecked box only triggers the view pass, which hides the group.
             if (cb.IsChecked == true)
@@ -701,7 +701,7 @@ namespace WeldeNorHelper.Controls
                         {
                             if (IsGWKLoaded)
                             {
-                                if (isAltDown)
+                                if (isCtrlDown)
                                 {
                                     item.EditAll();
                                 }
@@ -785,16 +785,16 @@ namespace WeldeNorHelper.Controls
         {
             e.Handled = true;
             CheckBox cb = sender as CheckBox;
-            // Despite the variable name, this reads Left Shift. Shift plus right-click resets the
-            // group and its caption, while a plain right-click opens the layer pick dialog.
-            bool isCtrlDown = System.Windows.Input.Keyboard.IsKeyDown(Input.Key.LeftShift);
+            // Only Left Shift is read. Shift plus right-click resets the group and its caption,
+            // while a plain right-click opens the layer pick dialog.
+            bool isShiftDown = System.Windows.Input.Keyboard.IsKeyDown(Input.Key.LeftShift);
             if (cb != null)
             {
                 foreach (var item in lgs.Where(c => c.CanReConfigure))
                 {
                     if (item.UIElement != null && cb.Name == item.UIElement.Name)
                     {
-                        if (isCtrlDown)
+                        if (isShiftDown)
                         {
                             item.Reset();
                             LGResetCheckBoxContent(cb);
@@ -934,8 +934,8 @@ namespace WeldeNorHelper.Controls
         /// <summary>
         /// Saves the current edit status of the layer groups that are shown
         /// </summary>
-        /// <param name="Quite">true to skip the completion message</param>
-        private void SyncWithGCExploreStatus(bool Quite = false)
+        /// <param name="Quiet">true to skip the completion message</param>
+        private void SyncWithGCExploreStatus(bool Quiet = false)
         {
             if (lgs.Count > 0)
             {
@@ -958,7 +958,7 @@ namespace WeldeNorHelper.Controls
                 }
                 // The message shows only when groups exist. With an empty lgs, nothing happens at
                 // all.
-                if (!Quite) MessageBox.Show("LayerStatus Sync Completed");
+                if (!Quiet) MessageBox.Show("LayerStatus Sync Completed");
             }
         }
         /// <summary>
