@@ -19,14 +19,14 @@ namespace WeldeNorHelper
 
         private void BtnLoad_Click(object sender, RoutedEventArgs e)
         {
-            LoadPackages();
+            CopyColumnHeadersToClipboard();
         }
 
         /// <summary>
-        /// Despite its name, this copies the grid's column headers to the clipboard, one per line,
-        /// and loads no packages.
+        /// Copies the grid's column headers to the clipboard, one per line; no packages are
+        /// loaded.
         /// </summary>
-        private void LoadPackages()
+        private void CopyColumnHeadersToClipboard()
         {
             StringBuilder sb = new StringBuilder();
             foreach (DataGridColumn dc in dgPkgList.Columns)
