@@ -79,15 +79,15 @@ namespace WeldeNorHelper
         /// Searches the argument for and EDatalayer with type DLTYPE_PARTS then returns the
         /// Layergroup.
         /// </summary>
-        /// <param name="part">source layer group.</param>
+        /// <param name="lg">source layer group.</param>
         /// <returns>New layergroup with the part found, empty layergroup if no part found</returns>
-        private ELayerGroup GetFirstPartLayerInLG(ELayerGroup part)
+        private ELayerGroup GetFirstPartLayerInLG(ELayerGroup lg)
         {
             // Returned as is when no layer in the group is a part layer.
             ELayerGroup lgrp = new ELayerGroup();
-            foreach (EDatalayer dts in GCExtensions.GetLayerGroupEnumerator(part)) {
-                if (GCExtensions.IsPartLayer(dts)) {
-                    lgrp = new ELayerGroup(dts.LayerGroupText);
+            foreach (EDatalayer dl in GCExtensions.GetLayerGroupEnumerator(lg)) {
+                if (GCExtensions.IsPartLayer(dl)) {
+                    lgrp = new ELayerGroup(dl.LayerGroupText);
                     break;
                 }
             }
