@@ -95,10 +95,10 @@ namespace WeldeNorHelper.View
         /// <summary>
         /// turn serach panel to color indicating search result
         /// </summary>
-        /// <param name="found"></param>
-        private void tbSearchColor(SearchResult found)
+        /// <param name="result"></param>
+        private void tbSearchColor(SearchResult result)
         {
-            switch (found)
+            switch (result)
             {
                 case SearchResult.Found:
                     tbSearch.Background = Resources["ColorSearchFound"] as System.Windows.Media.Brush;
@@ -268,7 +268,7 @@ namespace WeldeNorHelper.View
                 foreach (var p in dl.GetPads())
                 {
                     strComp = p.GetX2AttributeComponent();
-                    string strPin1Name = "";
+                    string strPartPinName = "";
 
                     string refdes;
                     string pin;
@@ -276,23 +276,23 @@ namespace WeldeNorHelper.View
                     // component value.
                     if (p.GetX2AttributePartPinName(out refdes, out pin))
                     {
-                        strPin1Name = string.Format("{0}.{1}", refdes, pin);
+                        strPartPinName = string.Format("{0}.{1}", refdes, pin);
                         strComp = refdes;
                     }
                     bFound = false;
                     if (UseRegEx)
                     {
                         // Regex is used raw and case-sensitively.
-                        bFound = Regex.IsMatch(strComp, SearchText) || Regex.IsMatch(strPin1Name, SearchText);
+                        bFound = Regex.IsMatch(strComp, SearchText) || Regex.IsMatch(strPartPinName, SearchText);
                     }
                     else if (IsExact)
                     {
-                        bFound = SearchText == strComp || SearchText == strPin1Name;
+                        bFound = SearchText == strComp || SearchText == strPartPinName;
                     }
                     else
                     {
                         bool bSearchResultCompRefdes = string.IsNullOrEmpty(strComp) ? false : strComp.Contains(SearchText);
-                        bool bSearchResultPartReference = string.IsNullOrEmpty(strPin1Name) ? false : strPin1Name.Contains(SearchText);
+                        bool bSearchResultPartReference = string.IsNullOrEmpty(strPartPinName) ? false : strPartPinName.Contains(SearchText);
 
                         bFound = bSearchResultCompRefdes || bSearchResultPartReference;
                     }
@@ -316,7 +316,7 @@ namespace WeldeNorHelper.View
         private bool SearchCommentAndMark(ELayerGroup lg, string text, bool bExact, bool UseRegEx)
         {
             // In regex mode the pattern and the comment both keep their case.
-            string strComment = UseRegEx ? text : text.Trim().ToUpper();
+            string strSearch = UseRegEx ? text : text.Trim().ToUpper();
 
             bool bFoundBySearch = false;
             //first search keyword or case exactly
@@ -333,9 +333,9 @@ namespace WeldeNorHelper.View
                         {
                             // In exact and regex mode the comment is split into entries by
                             // CommentAttrib. A pad can be added once for each entry that matches.
-                            foreach (var sArr in new CommentAttrib(sComment))
+                            foreach (var sEntry in new CommentAttrib(sComment))
                             {
-                                if (Regex.IsMatch(sArr, strComment))
+                                if (Regex.IsMatch(sEntry, strSearch))
                                 {
                                     p.Mark();
                                     bFoundBySearch = true;
@@ -346,9 +346,9 @@ namespace WeldeNorHelper.View
                         else if (bExact)
                         {
 
-                            foreach (var sArr in new CommentAttrib(sComment))
+                            foreach (var sEntry in new CommentAttrib(sComment))
                             {
-                                if (sArr == strComment)
+                                if (sEntry == strSearch)
                                 {
                                     p.Mark();
                                     bFoundBySearch = true;
@@ -360,7 +360,7 @@ namespace WeldeNorHelper.View
                         {
                             // In substring mode the whole comment string is searched, so matches
                             // may span entries. For example, "R1" matches a comment "R10".
-                            if (sComment.Contains(strComment))
+                            if (sComment.Contains(strSearch))
                             {
                                 p.Mark();
                                 selectedPads.Add(p.AsPadInfo());
@@ -379,7 +379,7 @@ namespace WeldeNorHelper.View
                         {
                             if (UseRegEx)
                             {
-                                if (Regex.IsMatch(strPartRefdes, strComment))
+                                if (Regex.IsMatch(strPartRefdes, strSearch))
                                 {
                                     p.Mark();
                                     selectedPads.Add(p.AsPadInfo());
@@ -388,7 +388,7 @@ namespace WeldeNorHelper.View
                             }
                             else if (bExact)
                             {
-                                if (strPartRefdes.ToUpper() == strComment)
+                                if (strPartRefdes.ToUpper() == strSearch)
                                 {
                                     p.Mark();
                                     selectedPads.Add(p.AsPadInfo());
@@ -397,7 +397,7 @@ namespace WeldeNorHelper.View
                             }
                             else
                             {
-                                if (strPartRefdes.ToUpper().Contains(strComment))
+                                if (strPartRefdes.ToUpper().Contains(strSearch))
                                 {
                                     p.Mark();
                                     selectedPads.Add(p.AsPadInfo());
@@ -416,7 +416,7 @@ namespace WeldeNorHelper.View
                             {
                                 if (UseRegEx)
                                 {
-                                    if (Regex.IsMatch(tp.Text, strComment))
+                                    if (Regex.IsMatch(tp.Text, strSearch))
                                     {
                                         p.Mark();
                                         selectedPads.Add(p.AsPadInfo());
@@ -425,7 +425,7 @@ namespace WeldeNorHelper.View
                                 }
                                 else if (bExact)
                                 {
-                                    if (tp.Text.ToUpper() == strComment)
+                                    if (tp.Text.ToUpper() == strSearch)
                                     {
                                         p.Mark();
                                         selectedPads.Add(p.AsPadInfo());
@@ -434,7 +434,7 @@ namespace WeldeNorHelper.View
                                 }
                                 else
                                 {
-                                    if (tp.Text.ToUpper().Contains(strComment))
+                                    if (tp.Text.ToUpper().Contains(strSearch))
                                     {
                                         p.Mark();
                                         selectedPads.Add(p.AsPadInfo());
@@ -455,9 +455,9 @@ namespace WeldeNorHelper.View
         /// </summary>
         private bool SearchSilkScreenAttribAndMark(ELayerGroup lg, string text,bool bExact, bool UseRegEx)
         {
-            string strComment = UseRegEx ? text : text.Trim().ToUpper();
+            string strSearch = UseRegEx ? text : text.Trim().ToUpper();
             string strAttribKey = "RefDeg";
-            string sComment = "";
+            string sAttribValue = "";
 
             bool bFoundBySearch = false;
             //first search keyword or case exactly
@@ -465,11 +465,11 @@ namespace WeldeNorHelper.View
             {
                 foreach (Trace t in dl.GetTraces(false))
                 {
-                    if (t.GetLineUserAttribute(strAttribKey, ref sComment))
+                    if (t.GetLineUserAttribute(strAttribKey, ref sAttribValue))
                     {
                         if (UseRegEx)
                         {
-                            if (Regex.IsMatch(sComment, strComment))
+                            if (Regex.IsMatch(sAttribValue, strSearch))
                             {
                                 t.Mark();
                                 bFoundBySearch = true;
@@ -477,7 +477,7 @@ namespace WeldeNorHelper.View
                         }
                         else if (bExact)
                         {
-                            if (sComment.ToUpper() == strComment)
+                            if (sAttribValue.ToUpper() == strSearch)
                             {
                                 t.Mark();
                                 bFoundBySearch = true;
@@ -485,7 +485,7 @@ namespace WeldeNorHelper.View
                         }
                         else
                         {
-                            if (sComment.ToUpper().Contains(strComment))
+                            if (sAttribValue.ToUpper().Contains(strSearch))
                             {
                                 t.Mark();
                                 bFoundBySearch = true;
@@ -506,15 +506,15 @@ namespace WeldeNorHelper.View
         /// </summary>
         private bool SearchPartLayerAndMark(ELayerGroup lg, string text, bool bExact, bool UseRegEx)
         {
-            string strComment = UseRegEx ? text : text.Trim().ToUpper();
-            string[] strArray = strComment.Split(new char[] { '.' });
+            string strSearch = UseRegEx ? text : text.Trim().ToUpper();
+            string[] strArray = strSearch.Split(new char[] { '.' });
             if (strArray.Length > 0)
             {
                 if (!UseRegEx)
-                    strComment = strArray[0];
+                    strSearch = strArray[0];
             }
 
-            string sComment = "";
+            string sRefDes = "";
 
             bool bFoundBySearch = false;
             //first search keyword or case exactly
@@ -524,14 +524,14 @@ namespace WeldeNorHelper.View
                 {
                     foreach (Part p in dl.GetParts())
                     {
-                        sComment = p.RefDes.Trim().ToUpper();
-                        if (!string.IsNullOrEmpty(sComment))
+                        sRefDes = p.RefDes.Trim().ToUpper();
+                        if (!string.IsNullOrEmpty(sRefDes))
                         {
                             if (UseRegEx)
                             {
                                 // Regex mode matches the original text, not the trimmed copy,
                                 // against the upper-cased refdes.
-                                if (Regex.IsMatch(sComment, text))
+                                if (Regex.IsMatch(sRefDes, text))
                                 {
                                     p.Mark();
                                     bFoundBySearch = true;
@@ -539,7 +539,7 @@ namespace WeldeNorHelper.View
                             }
                             else if (bExact)
                             {
-                                if (sComment == strComment)
+                                if (sRefDes == strSearch)
                                 {
                                     p.Mark();
                                     bFoundBySearch = true;
@@ -547,7 +547,7 @@ namespace WeldeNorHelper.View
                             }
                             else
                             {
-                                if (sComment.Contains(strComment))
+                                if (sRefDes.Contains(strSearch))
                                 {
                                     p.Mark();
                                     bFoundBySearch = true;
@@ -731,10 +731,10 @@ namespace WeldeNorHelper.View
         {
             string strDesc = selectedPads[currentIndex].AttributeRefDes.Trim();
 
-            string sPin1 = selectedPads[currentIndex].AttributePartPin.Trim();
-            if (!string.IsNullOrEmpty( sPin1))
+            string sPartPin = selectedPads[currentIndex].AttributePartPin.Trim();
+            if (!string.IsNullOrEmpty( sPartPin))
             {
-                strDesc = sPin1 ?? "";
+                strDesc = sPartPin ?? "";
             }
             tblInfo.Text = "Total List = " + lvSearchList.Items.Count.ToString() + "\n"
                 + "Size = " + selectedPads[currentIndex].RoundSize.ToString("##0.00###") + "\n"
@@ -750,10 +750,10 @@ namespace WeldeNorHelper.View
         private void btnDistinctList_Click(object sender, RoutedEventArgs e)
         {
             e.Handled = true;
-            var y = lvSearchList.Items.OfType<string>().Distinct().ToList();
+            var distinctItems = lvSearchList.Items.OfType<string>().Distinct().ToList();
 
             lvSearchList.Items.Clear();
-            foreach (var item in y)
+            foreach (var item in distinctItems)
             {
                 lvSearchList.Items.Add(item);
             }
