@@ -599,8 +599,7 @@ namespace WeldeNorHelper.View
             e.Handled = true;
             if (e.AddedItems.Count > 0)
             {
-                var strClipBoard = e.AddedItems[0].ToString();
-                tbSearch.Text = strClipBoard;
+                tbSearch.Text = e.AddedItems[0].ToString();
                 HandleSearchCommentsAttribute(tbSearch.Text);
             }
         }
