@@ -11,13 +11,13 @@ namespace WeldeNorHelper.Command
     {
         #region Constructors
 
-        public ReportCompOutlinePadGap() : base(o => ExecuteActio(o ))
+        public ReportCompOutlinePadGap() : base(o => ExecuteAction(o ))
         {
             MenuHeader = "Comp Pad Gap Report";
             MenuToolTip = "Generate Component Outline Pad Gap Report";
         }
 
-        private static void ExecuteActio(object o)
+        private static void ExecuteAction(object o)
         {
             PadGAPReportExecute();
 
