@@ -112,7 +112,7 @@ namespace WeldeNorHelper
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            ACtionOK(e);
+            ActionOK(e);
         }
 
         private void btnYes_Click(object sender, RoutedEventArgs e)
@@ -167,10 +167,10 @@ namespace WeldeNorHelper
 
         private void btnOK_TouchDown(object sender, TouchEventArgs e)
         {
-            ACtionOK(e);
+            ActionOK(e);
         }
 
-        private void ACtionOK(RoutedEventArgs e)
+        private void ActionOK(RoutedEventArgs e)
         {
             e.Handled = true;
             Focus();
