@@ -156,8 +156,8 @@ namespace WeldeNor
 				{
 					// Each coordinate is converted through a new PI_TransNew handle before it is
 					// wrapped in EDistance.
-					pt.x = new EDistance(PI_XPoint(PI_TransNew(), PI_GetNetCompareErrXPnt(PI_CastToPINetCompareErrorInterface(m_errPtr))));
-					pt.y = new EDistance(PI_YPoint(PI_TransNew(), PI_GetNetCompareErrYPnt(PI_CastToPINetCompareErrorInterface(m_errPtr))));
+					pt.x = new EDistance(PI_XPoint((PointHandle)PI_TransNew(), PI_GetNetCompareErrXPnt(PI_CastToPINetCompareErrorInterface(m_errPtr))));
+					pt.y = new EDistance(PI_YPoint((PointHandle)PI_TransNew(), PI_GetNetCompareErrYPnt(PI_CastToPINetCompareErrorInterface(m_errPtr))));
 				}
 				GC.KeepAlive(this);
 				return pt;

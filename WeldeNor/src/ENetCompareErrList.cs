@@ -197,7 +197,7 @@ namespace WeldeNor
 			{
 				// eErrList is merged into this list in place first. The returned object is a
 				// separate copy that the caller must dispose, and eErrList must not be null.
-				PI_NetCompareErrorListCopy(PI_castToAError(m_errPtr), PI_castToAError(eErrList.m_errPtr));
+				PI_NetCompareErrorListCopy((NetCompareErrorListHandle)PI_castToAError(m_errPtr), (NetCompareErrorListHandle)PI_castToAError(eErrList.m_errPtr));
 				// Copying after the merge means later changes to this list do not show in the
 				// returned list.
 				ENetCompareErrList eRet = new ENetCompareErrList(this);
