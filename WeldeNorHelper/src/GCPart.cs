@@ -254,9 +254,9 @@ namespace WeldeNorHelper
         public bool IsAxial => PackageType == GCB_PACKAGE_TYPE.FBIS_PKG_AXIAL;
         public bool IsRadial => PackageType == GCB_PACKAGE_TYPE.FBIS_PKG_RADIAL;
         /// <summary>
-        /// FBIS_PKG_UNKNOWN (999) is read as an unknown package type.
+        /// 999 is read as an unknown package type, outside the named values.
         /// </summary>
-        public bool IsUnkown => PackageType == GCB_PACKAGE_TYPE.FBIS_PKG_UNKNOWN;
+        public bool IsUnkown => (int)PackageType == 999;
         public bool IsFiducial { get { return PartType == GCB_PART_TYPE.FBIS_PART_TYPE_FIDUCIAL; } }
         public bool IsMarked
         { get; private set; }

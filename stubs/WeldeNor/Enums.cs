@@ -109,7 +109,7 @@ namespace WeldeNor
         GCB_PT_TESTPAD = 3
     }
 
-    /// <summary>999 = unknown (GCPPCSreader).</summary>
+    /// <summary>999 = unknown (GCPart.IsUnkown).</summary>
     public enum GCB_PACKAGE_TYPE { FBIS_PKG_SMD = 0, FBIS_PKG_THRU_HOLE = 1, FBIS_PKG_AXIAL = 2, FBIS_PKG_RADIAL = 3, FBIS_PKG_UNKNOWN = 999 }
 
     public enum GCB_STEP_AND_REPEAT_CONDITION
