@@ -2946,7 +2946,6 @@ namespace WeldeNorHelper
             foreach(var dl in lg.GetLayerGroupEnumerator())
             {
                 var boundedPads = dl.CreateBoundedPadList(eROI, MarkedOnly);
-                var x = boundedPads.GetPadEnumerator().Count();
 
                 foreach(var p in boundedPads.GetPadEnumerator())
                 {
@@ -2975,7 +2974,6 @@ namespace WeldeNorHelper
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
                 var boundedPads = dl.CreateBoundedPadList(eROI, MarkedOnly);
-                var x = boundedPads.GetPadEnumerator().Count();
 
                 foreach (var p in boundedPads.GetPadEnumerator())
                 {
@@ -3002,7 +3000,6 @@ namespace WeldeNorHelper
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
                 var boundedTraces = dl.CreateBoundedTraceList(eROI, MarkedOnly);
-                var x = boundedTraces.GetTraceEnumerator().Count();
 
                 foreach (var t in boundedTraces.GetTraceEnumerator())
                 {
@@ -3030,7 +3027,6 @@ namespace WeldeNorHelper
             foreach (var dl in lg.GetLayerGroupEnumerator())
             {
                 var boundedTraces = dl.CreateBoundedTraceList(eROI, MarkedOnly);
-                var x = boundedTraces.GetTraceEnumerator().Count();
 
                 foreach (var t in boundedTraces.GetTraceEnumerator())
                 {
