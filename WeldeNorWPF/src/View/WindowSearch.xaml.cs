@@ -237,8 +237,6 @@ namespace WeldeNorHelper.View
                 pads.First().JumpToXY(false); //JumpPart do not center to selected features, Alternativeloy.
             }
 
-            var nCheckSelectedAnything = Gf.GCBNumMarkedPartsAndPads;
-
             // currentIndex is already 0, so UpdateDialogButtons jumps straight to this first pad.
             selectedPads = pads;
             UpdateDialogButtons();
